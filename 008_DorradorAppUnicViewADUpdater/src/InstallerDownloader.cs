@@ -1,0 +1,58 @@
+using System.IO;
+using System.Linq;
+using System.Windows;
+
+namespace Dorrador.App.UnicView.AD.Updater
+{
+    public class InstallerDownloader
+    {
+        public string DownloadFolder { get; set; }
+        public string InstallerAddress { get; set; }
+
+        public string DownloadInstaller()
+        {
+            var tempfolderDirectoryInfo = FileDownloader.GetTemporaryDirectory();
+            var downloadedFileName = InstallerAddress.Split('/').Last().Replace("%20", " ");
+            var downloadedFilePath = Path.Combine(DownloadFolder, downloadedFileName);
+
+            var result = MessageBoxResult.Yes;
+
+            if (File.Exists(downloadedFilePath))
+            {
+                result = MessageBox.Show(
+                    "The update package already exists. Do you want to download it again anyway?",
+                    "Question",
+                    MessageBoxButton.YesNo,
+                    MessageBoxImage.Question
+                );
+            }
+
+            if (result == MessageBoxResult.Yes)
+            {
+                var path = FileDownloader.DownloadFileBlocking(InstallerAddress, DownloadFolder, tempfolderDirectoryInfo);
+                string filePath = null;
+
+                if (string.IsNullOrWhiteSpace(path))
+                {
+                    filePath = null;
+                }
+                else
+                {
+                    filePath = Path.Combine(DownloadFolder, path);
+                }
+
+                FileDownloader.DiposeTemporaryDirectory(tempfolderDirectoryInfo);
+                return filePath;
+            }
+
+            return downloadedFilePath;
+        }
+
+        public static DirectoryInfo GetTemporaryDirectory()
+        {
+            return Directory.CreateDirectory(
+                Path.Combine(Path.GetTempPath(), "UnicView AD Updater Temporary Files")
+            );
+        }
+    }
+}

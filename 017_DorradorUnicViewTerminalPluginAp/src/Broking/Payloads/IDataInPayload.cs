@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+namespace Dorrador.UnicViewTerminal.PluginApi.Broking.Payloads
+{
+    public interface IDataInPayload
+    {
+        /// <summary>
+        /// Read-only here; the base class adds a setter for whoever builds the message.
+        /// </summary>
+        IEnumerable<byte> Bytes { get;  }
+    }
+}

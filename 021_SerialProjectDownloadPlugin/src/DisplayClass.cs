@@ -1,0 +1,14 @@
+namespace SerialProjectDownloadPlugin
+{
+    /// <summary>
+    /// Member names are compared as strings by FileGroupManagerFactory, so renaming one breaks the
+    /// lookup.
+    /// </summary>
+    public enum  DisplayClass
+    {
+        L,
+        C,
+        I,
+        P
+    }
+}

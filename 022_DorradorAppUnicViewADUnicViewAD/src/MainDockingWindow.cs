@@ -1,0 +1,164 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Infralution.Localization;
+using Newtonsoft.Json.Linq;
+using Dorrador.App.UnicView.AD.UnicViewAD.Misc;
+using Dorrador.App.UnicView.AD.UnicViewAD.NamedPipes;
+using Dorrador.App.UnicView.AD.UnicViewAD.ProjectManagement;
+using Dorrador.App.UnicView.AD.UnicViewAD.ProjectTree;
+using Dorrador.App.UnicView.AD.UnicViewAD.StatusReporting;
+using Dorrador.App.UnicView.AD.UnicViewAD.SystemConfigurationClasses;
+using Dorrador.Lib.ControlLibrary1;
+using Dorrador.Lib.Forms;
+using Dorrador.Lib.HelperClasses;
+using Dorrador.Lib.ModbusInterface;
+using WpfNewsPageLibrary;
+// ReSharper disable LocalizableElement
+
+namespace Dorrador.App.UnicView.AD.UnicViewAD
+{
+    public partial class MainDockingWindow : BaseForm
+    {
+        /// <summary>
+        /// Designer-created container for non-visual components; it is disposed together with the
+        /// form.
+        /// </summary>
+        private IContainer components;
+        private MenuStrip menuStrip1;
+        private ToolStripMenuItem fileToolStripMenuItem;
+        private ToolStripMenuItem menuItemNewProject;
+        private ToolStripMenuItem menuItemOpenProject;
+        private ToolStripMenuItem menuItemSaveProject;
+        private ToolStripMenuItem settingsToolStripMenuItem;
+        private CultureManager cultureManager;
+        private ToolStripMenuItem menuItemSaveProjectAs;
+        private ToolStripMenuItem menuItemCloseProject;
+        private ToolStripMenuItem menuItemRecentProjects;
+        private ToolStripSeparator toolStripSeparator3;
+        private ToolStripSeparator toolStripSeparator4;
+        private StatusStrip statusStrip1;
+        private ToolStripStatusLabel statusLabel;
+        private ToolStripSeparator toolStripSeparator5;
+        private ToolStripMenuItem menuItemExit;
+        private ToolStripMenuItem loadLayoutToolStripMenuItem;
+        private ToolStripMenuItem helpToolStripMenuItem;
+        private ToolStripMenuItem aboutToolStripMenuItem;
+        private ToolStrip toolStripProject;
+        private ToolStripMenuItem projectToolStripMenuItem;
+        private WelcomeButtons welcomeButtons;
+        private ToolStripMenuItem saveLayoutToolStripMenuItem;
+        private ToolStripMenuItem resourcesToolStripMenuItem;
+        private ToolStrip toolStripResources;
+        private ToolStripMenuItem colorsToolStripMenuItem;
+        private ToolStripSeparator toolStripSeparator2;
+        private ToolStripMenuItem resetDefaultSettingsToolStripMenuItem;
+        private ToolStripMenuItem saveCurrentLayoutAsDefaultToolStripMenuItem;
+        private FlowLayoutPanel flowLayoutPanel1;
+        private ToolStripStatusLabel labelProjectPath;
+        private ToolStripMenuItem pluginsToolStripMenuItem;
+        private ToolStrip toolStripProjectPlugins;
+        /// <summary>
+        /// Menu entry whose action fills the configuration files with zeros.
+        /// </summary>
+        private ToolStripMenuItem fillConfigurationFilesWithZerosToolStripMenuItem;
+        private ToolStrip toolStripProjectModbus;
+        private ToolStripMenuItem toolStripProjectModbusMenuItem;
+        private Panel panelMainPanel;
+        private ToolStripMenuItem windowToolStripMenuItem;
+        private ToolStripMenuItem saveProjectOnSuccessfulBuildToolStripMenuItem;
+        private ToolStrip toolStripFileMenu;
+        private ToolStripButton toolStripButtonNewProject;
+        private ToolStripButton toolStripButtonOpenProject;
+        private ToolStripButton toolStripButtonSaveProject;
+        private ToolStripButton toolStripButtonSaveProjectAs;
+        private ToolStripButton toolStripButtonCloseProject;
+        private ToolStripMenuItem takeScreenShotToolStripMenuItem;
+        private ToolStripSeparator toolStripSeparator6;
+        private ToolStripMenuItem backupToolStripMenuItem;
+        private ToolStripMenuItem changeSerialKeyToolStripMenuItem;
+        private ToolStripSeparator toolStripSeparator7;
+        private ToolStripSeparator toolStripSeparator8;
+        private ToolStripMenuItem newsAndResourcesToolStripMenuItem;
+        private ToolStripSplitButton toolStripUnicViewTerminal;
+        private ToolStripMenuItem toolStripNewUnicViewTerminal;
+        private ToolStripProgressBar statusProgress;
+        private ToolStripMenuItem compileHighQualityJPEGToolStripMenuItem;
+        private ToolStripMenuItem useLegacyIconLibrariesToolStripMenuItem;
+        private ToolStripSeparator toolStripSeparator1;
+
+        private readonly SystemConfigurationWindow _systemConfigurationWindow;
+        /// <summary>
+        /// Static, so the current project is shared by every instance of this window rather than
+        /// belonging to one form.
+        /// </summary>
+        private static Project _project;
+        private readonly PersistenceManager _persistenceManager;
+        private ToolStripStatus _toolStripStatus;
+        private readonly MdiContainerForDocking2 _mainPanel;
+        private CanvasWindow _canvasWindow;
+        private ProjectTreeWindow _projectTreeWindow;
+        private PropertyWindow _propertyWindow;
+        private OutputWindow _outputWindow;
+        private readonly RecentProjectsManager _recentProjectsManager;
+        private LcmElementTableWindow _lcmElementTableWindow;
+        private ResourceAllocationTableWindow _resourceAllocationTableWindow;
+        private ModbusCommandTable _modbusCommandTable;
+        private DriveComboBox _driveComboBoxInstance1;
+        private DriveComboBox _driveComboBoxInstance2;
+        /// <summary>
+        /// Toolbar buttons and menu items that apply only to one device series, kept in these lists
+        /// so they can be shown or hidden together when the series changes.
+        /// </summary>
+        private List<object> _buttonsForDSeries;
+        private List<object> _buttonsForVSeries;
+        private List<object> _menuItemsForDSeries;
+        private List<object> _menuItemsForVSeries;
+        private WpfNewsPageHostForWinForms _newsPageHostForWinForms;
+        private bool _projectIsOpen;
+        /// <summary>
+        /// Flag consulted when the form is activated, so the first click that activates the window
+        /// can be handled as a normal click.
+        /// </summary>
+        private bool _handleFirstClickOnActivated;
+        /// <summary>
+        /// Preview terminal processes started from this window. The list reference never changes;
+        /// entries are added and removed as terminals start and exit.
+        /// </summary>
+        private readonly List<Process> _activeTerminalProcesses;
+        /// <summary>
+        /// Message channels to the preview terminals, held alongside the process list. The list
+        /// reference never changes.
+        /// </summary>
+        private readonly List<INamedPipeServer<JObject>> _pipes;
+
+        /// <summary>
+        /// Win32 import. The return value is only a request outcome: Windows can refuse to move
+        /// another process's window to the foreground, in which case the taskbar entry flashes
+        /// instead.
+        /// </summary>
+        [DllImport("USER32.DLL", EntryPoint = "SetForegroundWindow")]
+        public static extern bool SetForegroundWindow(IntPtr hWnd);
+
+        /// <summary>
+        /// Standard Windows Forms dispose pattern. Only the designer container is released here;
+        /// the docking windows, pipes and terminal processes held in fields are not touched by this
+        /// method.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            // The container is null until designer code creates it, and disposing is false when
+            // called from the finalizer, where managed objects must not be touched.
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            // Must run last and on both paths so the base form releases its window handle even
+            // when components is null.
+            base.Dispose(disposing);
+        }
+    }
+}

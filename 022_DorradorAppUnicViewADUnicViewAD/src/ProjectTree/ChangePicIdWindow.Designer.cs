@@ -1,0 +1,116 @@
+using System.Windows.Forms;
+using Dorrador.App.UnicView.AD.UnicViewAD.ProjectTree;
+using Dorrador.Lib.Forms;
+using Dorrador.Lib.HelperClasses;
+
+namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectTree
+{
+    using System.ComponentModel;
+
+    public class ChangePicIdWindow : FixedToolForm
+    {
+        /// <summary>
+        /// Required designer variable.
+        /// </summary>
+        private IContainer components = null;
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ChangePicIdWindow));
+            this.labelDescription = new System.Windows.Forms.Label();
+            this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
+            this.numPicId = new System.Windows.Forms.NumericUpDown();
+            this.tableLayoutPanel1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.numPicId)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // labelDescription
+            // 
+            resources.ApplyResources(this.labelDescription, "labelDescription");
+            this.labelDescription.Name = "labelDescription";
+            // 
+            // tableLayoutPanel1
+            // 
+            resources.ApplyResources(this.tableLayoutPanel1, "tableLayoutPanel1");
+            this.tableLayoutPanel1.Controls.Add(this.labelDescription, 0, 1);
+            this.tableLayoutPanel1.Controls.Add(this.numPicId, 0, 2);
+            this.tableLayoutPanel1.Name = "tableLayoutPanel1";
+            // 
+            // numPicId
+            // 
+            resources.ApplyResources(this.numPicId, "numPicId");
+            this.numPicId.Maximum = new decimal(new int[] {
+            32767,
+            0,
+            0,
+            0});
+            this.numPicId.Name = "numPicId";
+            // 
+            // ChangePicIdWindow
+            // 
+            this.AcceptButton = this.btnOk;
+            resources.ApplyResources(this, "$this");
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.CancelButton = this.btnCancel;
+            this.Controls.Add(this.tableLayoutPanel1);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
+            this.Name = "ChangePicIdWindow";
+            this.Controls.SetChildIndex(this.tableLayoutPanel1, 0);
+            this.tableLayoutPanel1.ResumeLayout(false);
+            this.tableLayoutPanel1.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.numPicId)).EndInit();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+
+        #endregion
+
+        private Label labelDescription;
+        private TableLayoutPanel tableLayoutPanel1;
+        private NumericUpDown numPicId;
+
+        public short NewPicId { get; set; }
+
+        protected override void OnClosing(CancelEventArgs e)
+        {
+            if (this.DialogResult == DialogResult.Cancel)
+            {
+                base.OnClosing(e);
+                return;
+            }
+
+            this.NewPicId = this.numPicId.Value.ToInt16();
+
+            base.OnClosing(e);
+        }
+
+        public ChangePicIdWindow(int currentPicId)
+        {
+            InitializeComponent();
+            this.ShowDialogControls(ToolForm.DialogControls.Ok, ToolForm.DialogControls.Cancel);
+
+            this.numPicId.Value = currentPicId;
+            this.ActiveControl = this.numPicId;
+        }
+    }
+}
