@@ -209,7 +209,10 @@ namespace AdStandardProtocol
                             break;
                         case ParseState.WaitingForValueCount:
                             ((IReadSerialPacket)_serialPacket).ValueCount = data;
-                            CurrentState = ParseState.WaitingForValues;
+                            // A request carries no values: its CRC follows the value count.
+                            CurrentState = UseCrc && (_byteCount - _bytesRead) < 3
+                                ? ParseState.WaitingForCrc
+                                : ParseState.WaitingForValues;
                             break;
                         case ParseState.WaitingForValues:
                             if (_serialPacket is IAddressableSerialPacket<short>)
