@@ -17,7 +17,9 @@ using System.ComponentModel;
 namespace ChartToolsPlugin
 {
     [Export(typeof(IGraphicalPlugin))]
-    public class ChartToolsEntry : IGraphicalPlugin
+    public class ChartToolsEntry : IGraphicalPlugin,
+        IPublisher<IDataInPayload>, IPublisher<IDataOutPayload>,
+        ISubscriber<IDataInPayload>, ISubscriber<IDataOutPayload>, ISubscriber<IConnectionStatePayload>
     {
         private ChartToolsGui _ChartToolsGui;
         private readonly object _lock = new object();
@@ -35,7 +37,7 @@ namespace ChartToolsPlugin
         public string PluginName { get; } = "Chart Tools";
         public string Description { get; } = "Chart plotting utilities that make Trend Curve Displays from UnicView AD much easier to test and setup.";
         public string Version { get; } = "1.0.0";
-        public PluginCategory PluginCategory { get; } = PluginCategory.Utility;
+        public PluginCategory PluginCategory { get; } = PluginCategory.Other;
         public bool IsProductionDefault { get; } = true;
         public Guid Guid { get; } = Guid.Parse("B96F0472-9C89-409A-A50F-6AD468C2C679");
         public UserControl UserControl { get; } = new ChartToolsGui();

@@ -29,7 +29,7 @@ namespace UnicViewADCommonCommandsPlugin
         public string PluginName { get; } = "UnicView AD Common Commands";
         public string Description { get; } = "---";
         public string Version { get; } = "1.0.0";
-        public PluginCategory PluginCategory { get; } = PluginCategory.Command;
+        public PluginCategory PluginCategory { get; } = PluginCategory.Other;
         public bool IsProductionDefault { get; } = true;
         /// <summary>
         /// Fixed identity of the plug-in; changing it makes the host see a different plug-in.

@@ -32,7 +32,7 @@ namespace SerialProjectDownloadPlugin
         public string Description { get; } = "Enables serial download for your UnicView AD project.";
         public string Version { get; } = "1.0.0";
 
-        public PluginCategory PluginCategory { get; } = PluginCategory.Tool;
+        public PluginCategory PluginCategory { get; } = PluginCategory.Other;
 
         public bool IsProductionDefault { get; } = true;
 

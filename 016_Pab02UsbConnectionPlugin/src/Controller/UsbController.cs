@@ -23,7 +23,15 @@ namespace Pab02UsbConnectionPlugin.Controller
         {
             _usbInterfaceController = new UsbInterfaceController();
             _usbInterfaceController.DataReceived += UsbInterfaceControllerOnDataReceived;
-            InitializeUsbEventWatcher();
+            try
+            {
+                InitializeUsbEventWatcher();
+            }
+            catch (Exception e)
+            {
+                // Without WMI (as under Mono) no plug events arrive; RefreshConnection still works.
+                Log.Warning(e, "USB device events are not available.");
+            }
         }
 
         private void UsbInterfaceControllerOnDataReceived(byte[] data)
