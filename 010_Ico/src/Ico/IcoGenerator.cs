@@ -59,13 +59,12 @@ namespace Ico
                     newInfo.SourceFileInformation = $"{filePath}_{newInfo.IconIndex}";
 
                     // An all-zero entry is skipped, and entries at offsets from 256 KB (262144
-                    // bytes, index 32768) on are never accepted.
-                    if (newInfo.ValidInfo () && previousPos < 256 * 1024)
+                    // bytes, index 32768) on are never accepted, nor any at or past the lowest
+                    // accepted image address, where the pixel data begins.
+                    if (newInfo.ValidInfo () && previousPos < 256 * 1024 && previousPos < imageAddress)
                     {
                         info.Add (newInfo);
-                        // The break below compares against the most recently accepted address, not
-                        // the lowest one.
-                        imageAddress = newImageAddress;
+                        imageAddress = Math.Min (imageAddress, newImageAddress);
                     }
                     else if (previousPos >= imageAddress)
                     {

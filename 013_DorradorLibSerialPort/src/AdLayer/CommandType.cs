@@ -13,6 +13,10 @@ namespace Dorrador.Lib.SerialPort.AdLayer
         ReadReg = 0x81,
         WriteVp = 0x82,
         ReadVp = 0x83,
-        TrendCurve = 0x84
+        TrendCurve = 0x84,
+        WriteRegister = WriteReg,
+        ReadRegister = ReadReg,
+        WriteVariable = WriteVp,
+        ReadVariable = ReadVp
     }
 }

@@ -12,9 +12,8 @@ namespace Dorrador.Lib.SerialPort.BasicLayer
     /// <summary>
     /// Operational interface between user MCU and the development kit via serial port
     /// </summary>
-    public class SerialPortBasicLayer
+    public partial class SerialPortBasicLayer
     {
-        private readonly System.IO.Ports.SerialPort _serialPort;
         /// <summary>
         /// Static, so every instance shares the last chunk read by ReadPort.
         /// </summary>
@@ -69,21 +68,6 @@ namespace Dorrador.Lib.SerialPort.BasicLayer
         }
 
         /// <summary>
-        /// Opens selected serial port for operation
-        /// </summary>
-        public void OpenPort(string portName, int baudRate)
-        {
-            // Set up parameters
-            _serialPort.PortName = portName;
-            // Throws on an open port or a bad name; unlike PortOpenWithResult nothing is caught
-            // here.
-            _serialPort.BaudRate = baudRate;
-
-            // Open Port
-            _serialPort.Open();
-        }
-
-        /// <summary>
         /// Closes Serial Port
         /// </summary>
 
@@ -111,53 +95,14 @@ namespace Dorrador.Lib.SerialPort.BasicLayer
             return ResultCodes.PortAlreadyClosed;
         }
 
-        /// <summary>
-        /// Closes Serial Port
-        /// </summary>
-        public void ClosePort()
-        {
-            // Close on an already closed port does nothing, so repeated calls are allowed.
-            _serialPort.Close();
-            Thread.Sleep(100);  // Wait until port completely closed
-        }
-
 
         /// <summary>
-        /// Always Hexadecimal, fixed in the constructor; the string senders follow it.
+        /// Never assigned, so always Hexadecimal (the default); the string senders follow it.
         /// </summary>
         public readonly DataFormat DataFormat;
 
         // Result of data to be sent through serial port as string
         private string _dataSendString;
-
-        public SerialPortBasicLayer()
-        {
-            // The write buffer is 16384 bytes; SendBinaryFile writes 1024-byte chunks, which fit
-            // within it.
-            _serialPort = new System.IO.Ports.SerialPort()
-                          {
-                              WriteBufferSize = 4096*4,
-                              DataBits = 8
-                          };
-            // Handler runs on a thread-pool thread of SerialPort, not on the caller's thread.
-            _serialPort.DataReceived += ReadPort;
-            DataFormat = DataFormat.Hexadecimal;
-        }
-
-        public string[] GetPortNames()
-        {
-            return System.IO.Ports.SerialPort.GetPortNames();
-        }
-
-        public string GetCurrentPortName()
-        {
-            return _serialPort.PortName;
-        }
-
-        public int GetCurrentBaudrate()
-        {
-            return _serialPort.BaudRate;
-        }
 
         public void SendData(string data)
         {
@@ -196,65 +141,6 @@ namespace Dorrador.Lib.SerialPort.BasicLayer
                     Console.WriteLine("Port was closed unexpectedly");
                 }
                 throw;
-            }
-        }
-
-        public void SendData(byte[] data, bool showSendingLogs)
-        {
-            try
-            {
-                // A null array throws ArgumentNullException, which neither catch handles.
-                _serialPort.Write(data, 0, data.Length);
-
-                // Present Result of Data Written to Port
-                if (showSendingLogs && WriteCallbackHandler != null)
-                {
-                    WriteCallbackHandler(null,
-                                         new SentDataEventArgs(string.Join(" ", data.Select(b => b.ToString("X2")).ToArray()))
-                        );
-                }
-
-                // Paces the link with about 1 ms per byte and at least 8 ms, for example 1024
-                // bytes sleeps 1024 ms.
-                Thread.Sleep(data.Length <= 8 ? 8 * 1 : data.Length * 1);
-            }
-            catch (System.IO.IOException ioe)
-            {
-                // Catch closed port exceptions
-                if (ioe is System.IO.IOException)
-                {
-                    // Port errors are reported through ErrorCallbackHandler and swallowed, so the
-                    // caller continues as if the send worked.
-                    Console.WriteLine("Port was closed unexpectedly");
-
-                    // Throw Error
-                    if (ErrorCallbackHandler != null)
-                    {
-                        ErrorCallbackHandler(this,
-                                             new HelperClasses.ProcessEventArgs(
-                                                 ResultCodes.PortDoesntExist.GetHashCode(),
-                                                 ResultCodes.PortDoesntExist.ToString()));
-                    }
-                }
-            }
-            catch (InvalidOperationException ioe)
-            {
-                // Catch closed port exceptions
-                if (ioe is System.IO.IOException)
-                {
-                    // Unreachable for the same reason; an InvalidOperationException from a closed
-                    // port is swallowed without a report.
-                    Console.WriteLine("Port was closed unexpectedly");
-
-                    // Throw Error
-                    if (ErrorCallbackHandler != null)
-                    {
-                        ErrorCallbackHandler(this,
-                                             new HelperClasses.ProcessEventArgs(
-                                                 ResultCodes.PortDoesntExist.GetHashCode(),
-                                                 ResultCodes.PortDoesntExist.ToString()));
-                    }
-                }
             }
         }
 
@@ -320,56 +206,10 @@ namespace Dorrador.Lib.SerialPort.BasicLayer
             }
         }
 
-        public void SendBinaryFile(string filePath)
-        {
-            // Check if there exists such file
-            if (!File.Exists(filePath))
-            {
-                // A missing file is reported through the event and not thrown, so WaitForOk still
-                // reports success.
-                if (ErrorCallbackHandler != null)
-                {
-                    ErrorCallbackHandler(this, new HelperClasses.ProcessEventArgs(ResultCodes.FileDoesntExist.GetHashCode(),
-                         ResultCodes.FileDoesntExist.ToString()));
-                }
-                return;
-            }
-
-            // Open file
-            var fileStream = System.IO.File.OpenRead(filePath);
-            // Counts down to zero; Read returning 0 before the end would make the loop never stop.
-            var remainingBytes = fileStream.Length;
-
-            // Write
-            Console.WriteLine("Writing Old Method !!");
-            while (remainingBytes != 0)
-            {
-                const int dataBufferMaxLength = 1*1024;
-
-                // Choose minimum of remaining bytes or buffer length
-                var length = dataBufferMaxLength <
-                             remainingBytes ? dataBufferMaxLength : (int) remainingBytes;
-
-                // Chose new buffer size
-                var dataBuffer = new byte[length];
-
-                // Update remaining bytes
-                remainingBytes -= fileStream.Read(dataBuffer, 0, length);
-
-                // Write result
-                SendData(dataBuffer, false);
-            }
-
-            // Close file
-            fileStream.Close();
-        }
-
         public event EventHandler<SentDataEventArgs> WriteCallbackHandler;
 
         // Progress and error handlers
         public event EventHandler<HelperClasses.ProcessEventArgs> ErrorCallbackHandler;
-
-        public event EventHandler<ReceivedDataEventArgs> DataAvailable;
 
         /// <summary>
         /// Static handler; stores received text only in the shared field and never raises
@@ -427,7 +267,9 @@ namespace Dorrador.Lib.SerialPort.BasicLayer
     public enum DataFormat
     {
         Hexadecimal,
-        Ascii
+        Ascii,
+        Hex = Hexadecimal,
+        ASCII = Ascii
     }
 
     /// <summary>
@@ -444,6 +286,10 @@ namespace Dorrador.Lib.SerialPort.BasicLayer
         AccessDenied,
         InvalidCharacters,
         HexDataNotEven,
-        FileDoesntExist
+        FileDoesntExist,
+        PortAccessDenied = AccessDenied,
+        DataContainsInvalidCharacters = InvalidCharacters,
+        DataHasWrongLength = HexDataNotEven,
+        CannotOpenFile = FileDoesntExist
     }
 }

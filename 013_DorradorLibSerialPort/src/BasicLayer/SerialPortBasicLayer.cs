@@ -19,7 +19,7 @@ namespace Dorrador.Lib.SerialPort.BasicLayer
     /// Owns one SerialPort for the whole lifetime and raises DataAvailable with each batch of bytes
     /// read by the receive handler.
     /// </summary>
-    public class SerialPortBasicLayer
+    public partial class SerialPortBasicLayer
     {
         System.IO.Ports.SerialPort _serialPort;
         public event EventHandler<ReceivedDataEventArgs> DataAvailable;
