@@ -47,7 +47,9 @@ namespace Dorrador.Lib.Forms
             Left,
             Right,
             Top,
-            Bottom
+            Bottom,
+            // The top slot of the centre is the middle of the window.
+            Middle = Top
         }
 
         #region panel length helpers
@@ -291,24 +293,36 @@ namespace Dorrador.Lib.Forms
 
 
 
+        /// <summary>
+        /// File of the default layout, used by SaveDefault and LoadDefault; the host sets it.
+        /// </summary>
+        public string DefaultSerializationFilePath { get; set; }
+
+        /// <summary>
+        /// SaveDefault and LoadDefault keep the current file set by Save(path) or Load(path).
+        /// </summary>
         public void SaveDefault()
         {
-
+            var currentFilePath = _serializationFilePath;
+            Save(DefaultSerializationFilePath);
+            _serializationFilePath = currentFilePath;
         }
 
         public void LoadDefault()
         {
-
+            var currentFilePath = _serializationFilePath;
+            Load(DefaultSerializationFilePath);
+            _serializationFilePath = currentFilePath;
         }
 
         public void SaveCurrent()
         {
-
+            Save();
         }
 
         public void LoadCurrent()
         {
-
+            Load();
         }
 
 
