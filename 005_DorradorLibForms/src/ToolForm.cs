@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -28,14 +29,34 @@ namespace Dorrador.Lib.Forms
             {
                 Dock = DockStyle.Bottom,
                 FlowDirection = FlowDirection.RightToLeft,
-                AutoSize = true,
-                AutoSizeMode = AutoSizeMode.GrowAndShrink,
+                Height = btnOk.Height + 12,
                 Padding = new Padding(3)
             };
             Controls.Add(_dialogControlsPanel);
 
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterParent;
+        }
+
+        /// <summary>
+        /// An auto-sized dialog sizes to its content, which is not docked: a bottom margin as
+        /// high as the button strip keeps the strip from covering it.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            if (AutoSize && _dialogControlsPanel.Visible)
+            {
+                foreach (Control control in Controls)
+                {
+                    if (control != _dialogControlsPanel && control.Dock == DockStyle.None)
+                    {
+                        var margin = control.Margin;
+                        control.Margin = new Padding(margin.Left, margin.Top, margin.Right, margin.Bottom + _dialogControlsPanel.Height);
+                    }
+                }
+            }
+
+            base.OnLoad(e);
         }
 
         /// <summary>

@@ -86,8 +86,8 @@ namespace Dorrador.Lib.ControlLibrary1.UiTypeEditors
             this.rbNumericKeyboard = new System.Windows.Forms.RadioButton();
             this.rbAlphaNumericKeyboard = new System.Windows.Forms.RadioButton();
             this.labelKeyCodeCaption = new System.Windows.Forms.Label();
-            this.numericKeyboard1 = new Dorrador.Lib.ControlLibrary1.UiTypeEditors.NumericKeyboard();
-            this.alphaNumericKeyboard1 = new Dorrador.Lib.ControlLibrary1.UiTypeEditors.AlphaNumericKeyboard();
+            this.numericKeyboard1 = new Dorrador.Lib.ControlLibrary1.NumericKeyboard();
+            this.alphaNumericKeyboard1 = new Dorrador.Lib.ControlLibrary1.AlphaNumericKeyboard();
             this.flowLayoutPanel2.SuspendLayout();
             this.SuspendLayout();
             // 

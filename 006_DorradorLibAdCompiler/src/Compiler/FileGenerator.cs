@@ -30,7 +30,14 @@ namespace Dorrador.Lib.AdCompiler.Compiler
             Small64VariablesPerPage,
 
             [LocalizedDescription(typeof(Resources), nameof(Resources.PageDescriptor128VariablesPerPage))]
-            Big128VariablesPerPage
+            Big128VariablesPerPage,
+
+            // The names the project settings use: with page descriptors the display takes 128
+            // variables per page.
+            Variables64 = Small64VariablesPerPage,
+            Variables128 = Big128VariablesPerPage,
+            WithoutPageDescriptors = Small64VariablesPerPage,
+            WithPageDescriptors = Big128VariablesPerPage
         }
 
         public class SerializableExpandableContractResolver : DefaultContractResolver
@@ -531,11 +538,13 @@ namespace Dorrador.Lib.AdCompiler.Compiler
                                 // Multi-byte values are written most significant byte first, one
                                 // pair of bytes per word.
                                 case InitialValueParameters.ValueTypes.TwoBytes:
+                                case InitialValueParameters.ValueTypes.TwoBytesUnsigned:
                                     output.Write(initialValueParameter.Value.ToInt32().GetByte(1));
                                     output.Write(initialValueParameter.Value.ToInt32().GetByte(0));
                                     break;
 
                                 case InitialValueParameters.ValueTypes.FourBytes:
+                                case InitialValueParameters.ValueTypes.FourBytesUnsigned:
                                     output.Write(initialValueParameter.Value.ToInt32().GetByte(3));
                                     output.Write(initialValueParameter.Value.ToInt32().GetByte(2));
                                     output.Write(initialValueParameter.Value.ToInt32().GetByte(1));

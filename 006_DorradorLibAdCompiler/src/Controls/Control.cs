@@ -1,6 +1,5 @@
 #region Using Directives
 
-using Dorrador.Lib.AdCompiler.ModbusAd;
 using Dorrador.Lib.HelperClasses;
 using Dorrador.Lib.HelperClasses.TypeConverters;
 using System;

@@ -30,7 +30,8 @@ namespace Dorrador.Lib.AdCompiler.Controls
         public enum CursorColors
         {
             Black,
-            White
+            White,
+            Red
         }
 
         /// <summary>

@@ -89,7 +89,7 @@ namespace Dorrador.Lib.AdCompiler.Controls
         /// <summary>
         /// The values 0 and 1 are the bytes the serializer writes, so they must not be renumbered.
         /// </summary>
-        public enum CursorColors { Black = 0, White = 1 }
+        public enum CursorColors { Black = 0, White = 1, Red = 2 }
 
 
         /// <summary>

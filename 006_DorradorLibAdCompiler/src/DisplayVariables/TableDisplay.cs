@@ -27,6 +27,7 @@ namespace Dorrador.Lib.AdCompiler.DisplayVariables {
         public enum ContentTypes {
             Text,
             UserDefined,
+            Number,
         }
 
         [LocalizedDescription(typeof(DisplayVariablePropertyDescriptions), nameof(Encodings))]

@@ -1,0 +1,186 @@
+namespace Dorrador.Lib.AdCompiler
+{
+    using System.Globalization;
+    using System.Resources;
+
+    /// <summary>
+    /// Typed access to DisplayVariablePropertyNames.resx: the names the property grid shows for the display variables' properties, types and enum values.
+    /// Written in the form a resource code generator gives; the attributes look keys up by name.
+    /// </summary>
+    public class DisplayVariablePropertyNames
+    {
+        private static ResourceManager _resourceManager;
+
+        public static ResourceManager ResourceManager => _resourceManager ?? (_resourceManager = new ResourceManager(typeof(DisplayVariablePropertyNames)));
+
+        public static CultureInfo Culture { get; set; }
+
+        public static string ActiveBits => ResourceManager.GetString("ActiveBits", Culture);
+
+        public static string AlignmentMode => ResourceManager.GetString("AlignmentMode", Culture);
+
+        public static string Area => ResourceManager.GetString("Area", Culture);
+
+        public static string AuxiliaryPointer => ResourceManager.GetString("AuxiliaryPointer", Culture);
+
+        public static string BorderColor => ResourceManager.GetString("BorderColor", Culture);
+
+        public static string ByTransparentColor => ResourceManager.GetString("ByTransparentColor", Culture);
+
+        public static string CellLength => ResourceManager.GetString("CellLength", Culture);
+
+        public static string CharacterSpacing => ResourceManager.GetString("CharacterSpacing", Culture);
+
+        public static string ColumnCount => ResourceManager.GetString("ColumnCount", Culture);
+
+        public static string ContentType => ResourceManager.GetString("ContentType", Culture);
+
+        public static string DateFormat => ResourceManager.GetString("DateFormat", Culture);
+
+        public static string DecimalDigits => ResourceManager.GetString("DecimalDigits", Culture);
+
+        public static string Description => ResourceManager.GetString("Description", Culture);
+
+        public static string DisplayMode => ResourceManager.GetString("DisplayMode", Culture);
+
+        public static string DisplayVariable_AnalogClock => ResourceManager.GetString("DisplayVariable_AnalogClock", Culture);
+
+        public static string DisplayVariable_BitwiseIcon => ResourceManager.GetString("DisplayVariable_BitwiseIcon", Culture);
+
+        public static string DisplayVariable_DesignerDisplayVariable => ResourceManager.GetString("DisplayVariable_DesignerDisplayVariable", Culture);
+
+        public static string DisplayVariable_DisplayVariable => ResourceManager.GetString("DisplayVariable_DisplayVariable", Culture);
+
+        public static string DisplayVariable_EmptyDisplayVariable => ResourceManager.GetString("DisplayVariable_EmptyDisplayVariable", Culture);
+
+        public static string DisplayVariable_NumericDisplay => ResourceManager.GetString("DisplayVariable_NumericDisplay", Culture);
+
+        public static string DisplayVariable_RtcDisplay => ResourceManager.GetString("DisplayVariable_RtcDisplay", Culture);
+
+        public static string DisplayVariable_ScrollingTextDisplay => ResourceManager.GetString("DisplayVariable_ScrollingTextDisplay", Culture);
+
+        public static string DisplayVariable_SliderDisplay => ResourceManager.GetString("DisplayVariable_SliderDisplay", Culture);
+
+        public static string DisplayVariable_TableDisplay => ResourceManager.GetString("DisplayVariable_TableDisplay", Culture);
+
+        public static string DisplayVariable_TextDisplay => ResourceManager.GetString("DisplayVariable_TextDisplay", Culture);
+
+        public static string EightBytes => ResourceManager.GetString("EightBytes", Culture);
+
+        public static string Encoding_8Bit => ResourceManager.GetString("Encoding_8Bit", Culture);
+
+        public static string Encoding_BIG5 => ResourceManager.GetString("Encoding_BIG5", Culture);
+
+        public static string Encoding_GB2312 => ResourceManager.GetString("Encoding_GB2312", Culture);
+
+        public static string Encoding_GBK => ResourceManager.GetString("Encoding_GBK", Culture);
+
+        public static string Encoding_SJIS => ResourceManager.GetString("Encoding_SJIS", Culture);
+
+        public static string Encoding_UNICODE => ResourceManager.GetString("Encoding_UNICODE", Culture);
+
+        public static string FirstColumn => ResourceManager.GetString("FirstColumn", Culture);
+
+        public static string FirstRow => ResourceManager.GetString("FirstRow", Culture);
+
+        public static string FixedSpacing => ResourceManager.GetString("FixedSpacing", Culture);
+
+        public static string FontColor => ResourceManager.GetString("FontColor", Culture);
+
+        public static string FontEncoding => ResourceManager.GetString("FontEncoding", Culture);
+
+        public static string FontHorizontalSize => ResourceManager.GetString("FontHorizontalSize", Culture);
+
+        public static string FontVerticalSize => ResourceManager.GetString("FontVerticalSize", Culture);
+
+        public static string FourBytes => ResourceManager.GetString("FourBytes", Culture);
+
+        public static string FourBytesUnsigned => ResourceManager.GetString("FourBytesUnsigned", Culture);
+
+        public static string HighByte => ResourceManager.GetString("HighByte", Culture);
+
+        public static string HourHandCenter => ResourceManager.GetString("HourHandCenter", Culture);
+
+        public static string HourHandIcon => ResourceManager.GetString("HourHandIcon", Culture);
+
+        public static string IconEnd0 => ResourceManager.GetString("IconEnd0", Culture);
+
+        public static string IconEnd1 => ResourceManager.GetString("IconEnd1", Culture);
+
+        public static string IconStartStop0 => ResourceManager.GetString("IconStartStop0", Culture);
+
+        public static string IconStartStop1 => ResourceManager.GetString("IconStartStop1", Culture);
+
+        public static string Image => ResourceManager.GetString("Image", Culture);
+
+        public static string InitialValue => ResourceManager.GetString("InitialValue", Culture);
+
+        public static string IntegerDigits => ResourceManager.GetString("IntegerDigits", Culture);
+
+        public static string LibId => ResourceManager.GetString("LibId", Culture);
+
+        public static string LineSpacing => ResourceManager.GetString("LineSpacing", Culture);
+
+        public static string LowByte => ResourceManager.GetString("LowByte", Culture);
+
+        public static string MinuteHandCenter => ResourceManager.GetString("MinuteHandCenter", Culture);
+
+        public static string MinuteHandIcon => ResourceManager.GetString("MinuteHandIcon", Culture);
+
+        public static string Name => ResourceManager.GetString("Name", Culture);
+
+        public static string NonTransparent => ResourceManager.GetString("NonTransparent", Culture);
+
+        public static string Opaque => ResourceManager.GetString("Opaque", Culture);
+
+        public static string ParameterPointer => ResourceManager.GetString("ParameterPointer", Culture);
+
+        public static string PicId => ResourceManager.GetString("PicId", Culture);
+
+        public static string RowCount => ResourceManager.GetString("RowCount", Culture);
+
+        public static string ScrollingMode => ResourceManager.GetString("ScrollingMode", Culture);
+
+        public static string SecondHandCenter => ResourceManager.GetString("SecondHandCenter", Culture);
+
+        public static string SecondsHandIcon => ResourceManager.GetString("SecondsHandIcon", Culture);
+
+        public static string ShowBorder => ResourceManager.GetString("ShowBorder", Culture);
+
+        public static string ShowColumnHeader => ResourceManager.GetString("ShowColumnHeader", Culture);
+
+        public static string ShowRowHeader => ResourceManager.GetString("ShowRowHeader", Culture);
+
+        public static string SliderIcon => ResourceManager.GetString("SliderIcon", Culture);
+
+        public static string SliderIconOffset => ResourceManager.GetString("SliderIconOffset", Culture);
+
+        public static string SliderRangeMax => ResourceManager.GetString("SliderRangeMax", Culture);
+
+        public static string SliderRangeMin => ResourceManager.GetString("SliderRangeMin", Culture);
+
+        public static string Spacing => ResourceManager.GetString("Spacing", Culture);
+
+        public static string String => ResourceManager.GetString("String", Culture);
+
+        public static string TextAlignment => ResourceManager.GetString("TextAlignment", Culture);
+
+        public static string TextLength => ResourceManager.GetString("TextLength", Culture);
+
+        public static string Transparency => ResourceManager.GetString("Transparency", Culture);
+
+        public static string Transparent => ResourceManager.GetString("Transparent", Culture);
+
+        public static string TwoBytes => ResourceManager.GetString("TwoBytes", Culture);
+
+        public static string TwoBytesUnsigned => ResourceManager.GetString("TwoBytesUnsigned", Culture);
+
+        public static string Type => ResourceManager.GetString("Type", Culture);
+
+        public static string Unity => ResourceManager.GetString("Unity", Culture);
+
+        public static string ValuePointer => ResourceManager.GetString("ValuePointer", Culture);
+
+        public static string ValueType => ResourceManager.GetString("ValueType", Culture);
+    }
+}
