@@ -124,8 +124,8 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
         {
 
             // GetEntryAssembly returns null when no managed entry assembly exists, such as under
-            // some test hosts, and this line would then throw.
-            FolderExecutable = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
+            // some test hosts; this assembly, the entry assembly of the program, stands in then.
+            FolderExecutable = Path.GetDirectoryName((Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).Location);
 
             CompanyName = Application.CompanyName;
             ApplicationName = Application.ProductName;

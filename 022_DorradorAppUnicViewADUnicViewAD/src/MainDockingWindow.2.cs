@@ -18,6 +18,7 @@ using Dorrador.App.UnicView.AD.UnicViewAD.SystemConfigurationClasses;
 using Dorrador.Lib.AdCompiler;
 using Dorrador.Lib.AdCompiler.UiTypeEditorDelegators;
 using Dorrador.Lib.ControlLibrary1.UiTypeEditors;
+using AreaUiEditor = Dorrador.App.UnicView.AD.UnicViewAD.ProjectImageResources.AreaUiEditor;
 using Dorrador.Lib.HelperClasses;
 using Dorrador.Lib.HelperClasses.Serialization;
 using Dorrador.Lib.ImageManipulation;

@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Dorrador.Lib.Ico;
-using Font = Dorrador.Lib.Font.Font;
 
 namespace Dorrador.App.UnicView.AD.UnicViewAD
 {

@@ -7,17 +7,12 @@ using System.Windows.Forms;
 using Dorrador.App.UnicView.AD.UnicViewAD.BuildAndSend;
 using Dorrador.App.UnicView.AD.UnicViewAD.CommandPattern;
 using Dorrador.App.UnicView.AD.UnicViewAD.Misc;
-using Dorrador.App.UnicView.AD.UnicViewAD.PageManagement;
 using Dorrador.App.UnicView.AD.UnicViewAD.ProjectManagement;
 using Dorrador.App.UnicView.AD.UnicViewAD.StatusReporting;
 using Dorrador.App.UnicView.AD.UnicViewAD.SystemConfigurationClasses;
-using Dorrador.App.UnicView.AD.UnicViewAD.SystemMenuManagement;
 using Dorrador.Lib.AdCompiler.Compiler;
 using Dorrador.Lib.Forms;
 using Dorrador.Lib.HelperClasses;
-using ToastNotifications.Messages;
-using ToastNotifications.Position;
-using ToolStrip = Dorrador.App.UnicView.AD.UnicViewAD.StatusReporting.ToolStrip;
 
 namespace Dorrador.App.UnicView.AD.UnicViewAD
 {

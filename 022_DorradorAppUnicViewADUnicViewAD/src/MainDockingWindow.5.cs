@@ -100,21 +100,21 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
 
         private void MenuItemViewImageResourcesOnClick(object sender, EventArgs eventArgs)
         {
-            var form = new ProjectImageResourcesViewer(_project.ProjectImageResourcesManager, ToolForm.DialogControls.PassThrough);
+            var form = new ProjectImageResourcesViewer(_project.ProjectImageResourcesManager, ToolForm.DialogControls.Ok);
             form.ProjectSaveNeeded += (o, args) => ProjectSaveNeeded(true);
             form.ShowDialog();
         }
 
         private void MenuItemViewIconResourcesOnClick(object sender, EventArgs eventArgs)
         {
-            var form = new ProjectIconResourcesViewer(_project.ProjectIconResourcesManager, ToolForm.DialogControls.PassThrough);
+            var form = new ProjectIconResourcesViewer(_project.ProjectIconResourcesManager, ToolForm.DialogControls.Ok);
             form.ProjectSaveNeeded += (o, args) => ProjectSaveNeeded(true);
             form.ShowDialog();
         }
 
         private void MenuItemViewFontResourcesOnClick(object sender, EventArgs eventArgs)
         {
-            var form = new ProjectFontResourcesViewer(_project.ProjectFontResourcesManager, ToolForm.DialogControls.PassThrough, ToolForm.DialogControls.Default);
+            var form = new ProjectFontResourcesViewer(_project.ProjectFontResourcesManager, ToolForm.DialogControls.Ok);
             form.ProjectSaveNeeded += (o, args) => ProjectSaveNeeded(true);
             form.ShowDialog();
         }

@@ -4,6 +4,8 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
     {
         /// <summary>
         /// Required designer variable.
+        /// Designer-created container for non-visual components; it is disposed together with the
+        /// form.
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
@@ -41,6 +43,9 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
         private System.Windows.Forms.ToolStripStatusLabel labelProjectPath;
         private System.Windows.Forms.ToolStripMenuItem pluginsToolStripMenuItem;
         private System.Windows.Forms.ToolStrip toolStripProjectPlugins;
+        /// <summary>
+        /// Menu entry whose action fills the configuration files with zeros.
+        /// </summary>
         private System.Windows.Forms.ToolStripMenuItem fillConfigurationFilesWithZerosToolStripMenuItem;
         private System.Windows.Forms.ToolStrip toolStripProjectModbus;
         private System.Windows.Forms.ToolStripMenuItem toolStripProjectModbusMenuItem;
@@ -69,7 +74,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
 
         public bool ShowSdCardOverwriteWarning { get; set; }
 
-        public bool SaveProjectOnSuccessfulBuild { get; set; }
+        public bool SaveProjectOnSuccessfulBuild => Properties.Settings.Default.SaveProjectOnSuccessfulBuild;
 
 
         #region Windows Form Designer generated code

@@ -23,73 +23,6 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
 {
     public partial class MainDockingWindow : BaseForm
     {
-        /// <summary>
-        /// Designer-created container for non-visual components; it is disposed together with the
-        /// form.
-        /// </summary>
-        private IContainer components;
-        private MenuStrip menuStrip1;
-        private ToolStripMenuItem fileToolStripMenuItem;
-        private ToolStripMenuItem menuItemNewProject;
-        private ToolStripMenuItem menuItemOpenProject;
-        private ToolStripMenuItem menuItemSaveProject;
-        private ToolStripMenuItem settingsToolStripMenuItem;
-        private CultureManager cultureManager;
-        private ToolStripMenuItem menuItemSaveProjectAs;
-        private ToolStripMenuItem menuItemCloseProject;
-        private ToolStripMenuItem menuItemRecentProjects;
-        private ToolStripSeparator toolStripSeparator3;
-        private ToolStripSeparator toolStripSeparator4;
-        private StatusStrip statusStrip1;
-        private ToolStripStatusLabel statusLabel;
-        private ToolStripSeparator toolStripSeparator5;
-        private ToolStripMenuItem menuItemExit;
-        private ToolStripMenuItem loadLayoutToolStripMenuItem;
-        private ToolStripMenuItem helpToolStripMenuItem;
-        private ToolStripMenuItem aboutToolStripMenuItem;
-        private ToolStrip toolStripProject;
-        private ToolStripMenuItem projectToolStripMenuItem;
-        private WelcomeButtons welcomeButtons;
-        private ToolStripMenuItem saveLayoutToolStripMenuItem;
-        private ToolStripMenuItem resourcesToolStripMenuItem;
-        private ToolStrip toolStripResources;
-        private ToolStripMenuItem colorsToolStripMenuItem;
-        private ToolStripSeparator toolStripSeparator2;
-        private ToolStripMenuItem resetDefaultSettingsToolStripMenuItem;
-        private ToolStripMenuItem saveCurrentLayoutAsDefaultToolStripMenuItem;
-        private FlowLayoutPanel flowLayoutPanel1;
-        private ToolStripStatusLabel labelProjectPath;
-        private ToolStripMenuItem pluginsToolStripMenuItem;
-        private ToolStrip toolStripProjectPlugins;
-        /// <summary>
-        /// Menu entry whose action fills the configuration files with zeros.
-        /// </summary>
-        private ToolStripMenuItem fillConfigurationFilesWithZerosToolStripMenuItem;
-        private ToolStrip toolStripProjectModbus;
-        private ToolStripMenuItem toolStripProjectModbusMenuItem;
-        private Panel panelMainPanel;
-        private ToolStripMenuItem windowToolStripMenuItem;
-        private ToolStripMenuItem saveProjectOnSuccessfulBuildToolStripMenuItem;
-        private ToolStrip toolStripFileMenu;
-        private ToolStripButton toolStripButtonNewProject;
-        private ToolStripButton toolStripButtonOpenProject;
-        private ToolStripButton toolStripButtonSaveProject;
-        private ToolStripButton toolStripButtonSaveProjectAs;
-        private ToolStripButton toolStripButtonCloseProject;
-        private ToolStripMenuItem takeScreenShotToolStripMenuItem;
-        private ToolStripSeparator toolStripSeparator6;
-        private ToolStripMenuItem backupToolStripMenuItem;
-        private ToolStripMenuItem changeSerialKeyToolStripMenuItem;
-        private ToolStripSeparator toolStripSeparator7;
-        private ToolStripSeparator toolStripSeparator8;
-        private ToolStripMenuItem newsAndResourcesToolStripMenuItem;
-        private ToolStripSplitButton toolStripUnicViewTerminal;
-        private ToolStripMenuItem toolStripNewUnicViewTerminal;
-        private ToolStripProgressBar statusProgress;
-        private ToolStripMenuItem compileHighQualityJPEGToolStripMenuItem;
-        private ToolStripMenuItem useLegacyIconLibrariesToolStripMenuItem;
-        private ToolStripSeparator toolStripSeparator1;
-
         private readonly SystemConfigurationWindow _systemConfigurationWindow;
         /// <summary>
         /// Static, so the current project is shared by every instance of this window rather than
@@ -118,7 +51,6 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
         private List<object> _menuItemsForDSeries;
         private List<object> _menuItemsForVSeries;
         private WpfNewsPageHostForWinForms _newsPageHostForWinForms;
-        private bool _projectIsOpen;
         /// <summary>
         /// Flag consulted when the form is activated, so the first click that activates the window
         /// can be handled as a normal click.

@@ -88,7 +88,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
         /// rebuilt from the rounded size. For example, 0..99 at zoom 0.5 becomes a width of 100,
         /// scaled to 50, giving 0..49.
         /// </summary>
-        public static Area MultiplyArea(Area area, ZoomFactor zoomFactor)
+        public static Area MultiplyArea(this Area area, ZoomFactor zoomFactor)
         {
             // The end coordinates are inclusive, so the width is end - start + 1.
             var rect = new Rectangle(area.StartCoordinates.X, area.StartCoordinates.Y, area.EndCoordinates.X - area.StartCoordinates.X + 1, area.EndCoordinates.Y - area.StartCoordinates.Y + 1);

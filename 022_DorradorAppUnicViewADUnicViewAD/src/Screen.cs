@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
 using Dorrador.App.UnicView.AD.UnicViewAD;
+using Dorrador.Lib.AdCompiler;
 using Dorrador.Lib.HelperClasses;
 
 namespace Dorrador.App.UnicView.AD.UnicViewAD

@@ -45,7 +45,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.AutoBackup
             dateTimePicker.Value = new DateTime(2016, 9, 13, Convert.ToInt32(BackupPeriodHour),
                 Convert.ToInt32(BackupPeriodMinute), 0);
 
-            ShowDialogControls(DialogControls.OKButton, DialogControls.CancelButton);
+            ShowDialogControls(DialogControls.Ok, DialogControls.Cancel);
         }
 
         /// <summary>

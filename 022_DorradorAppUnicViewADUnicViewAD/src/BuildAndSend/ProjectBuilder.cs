@@ -187,7 +187,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.BuildAndSend
                 : resourceAllocationReports.Concat(ResourceIdAllocator.AllocateIconLibrariesAndFonts(fontFiles.ToArray(), 24)).ToList();
 
             //INSERT BYTES
-            ResourceIdAllocator.InsertIds(resourceAllocationReports, outputFolder, rgb565Folder, project.SystemConfiguration.Rotation, new DisplayInformation(project.SystemConfiguration.FirmwareSeries, project.SystemConfiguration.FirmwareClass), highQuality);
+            ResourceIdAllocator.InsertIds(resourceAllocationReports, outputFolder, rgb565Folder, project.SystemConfiguration.Rotation, new DisplayInformation(project.SystemConfiguration.FirmwareSeries, project.SystemConfiguration.FirmwareClass, Size.Empty), highQuality);
 
             // The changes must be computed before the project's reports are replaced, because they
             // compare the previous allocation with the new one by file name.

@@ -6,6 +6,7 @@ using Dorrador.App.UnicView.AD.UnicViewAD.ProjectTree;
 using Dorrador.App.UnicView.AD.UnicViewAD.SystemConfigurationClasses;
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 
@@ -32,7 +33,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.BuildAndSend
 
             string destinationFolder = Path.Combine(selectedVolumePath, destinationFolderOnDevice);
 
-            string[] filePaths = GetFilesToSend(sourceOutputFolder, project, projectTreeWindow, new DisplayInformation(project.SystemConfiguration.FirmwareSeries, project.SystemConfiguration.FirmwareClass), highQualityImages).ToArray();
+            string[] filePaths = GetFilesToSend(sourceOutputFolder, project, projectTreeWindow, new DisplayInformation(project.SystemConfiguration.FirmwareSeries, project.SystemConfiguration.FirmwareClass, Size.Empty), highQualityImages).ToArray();
 
             bool forceDelete = true;
 

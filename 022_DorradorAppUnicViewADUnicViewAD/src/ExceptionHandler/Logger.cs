@@ -22,14 +22,14 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ExceptionHandler
         /// dropped and only traced.
         /// </summary>
         private const int MaximumTries = 20;
-        private const string PostExceptionUrl = "https://logs.example/api/exceptions/";
-        private const string PostDebugUrl = "https://logs.example/api/debugs/";
+        private static string PostExceptionUrl => Properties.Settings.Default.PostExceptionUrl;
+        private static string PostDebugUrl => Properties.Settings.Default.PostDebugUrl;
 
         /// <summary>
         /// Appends one exception record to the exception log, then always posts it remotely, even
         /// when every local write attempt failed.
         /// </summary>
-        internal static void WriteToLogFile(Exception exception, bool isTerminating)
+        internal static void WriteToLogFile(Exception exception, bool isTerminating = false)
         {
             // Sets the maximum number of writing attempts to the exception log file
             var numRemainingTries = MaximumTries;

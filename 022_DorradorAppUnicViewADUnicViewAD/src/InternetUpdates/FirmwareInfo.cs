@@ -7,5 +7,6 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.InternetUpdates
     {
         public string Series { get; set; }
         public string FirmwareClass { get; set; }
+        public string Uri { get; set; }
     }
 }

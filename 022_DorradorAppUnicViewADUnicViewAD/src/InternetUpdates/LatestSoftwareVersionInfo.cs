@@ -1,8 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Net.NetworkInformation;
-using System.Windows;
-using System.Windows.Controls;
 
 namespace Dorrador.App.UnicView.AD.UnicViewAD.InternetUpdates
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using System.Windows.Documents;
 using Convert = System.Convert;
 using Dorrador.App.UnicView.AD.UnicViewAD.ExceptionHandler;
 
@@ -32,8 +31,8 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.InternetUpdates
             if (areResourceFilesDownloaded)
             {
                 // ParseSoftwareResources returns null when the file is missing or cannot be
-                // parsed.
-                List<Tuple<string, string>> urls = XmlParser.ParseSoftwareResources(GlobalApplicationVariables.XmlSoftwareResourcesFilePath);
+                // parsed; that counts as an index with no entries (corrupt files below).
+                List<Tuple<string, string>> urls = XmlParser.ParseSoftwareResources(GlobalApplicationVariables.XmlSoftwareResourcesFilePath) ?? new List<Tuple<string, string>>();
                 Logger.WriteToDebugLogFile($"parsedUrls:{string.Join(Environment.NewLine, urls.Select(x => x.Item1 + "<><><>" + x.Item2))}", false);
 
                 if (urls.Any())

@@ -10,10 +10,10 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.InternetUpdates
     public static class XmlDownloader
     {
         /// <summary>
-        /// The only fixed address. All the others are filled in from the resources index this file
-        /// lists.
+        /// The only address taken from the settings. All the others are filled in from the
+        /// resources index this file lists.
         /// </summary>
-        private const string SoftwareResourcesAddress = "https://updates.example/software-resources/UnicView/SoftwareResources.xml";
+        private static string SoftwareResourcesAddress => Properties.Settings.Default.SoftwareResourcesAddress;
 
         public static string SoftwareVersionAddress { get; set; }
 

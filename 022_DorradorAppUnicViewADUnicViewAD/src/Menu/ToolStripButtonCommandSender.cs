@@ -3,7 +3,6 @@ using System.Collections;
 using System.Linq;
 using System.Windows.Forms;
 using Dorrador.App.UnicView.AD.UnicViewAD.CommandPattern;
-using Dorrador.App.UnicView.AD.UnicViewADProject.ProjectObjects;
 
 namespace Dorrador.App.UnicView.AD.UnicViewAD.Menu
 {

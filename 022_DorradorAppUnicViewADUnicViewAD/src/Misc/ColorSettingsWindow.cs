@@ -39,7 +39,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Misc
             // the label.
             labelColorOverlayAlpha.Text = trackBarColorOverlayAlpha.Value.ToString() + "%";
 
-            ShowDialogControls(DialogControls.OkDialog);
+            ShowDialogControls(DialogControls.Ok);
         }
         
         private void selectablePictureBox1_Click(object sender, EventArgs e)

@@ -1,5 +1,6 @@
 using Dorrador.App.UnicView.AD.UnicViewAD.ProjectImageResources;
 using Dorrador.Lib.Font;
+using Dorrador.Lib.HelperClasses.Collections;
 using System;
 using System.IO;
 using System.Linq;

@@ -167,7 +167,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectFontResources
             // btnNewFont
             // 
             resources.ApplyResources(this.btnNewFont, "btnNewFont");
-            this.btnNewFont.Image = global::Dorrador.App.UnicView.AD.UnicViewAD.ProjectFontResources.Images.Add;
+            this.btnNewFont.Image = global::Dorrador.App.UnicView.AD.UnicViewAD.Images.Add;
             this.btnNewFont.Name = "btnNewFont";
             this.toolTip.SetToolTip(this.btnNewFont, resources.GetString("btnNewFont.ToolTip"));
             this.btnNewFont.UseVisualStyleBackColor = true;
@@ -176,7 +176,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectFontResources
             // btnRemoveFont
             // 
             resources.ApplyResources(this.btnRemoveFont, "btnRemoveFont");
-            this.btnRemoveFont.Image = global::Dorrador.App.UnicView.AD.UnicViewAD.ProjectFontResources.Images.Trash;
+            this.btnRemoveFont.Image = global::Dorrador.App.UnicView.AD.UnicViewAD.Images.Trash;
             this.btnRemoveFont.Name = "btnRemoveFont";
             this.toolTip.SetToolTip(this.btnRemoveFont, resources.GetString("btnRemoveFont.ToolTip"));
             this.btnRemoveFont.UseVisualStyleBackColor = true;
@@ -185,7 +185,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectFontResources
             // btnImportFont
             // 
             resources.ApplyResources(this.btnImportFont, "btnImportFont");
-            this.btnImportFont.Image = global::Dorrador.App.UnicView.AD.UnicViewAD.ProjectFontResources.Images.import_dzk;
+            this.btnImportFont.Image = global::Dorrador.App.UnicView.AD.UnicViewAD.Images.import_dzk;
             this.btnImportFont.Name = "btnImportFont";
             this.toolTip.SetToolTip(this.btnImportFont, resources.GetString("btnImportFont.ToolTip"));
             this.btnImportFont.UseVisualStyleBackColor = true;
@@ -194,7 +194,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectFontResources
             // btnImportFromBitmaps
             // 
             resources.ApplyResources(this.btnImportFromBitmaps, "btnImportFromBitmaps");
-            this.btnImportFromBitmaps.Image = global::Dorrador.App.UnicView.AD.UnicViewAD.ProjectFontResources.Images.import_bmp;
+            this.btnImportFromBitmaps.Image = global::Dorrador.App.UnicView.AD.UnicViewAD.Images.import_bmp;
             this.btnImportFromBitmaps.Name = "btnImportFromBitmaps";
             this.toolTip.SetToolTip(this.btnImportFromBitmaps, resources.GetString("btnImportFromBitmaps.ToolTip"));
             this.btnImportFromBitmaps.UseVisualStyleBackColor = true;
@@ -203,7 +203,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectFontResources
             // btnRenameLibrary
             // 
             resources.ApplyResources(this.btnRenameLibrary, "btnRenameLibrary");
-            this.btnRenameLibrary.Image = global::Dorrador.App.UnicView.AD.UnicViewAD.ProjectFontResources.Images.Edit;
+            this.btnRenameLibrary.Image = global::Dorrador.App.UnicView.AD.UnicViewAD.Images.Edit;
             this.btnRenameLibrary.Name = "btnRenameLibrary";
             this.toolTip.SetToolTip(this.btnRenameLibrary, resources.GetString("btnRenameLibrary.ToolTip"));
             this.btnRenameLibrary.UseVisualStyleBackColor = true;
@@ -212,7 +212,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectFontResources
             // btnExportAsBitmap
             // 
             resources.ApplyResources(this.btnExportAsBitmap, "btnExportAsBitmap");
-            this.btnExportAsBitmap.Image = global::Dorrador.App.UnicView.AD.UnicViewAD.ProjectFontResources.Images.export_bmp;
+            this.btnExportAsBitmap.Image = global::Dorrador.App.UnicView.AD.UnicViewAD.Images.export_bmp;
             this.btnExportAsBitmap.Name = "btnExportAsBitmap";
             this.toolTip.SetToolTip(this.btnExportAsBitmap, resources.GetString("btnExportAsBitmap.ToolTip"));
             this.btnExportAsBitmap.UseVisualStyleBackColor = true;

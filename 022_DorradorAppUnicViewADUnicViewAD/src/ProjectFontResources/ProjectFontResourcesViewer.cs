@@ -625,7 +625,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectFontResources
         } 
         #endregion
 
-        public ProjectFontResourcesViewer(ProjectFontResourcesManager projectFontResourcesManager, DialogControls[] dialogButtonsToShow)
+        public ProjectFontResourcesViewer(ProjectFontResourcesManager projectFontResourcesManager, params DialogControls[] dialogButtonsToShow)
         {
             // This call must come first, because treeView and the labels are created inside
             // InitializeComponent.

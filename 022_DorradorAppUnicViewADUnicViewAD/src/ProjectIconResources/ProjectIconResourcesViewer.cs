@@ -23,7 +23,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectIconResources
         private static Size _imageSize = new Size(100, 80);
 
         public ProjectIconResourcesViewer(ProjectIconResourcesManager projectIconResourcesManager, 
-            DialogControls[] dialogButtonsToShow)
+            params DialogControls[] dialogButtonsToShow)
         {
             InitializeComponent();
 
@@ -846,6 +846,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectIconResources
             // 
             this.addImageToolStripMenuItem.Name = "addImageToolStripMenuItem";
             resources.ApplyResources(this.addImageToolStripMenuItem, "addImageToolStripMenuItem");
+            this.addImageToolStripMenuItem.Click += new System.EventHandler(this.btnAddImage_Click);
             // 
             // removeImageToolStripMenuItem
             // 

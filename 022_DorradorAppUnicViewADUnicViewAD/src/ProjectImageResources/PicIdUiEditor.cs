@@ -7,7 +7,7 @@ using System.Windows.Forms.Design;
 using Dorrador.App.UnicView.AD.UnicViewAD.Misc;
 using Dorrador.App.UnicView.AD.UnicViewAD.ProjectTree;
 using Dorrador.Lib.ControlLibrary1.UiTypeEditors;
-using Dorrador.Lib.Forms.ToolForm;
+using static Dorrador.Lib.Forms.ToolForm;
 using Color = System.Drawing.Color;
 
 namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectImageResources
@@ -73,7 +73,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectImageResources
 			}
 
 			using (var editWindow = new ProjectPicIdSelector(ListViewItemCollection,
-				DialogControls.OK,
+				DialogControls.Ok,
 				DialogControls.Cancel))
 			{
 				editWindow.SetSelectedIndex(currentPicId);

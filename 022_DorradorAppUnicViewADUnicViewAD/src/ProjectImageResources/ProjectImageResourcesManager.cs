@@ -9,6 +9,7 @@ using System.Text;
 using System.Windows.Forms;
 using Dorrador.App.UnicView.AD.UnicViewAD.Misc;
 using Dorrador.Lib.ImageManipulation;
+using Dorrador.Lib.HelperClasses.Collections;
 using Size = System.Drawing.Size;
 using Dorrador.Lib.Forms;
 

@@ -2,13 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Dorrador.App.UnicView.AD.UnicViewAD.IO;
 using Dorrador.App.UnicView.AD.UnicViewAD.Misc;
 using Dorrador.Lib.Forms;
-using Dorrador.Lib.Forms.ToolForm;
+using static Dorrador.Lib.Forms.ToolForm;
 using Dorrador.Lib.HelperClasses;
 using Dorrador.Lib.ImageManipulation;
-using MessageBox = Dorrador.Lib.Forms.MessageBox;
+using MessageBox = System.Windows.Forms.MessageBox;
 
 namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectImageResources
 {
@@ -55,7 +54,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectImageResources
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ProjectImageResourcesSelector));
 			this.toolTip = new System.Windows.Forms.ToolTip(this.components);
-			this.tableLayoutDoubleBuffered1 = new Dorrador.App.UnicView.AD.UnicViewAD.ProjectImageResources.TableLayoutDoubleBuffered(this.components);
+			this.tableLayoutDoubleBuffered1 = new TableLayoutDoubleBuffered(this.components);
 			this.dataGridView1 = new System.Windows.Forms.DataGridView();
 			this.Column1 = new System.Windows.Forms.DataGridViewImageColumn();
 			this.Column2 = new System.Windows.Forms.DataGridViewImageColumn();

@@ -5,15 +5,13 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Dorrador.App.UnicView.AD.UnicViewAD.IO;
 using Dorrador.App.UnicView.AD.UnicViewAD.Misc;
-using Dorrador.App.UnicView.AD.UnicViewAD.UnicViewADProject;
 using Dorrador.Lib.Forms;
-using Dorrador.Lib.Forms.ToolForm;
+using static Dorrador.Lib.Forms.ToolForm;
 using Dorrador.Lib.HelperClasses;
 using Dorrador.Lib.ImageManipulation;
-using MessageBox = Dorrador.Lib.Forms.MessageBox;
-using Screen = Dorrador.App.UnicView.AD.UnicViewAD.UnicViewADProject.Screen;
+using MessageBox = System.Windows.Forms.MessageBox;
+using Screen = Dorrador.App.UnicView.AD.UnicViewAD.Screen;
 
 namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectImageResources
 {
@@ -88,7 +86,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectImageResources
 			}
 		}
 
-		public ProjectImageResourcesSelector(ProjectImageResourcesManager projectImageResourcesManager, List<short> picIds, DialogControls[] dialogButtonsToShow)
+		public ProjectImageResourcesSelector(ProjectImageResourcesManager projectImageResourcesManager, List<short> picIds, params DialogControls[] dialogButtonsToShow)
 		{
 			InitializeComponent();
 

@@ -62,6 +62,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectImageResources
 			// 
 			this.addImageToolStripMenuItem.Name = "addImageToolStripMenuItem";
 			resources.ApplyResources(this.addImageToolStripMenuItem, "addImageToolStripMenuItem");
+			this.addImageToolStripMenuItem.Click += new System.EventHandler(this.btnAddImage_Click);
 			// 
 			// removeImageToolStripMenuItem
 			// 
@@ -80,7 +81,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectImageResources
 			// btnAddImage
 			// 
 			resources.ApplyResources(this.btnAddImage, "btnAddImage");
-			this.btnAddImage.Image = Resources_AD.Images.Add;
+			this.btnAddImage.Image = global::Dorrador.App.UnicView.AD.UnicViewAD.Images.Add;
 			this.btnAddImage.Name = "btnAddImage";
 			this.toolTip.SetToolTip(this.btnAddImage, resources.GetString("btnAddImage.ToolTip"));
 			this.btnAddImage.UseVisualStyleBackColor = true;
@@ -89,7 +90,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectImageResources
 			// btnRemoveImage
 			// 
 			resources.ApplyResources(this.btnRemoveImage, "btnRemoveImage");
-			this.btnRemoveImage.Image = Resources_AD.Images.Trash;
+			this.btnRemoveImage.Image = global::Dorrador.App.UnicView.AD.UnicViewAD.Images.Trash;
 			this.btnRemoveImage.Name = "btnRemoveImage";
 			this.toolTip.SetToolTip(this.btnRemoveImage, resources.GetString("btnRemoveImage.ToolTip"));
 			this.btnRemoveImage.UseVisualStyleBackColor = true;
@@ -98,7 +99,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectImageResources
 			// btnSort
 			// 
 			resources.ApplyResources(this.btnSort, "btnSort");
-			this.btnSort.BackgroundImage = Resources_AD.Images.Sort_Ascending;
+			this.btnSort.BackgroundImage = global::Dorrador.App.UnicView.AD.UnicViewAD.Images.Sort_Ascending;
 			this.btnSort.Name = "btnSort";
 			this.toolTip.SetToolTip(this.btnSort, resources.GetString("btnSort.ToolTip"));
 			this.btnSort.UseVisualStyleBackColor = true;

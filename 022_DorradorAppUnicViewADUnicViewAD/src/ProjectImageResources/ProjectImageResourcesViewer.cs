@@ -42,7 +42,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectImageResources
 		public event EventHandler<EventArgs> ProjectSaveNeeded;
 
 
-		public ProjectImageResourcesViewer(ProjectImageResourcesManager projectImageResourcesManager, DialogControls[] dialogButtonsToShow)
+		public ProjectImageResourcesViewer(ProjectImageResourcesManager projectImageResourcesManager, params DialogControls[] dialogButtonsToShow)
 		{
 			InitializeComponent();
 			_imageList.ImageSize = ImageSize;
@@ -126,7 +126,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectImageResources
 			string status = listView.Sorting == SortOrder.Ascending ? "Sort Descending" : "Sort Ascending";
 			toolTip.SetToolTip(btnSort, status);
 
-			btnSort.BackgroundImage = listView.Sorting == SortOrder.Ascending ? Resources_AD.Images.Sort_Descending : Resources_AD.Images.Sort_Ascending;
+			btnSort.BackgroundImage = listView.Sorting == SortOrder.Ascending ? global::Dorrador.App.UnicView.AD.UnicViewAD.Images.Sort_Descending : global::Dorrador.App.UnicView.AD.UnicViewAD.Images.Sort_Ascending;
 
 		}
 

@@ -137,7 +137,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectImageResources
 
 
         public ProjectPicIdSelector(ScreenListViewItemCollection screenListViewItemCollection,
-            ToolForm.DialogControls[] dialogButtonsToShow)
+            params ToolForm.DialogControls[] dialogButtonsToShow)
         {
             InitializeComponent();
             ImageList imageList = screenListViewItemCollection.ImageList;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.IO;
 using Dorrador.App.UnicView.AD.UnicViewAD;
-using Dorrador.App.UnicView.AD.UnicViewAD.CanvasImage;
 using Dorrador.App.UnicView.AD.UnicViewAD.ProjectFontResources;
 using Dorrador.App.UnicView.AD.UnicViewAD.ProjectIconResources;
 using Dorrador.App.UnicView.AD.UnicViewAD.ProjectImageResources;

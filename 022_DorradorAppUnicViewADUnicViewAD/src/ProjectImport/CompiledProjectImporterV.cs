@@ -113,7 +113,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectImport
                     }
 
                     // Add font
-                    var projectFontResourcesViewer = new ProjectFontResourcesViewer(project.ProjectFontResourcesManager, ToolForm.DialogControls.OkCancel);
+                    var projectFontResourcesViewer = new ProjectFontResourcesViewer(project.ProjectFontResourcesManager, ToolForm.DialogControls.Ok, ToolForm.DialogControls.Cancel);
                     // Source files are copied into the temporary folder first so the library is
                     // imported under its clean name.
                     var fontResourceName = projectFontResourcesViewer.ImportLibrary(fontFilePath, parsedFontFileName);
@@ -135,7 +135,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectImport
                     var iconLibraryFilePath = CreateTemporaryFile(temporaryFolder, iconLibraryInfo.SourceFilePath, iconLibraryInfo.CleanFileName);
 
                     // Import icon library
-                    var projectIconResourcesViewer = new ProjectIconResourcesViewer(project.ProjectIconResourcesManager, ToolForm.DialogControls.OkCancel);
+                    var projectIconResourcesViewer = new ProjectIconResourcesViewer(project.ProjectIconResourcesManager, ToolForm.DialogControls.Ok, ToolForm.DialogControls.Cancel);
                     // Icon library import returns no name; the clean file name is assumed to be
                     // the library name for the join below.
                     projectIconResourcesViewer.ImportLibrary(new string[] { iconLibraryFilePath });

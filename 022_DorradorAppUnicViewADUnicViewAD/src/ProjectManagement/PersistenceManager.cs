@@ -1,6 +1,5 @@
 using Dorrador.App.UnicView.AD.UnicViewAD.ExceptionHandler;
 using Dorrador.Lib.ControlLibrary1;
-using Dorrador.Lib.ControlLibrary1.UserControls;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -18,6 +18,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Dorrador.Lib.ControlLibrary1.UiTypeEditors;
+using AreaUiEditor = Dorrador.App.UnicView.AD.UnicViewAD.ProjectImageResources.AreaUiEditor;
 
 namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectManagement {
 	/// <summary>

@@ -5,7 +5,6 @@ using System.Threading;
 using System.Timers;
 using Newtonsoft.Json;
 using Polly;
-using Dorrador.App.UnicView.AD.UnicViewAD.IO;
 
 namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectManagement
 {

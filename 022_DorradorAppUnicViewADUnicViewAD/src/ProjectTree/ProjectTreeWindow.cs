@@ -405,7 +405,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectTree
 
 		private void ChangeScreenBackgroundImageEqual()
 		{
-			var window = new ProjectImageResourcesViewer(this.ProjectImageResourcesManager, new ToolForm.DialogControls[]{ ToolForm.DialogControls.OK, ToolForm.DialogControls.Cancel });
+			var window = new ProjectImageResourcesViewer(this.ProjectImageResourcesManager, new ToolForm.DialogControls[]{ ToolForm.DialogControls.Ok, ToolForm.DialogControls.Cancel });
 
 			if (window.ShowDialog() != DialogResult.OK)
 			{
@@ -709,7 +709,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectTree
 
 			var pIds = selectedItems.Cast<ListViewItem>().Select(selectedItem => GetPicIdFromItem(selectedItem)).ToList();
 
-			var selectionWindow = new ProjectImageResourcesSelector(this.ProjectImageResourcesManager, pIds, new ToolForm.DialogControls[] { ToolForm.DialogControls.OK, ToolForm.DialogControls.Cancel });
+			var selectionWindow = new ProjectImageResourcesSelector(this.ProjectImageResourcesManager, pIds, new ToolForm.DialogControls[] { ToolForm.DialogControls.Ok, ToolForm.DialogControls.Cancel });
 
 			if (selectionWindow.ShowDialog() != DialogResult.OK)
 			{

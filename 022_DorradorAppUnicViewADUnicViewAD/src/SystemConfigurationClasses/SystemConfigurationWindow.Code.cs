@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Dorrador.App.UnicView.AD.UnicViewAD.CommandPattern;
 using Dorrador.App.UnicView.AD.UnicViewAD.InternetUpdates;
-using Dorrador.Lib.AdCompiler.Compiler.FileGenerator;
+using static Dorrador.Lib.AdCompiler.Compiler.FileGenerator;
 using Dorrador.Lib.Forms;
 using Dorrador.Lib.HelperClasses;
 

@@ -6,7 +6,7 @@ using Dorrador.App.UnicView.AD.UnicViewAD.ExceptionHandler;
 using Dorrador.App.UnicView.AD.UnicViewAD.SystemConfigurationClasses;
 using Dorrador.Lib.HelperClasses;
 using Dorrador.Lib.ImageManipulation;
-using System.Windows;
+using System.Windows.Forms;
 
 namespace Dorrador.App.UnicView.AD.UnicViewAD.Misc.InsertIdsStrategies
 {
@@ -83,7 +83,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Misc.InsertIdsStrategies
                 catch (DllNotFoundException ex)
                 {
                     // Inside the parallel loop this message box can appear once per worker thread.
-                    MessageBox.Show("Exception: " + ex.Message + Environment.NewLine + "Please contact our technical support.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                    MessageBox.Show("Exception: " + ex.Message + Environment.NewLine + "Please contact our technical support.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     tries = maxTries;
                     Logger.WriteToLogFile(ex, false);
                     Logger.WriteToLogFile(ex.InnerException, false);

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing.Imaging;
 using System.IO;
-using System.Windows;
+using System.Windows.Forms;
 using System.Threading.Tasks;
 using Dorrador.App.UnicView.AD.UnicViewAD.ExceptionHandler;
 using Dorrador.App.UnicView.AD.UnicViewAD.SystemConfigurationClasses;
@@ -85,7 +85,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Misc.InsertIdsStrategies
                 }
                 catch (DllNotFoundException ex)
                 {
-                    MessageBox.Show("Exception: " + ex.Message + Environment.NewLine + "Please contact our technical support.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                    MessageBox.Show("Exception: " + ex.Message + Environment.NewLine + "Please contact our technical support.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     tries = maxTries;
                     Logger.WriteToLogFile(ex, false);
                     Logger.WriteToLogFile(ex.InnerException, false);

@@ -11,7 +11,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.SerialKeyManager.UnicViewLicensing
 
   internal class UnicViewLicensingSystem
   {
-    private const string BaseUrl = "https://licensing.vendor.example/api/";
+    private static string BaseUrl => Properties.Settings.Default.LicensingServerBaseUrl;
     private readonly HttpClient _client;
 
     private const string MESSAGE_SUCCESS = "License accepted.";

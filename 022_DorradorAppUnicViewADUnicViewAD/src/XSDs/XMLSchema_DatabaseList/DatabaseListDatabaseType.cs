@@ -1,4 +1,4 @@
-namespace XSDs.XMLSchema_DatabaseList {
+namespace Dorrador.App.UnicView.AD.UnicViewAD.XSDs.XMLSchema_DatabaseList {
     using System.Xml.Serialization;
 
     /// <remarks/>

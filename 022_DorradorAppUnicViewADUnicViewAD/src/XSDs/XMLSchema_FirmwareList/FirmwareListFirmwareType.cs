@@ -1,4 +1,4 @@
-namespace XSDs.XMLSchema_FirmwareList {
+namespace Dorrador.App.UnicView.AD.UnicViewAD.XSDs.XMLSchema_FirmwareList {
     using System.Xml.Serialization;
     
     

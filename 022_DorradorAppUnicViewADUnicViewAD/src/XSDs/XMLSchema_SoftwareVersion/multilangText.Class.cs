@@ -1,6 +1,6 @@
 using System.Xml.Serialization;
 
-namespace XSDs.XMLSchema_SoftwareVersion
+namespace Dorrador.App.UnicView.AD.UnicViewAD.XSDs.XMLSchema_SoftwareVersion
 {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.SerializableAttribute()]

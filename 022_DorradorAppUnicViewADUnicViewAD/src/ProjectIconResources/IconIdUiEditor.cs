@@ -1,17 +1,20 @@
-using Dorrador.App.UnicView.AD.UnicViewAD.ProjectIconResources;
-using Dorrador.Lib.Forms.ToolForm;
+using Dorrador.App.UnicView.AD.UnicViewAD.Misc;
+using static Dorrador.Lib.Forms.ToolForm;
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms.Design;
 
-namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectFontResources
+namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectIconResources
 {
     /// <summary>
-    /// Static state shared by every edit: callers set the manager and library name before the
-    /// property grid opens this editor.
+    /// Static state shared by every edit: callers set the manager and the reports before the
+    /// property grid opens this editor. The library is the one the instance's LibId was given by
+    /// the last build.
     /// </summary>
-    public static class FontIdUiEditor
+    public static class IconIdUiEditor
     {
+        public static List<ResourceAllocationReport> ResourceAllocationReports;
         public static ProjectIconResourcesManager ProjectIconResourcesManager { get; set; }
         public static string LibraryName { get; set; }
         public static object EditValue(
@@ -29,6 +32,13 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectFontResources
             }
 
             int selectedIndex = (int)value;
+            object instance = context?.Instance is object[] instances ? instances[0] : context?.Instance;
+            var libIdPropertyInfo = instance?.GetType().GetProperty("LibId");
+            if (libIdPropertyInfo != null && ResourceAllocationReports != null)
+            {
+                int libId = Convert.ToInt32(libIdPropertyInfo.GetValue(instance, null));
+                LibraryName = ResourceAllocationReports.Find(x => x.ResourceType == ResourceAllocationReport.ResourceTypes.Icon && x.Id == libId)?.FileName;
+            }
             // Outside a design surface there is no dialog service, so the current value is
             // returned unchanged.
             if (editorService == null)
@@ -38,7 +48,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectFontResources
             using (ProjectIconIdSelector selectorForm =
                 new ProjectIconIdSelector(
                 ProjectIconResourcesManager,
-                new[] { ToolForm.DialogControls.ok, ToolForm.DialogControls.cancel },
+                new[] { DialogControls.Ok, DialogControls.Cancel },
                 LibraryName))
             {
                 selectorForm.SetSelectedIndex(selectedIndex);

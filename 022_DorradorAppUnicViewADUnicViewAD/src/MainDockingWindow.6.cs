@@ -1,0 +1,213 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Reflection;
+using System.Windows.Forms;
+using Infralution.Localization;
+using Newtonsoft.Json.Linq;
+using Dorrador.App.UnicView.AD.UnicViewAD.ExceptionHandler;
+using Dorrador.App.UnicView.AD.UnicViewAD.Misc;
+using Dorrador.App.UnicView.AD.UnicViewAD.ProjectManagement;
+using Dorrador.App.UnicView.AD.UnicViewAD.Properties;
+using Dorrador.App.UnicView.AD.UnicViewAD.StatusReporting;
+using Dorrador.App.UnicView.AD.UnicViewAD.SystemConfigurationClasses;
+using Dorrador.Lib.Forms;
+using Dorrador.Lib.Modbus;
+using Dorrador.Lib.ModbusInterface;
+using NamedPipeWrapper;
+using WpfNewsPageLibrary;
+
+namespace Dorrador.App.UnicView.AD.UnicViewAD
+{
+    /// <summary>
+    /// The window's construction and the members its other parts call.
+    /// </summary>
+    public partial class MainDockingWindow
+    {
+        public MainDockingWindow()
+        {
+            InitializeComponent();
+
+            _systemConfigurationWindow = new SystemConfigurationWindow();
+            _persistenceManager = new PersistenceManager();
+            _toolStripStatus = new ToolStripStatus(statusLabel, statusProgress);
+            _recentProjectsManager = new RecentProjectsManager(
+                Path.Combine(GlobalApplicationVariables.ResourcesApplicationFolder, "RecentProjects.txt"));
+            _activeTerminalProcesses = new List<Process>();
+            _pipes = new List<INamedPipeServer<JObject>>();
+            _menuItemsForDSeries = new List<object>();
+            _menuItemsForVSeries = new List<object>();
+
+            _mainPanel = new MdiContainerForDocking2
+            {
+                Dock = DockStyle.Fill,
+                Visible = false,
+                DefaultSerializationFilePath = GlobalApplicationVariables.DefaultDockLayoutPath
+            };
+            panelMainPanel.Controls.Add(_mainPanel);
+
+            _newsPageHostForWinForms = new WpfNewsPageHostForWinForms { Dock = DockStyle.Right, Width = 320 };
+            panelMainPanel.Controls.Add(_newsPageHostForWinForms);
+
+            welcomeButtons.StatusText = "Version " + Application.ProductVersion;
+            welcomeButtons.NewProjectClick += WelcomeButtonNewProjectOnClickEventHandler;
+            welcomeButtons.OpenProjectClick += WelcomeButtonOpenProjectOnClickEventHandler;
+            menuItemRecentProjects.DropDownOpening += recentProjectsToolStripMenuItem_DropDownOpening;
+
+            saveProjectOnSuccessfulBuildToolStripMenuItem.Checked = Settings.Default.SaveProjectOnSuccessfulBuild;
+            fillConfigurationFilesWithZerosToolStripMenuItem.Checked = Settings.Default.FillConfigurationFilesWithZeros;
+            compileHighQualityJPEGToolStripMenuItem.Checked = Settings.Default.CompileHighQualityJPEG;
+            useLegacyIconLibrariesToolStripMenuItem.Checked = Settings.Default.UseLegacyIconLibraries;
+            settingsToolStripMenuItem.DropDown.MouseEnter += SettingsDropDownKeepOpen;
+            settingsToolStripMenuItem.DropDown.MouseLeave += SettingsDropDownAutoClose;
+
+            InitializeResourcesMenu();
+            InitializeToolStripProject();
+            toolStripProjectModbusMenuItem.Click += ModbusSettingsOnClick;
+            toolStripProjectModbus.Items.Add(new ToolStripButton(null, Images.ModbusSettings, ModbusSettingsOnClick)
+                { ToolTipText = "Modbus Settings" });
+            fileToolStripMenuItem.DropDownItems.Insert(fileToolStripMenuItem.DropDownItems.IndexOf(menuItemCloseProject) + 1,
+                new ToolStripMenuItem("Import Compiled Project...", null, IMPORTToolStripMenuItem_Click));
+
+            SystemConfigurationWindow.SystemConfigurationChanged += UpdateFirmwareDependentUI;
+            SystemConfigurationWindow.SystemConfigurationChanged += SystemConfigurationChangedSaveNeeded;
+            SystemConfigurationWindow.SystemConfigurationChanged += NotifySystemConfigurationChangedToNamedPipes;
+            CultureManager.ApplicationUICultureChanged += CultureManagerOnApplicationUiCultureChanged;
+            Load += MainDockingWindowLoadDockLayout;
+            FormClosing += MainDockingWindowClosingCloseTerminals;
+
+            ProjectIsOpen = false;
+        }
+
+        private void InitializeResourcesMenu()
+        {
+            var items = new[]
+            {
+                Tuple.Create("Images", Images.ImageFolder, (EventHandler)MenuItemViewImageResourcesOnClick),
+                Tuple.Create("Icon Libraries", Images.IconFolder, (EventHandler)MenuItemViewIconResourcesOnClick),
+                Tuple.Create("Font Libraries", Images.FontFolder, (EventHandler)MenuItemViewFontResourcesOnClick),
+                Tuple.Create("Compile Resources", Images.BuildResources, (EventHandler)MenuItemCompileResourcesOnClick),
+                Tuple.Create("Resource Allocation Table", Images.ResourcesTable, (EventHandler)MenuItemResourceAllocationTableOnClick),
+            };
+            foreach (var item in items)
+            {
+                resourcesToolStripMenuItem.DropDownItems.Add(item.Item1, item.Item2, item.Item3);
+                toolStripResources.Items.Add(new ToolStripButton(null, item.Item2, item.Item3) { ToolTipText = item.Item1 });
+            }
+        }
+
+        /// <summary>
+        /// Marks the open project as changed (or as saved) in the status bar and in the project.
+        /// </summary>
+        private void ProjectSaveNeeded(bool saveNeeded)
+        {
+            if (_project == null)
+                return;
+            _project.SetProjectSaveStatus(!saveNeeded);
+            _toolStripStatus.SetStatus(saveNeeded ? ToolStripStatus.Statuses.Ready : ToolStripStatus.Statuses.Saved);
+        }
+
+        /// <summary>
+        /// Project-dependent menus and buttons are usable only while a project is open; the welcome
+        /// buttons show while none is.
+        /// </summary>
+        private void ProjectStateChanged(bool projectIsOpen)
+        {
+            foreach (var item in new ToolStripItem[]
+                     {
+                         menuItemSaveProject, menuItemSaveProjectAs, menuItemCloseProject, projectToolStripMenuItem,
+                         resourcesToolStripMenuItem, toolStripButtonSaveProject, toolStripButtonSaveProjectAs,
+                         toolStripButtonCloseProject
+                     })
+            {
+                item.Enabled = projectIsOpen;
+            }
+
+            toolStripProject.Enabled = toolStripResources.Enabled = toolStripProjectModbus.Enabled = projectIsOpen;
+            welcomeButtons.Visible = !projectIsOpen;
+        }
+
+        private void MainDockingWindow_SizeChanged(object sender, EventArgs e)
+        {
+            // Keeps the welcome buttons in the middle of the free part of the main panel.
+            var freeWidth = panelMainPanel.ClientSize.Width - (_newsPageHostForWinForms?.Visible == true ? _newsPageHostForWinForms.Width : 0);
+            welcomeButtons.Location = new Point(Math.Max(0, (freeWidth - welcomeButtons.Width) / 2),
+                Math.Max(0, (panelMainPanel.ClientSize.Height - welcomeButtons.Height) / 2));
+        }
+
+        /// <summary>
+        /// The Window menu shows or hides each docked window of the open project.
+        /// </summary>
+        private void InitializeWindowToolStripMenuItem()
+        {
+            windowToolStripMenuItem.DropDownItems.Clear();
+            var panels = new[]
+            {
+                Tuple.Create("Project Tree", (Action<bool>)_mainPanel.ToggleCollapseLeftPanel),
+                Tuple.Create("Properties", (Action<bool>)_mainPanel.ToggleCollapseRightPanel),
+                Tuple.Create("Output", (Action<bool>)_mainPanel.ToggleCollapseBottomPanel),
+            };
+            foreach (var panel in panels)
+            {
+                var item = new ToolStripMenuItem(panel.Item1) { CheckOnClick = true, Checked = true };
+                item.CheckedChanged += (sender, args) => panel.Item2(item.Checked);
+                windowToolStripMenuItem.DropDownItems.Add(item);
+            }
+        }
+
+        /// <summary>
+        /// Ties a check item to the static setting its lambda names: checking it sets the setting.
+        /// </summary>
+        private void RegisterControl(ToolStripMenuItem menuItem, Expression<Func<bool>> setting)
+        {
+            var member = (MemberExpression)setting.Body;
+            menuItem.CheckedChanged += (sender, args) =>
+            {
+                if (member.Member is PropertyInfo property)
+                    property.SetValue(null, menuItem.Checked);
+                else
+                    ((FieldInfo)member.Member).SetValue(null, menuItem.Checked);
+                ProjectSaveNeeded(true);
+            };
+        }
+
+        private void objectTableToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (_project == null)
+                return;
+            _lcmElementTableWindow.FolderProjectRoot = _project.FolderProjectRoot;
+            _lcmElementTableWindow.LcmElements = _project.Screens
+                .SelectMany(screen => screen.CanvasElements.Select(element => element.LcmElement)).ToArray();
+            _lcmElementTableWindow.Show();
+            _lcmElementTableWindow.Populate();
+        }
+
+        private void ModbusSettingsOnClick(object sender, EventArgs e)
+        {
+            if (_project == null)
+                return;
+            using (var modbusWindow = new ModbusConfigurationWindow(_project.ModbusSettings ?? new ModbusSettings()))
+            {
+                if (modbusWindow.ShowDialog(this) != DialogResult.OK)
+                    return;
+                _project.ModbusSettings = modbusWindow.ModbusSettings;
+            }
+            ProjectSaveNeeded(true);
+        }
+
+        private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            MessageBox.Show(this, Application.ProductName + Environment.NewLine + "Version " + Application.ProductVersion,
+                "About " + Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        private void changeSerialKeyToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            Program.UpdateLicense(false);
+        }
+    }
+}
