@@ -32,8 +32,8 @@ namespace Dorrador.Lib.AdCompiler.Decompiler
                 FxId = fxId;
 
 
-                // AsciiCode holds the raw type word. The factories below write 0 into the control
-                // objects instead of this value.
+                // AsciiCode holds the raw type word. It is the ASCII code of a basic touch; the
+                // factories of typed controls write 0 into the control objects instead.
                 AsciiCode = ascii;
                 short xInitial = ByteOperations.ToInt16(rawBytes[2], rawBytes[3]);
                 short yInitial = ByteOperations.ToInt16(rawBytes[4], rawBytes[5]);
@@ -187,7 +187,7 @@ namespace Dorrador.Lib.AdCompiler.Decompiler
             BasicTouch basicTouch = new BasicTouch
             {
                 Area = baseControlProperties.Area,
-                AsciiCode = 0,
+                AsciiCode = (ushort)baseControlProperties.AsciiCode,
                 AudioId = baseControlProperties.AudioId,
                 AudioLength = baseControlProperties.AudioLength,
                 ControlCode = Control.ControlCodes.BasicTouch,
@@ -365,7 +365,7 @@ namespace Dorrador.Lib.AdCompiler.Decompiler
                     new Coordinates(
                     ByteOperations.ToInt16(data[20], data[21]),
                     ByteOperations.ToInt16(data[22], data[23])),
-                FontColor = ByteOperations.ToInt16(data[24], data[25]),
+                FontColor = (UInt16)ByteOperations.ToInt16(data[24], data[25]),
                 LibId = data[26],
                 FontHorizontalSize = data[27],
                 CursorColor = (data[28] == 0x00) ? RtcInput.CursorColors.Red : RtcInput.CursorColors.Black,
@@ -437,7 +437,7 @@ namespace Dorrador.Lib.AdCompiler.Decompiler
                 FontHorizontalSize = data[22],
                 FontVerticalSize = data[23],
                 CursorColor = (data[24] == 0x00) ? TextInput.CursorColors.Red : TextInput.CursorColors.Black,
-                FontColor = ByteOperations.ToInt16(data[25], data[26]),
+                FontColor = (UInt16)ByteOperations.ToInt16(data[25], data[26]),
                 TextArea = new Area(ByteOperations.ToInt16(data[27], data[28]),
                                     ByteOperations.ToInt16(data[29], data[30]),
                                     ByteOperations.ToInt16(data[33], data[34]),

@@ -135,7 +135,8 @@ namespace Dorrador.Lib.AdCompiler.Decompiler
 						foreach (CompiledDisplayVariableBytes displayVariableByte in displayVariableBytes)
 						{
 							DisplayVariable newDisplayVariable = new LcmElementFactoryFamilyD().CreateDisplayVariable(displayVariableByte);
-							displayVariables.Add(newDisplayVariable);
+							// The factory gives null for a type it has no layout for; that record is skipped.
+							if (newDisplayVariable != null) displayVariables.Add(newDisplayVariable);
 						}
 						break;
 					case "22_Config.bin":
@@ -417,7 +418,9 @@ namespace Dorrador.Lib.AdCompiler.Decompiler
 				currentControl.RawBytes.Add(currentByte);
 			}
 
-			// As in Read14File, the final record is still in currentControl and is not added here.
+			// The final record is added here; the 0xFFFF terminator of the 13 file is shorter than a
+			// record and is left out.
+			if (currentControl != null && currentControl.RawBytes.Count >= 16) outBytes.Add(currentControl);
 			return outBytes;
 		}
 
@@ -467,11 +470,12 @@ namespace Dorrador.Lib.AdCompiler.Decompiler
 				}
 
 				// Bytes are only reached after a 0x5A slot header, so currentDisplayVariable is
-				// set by then. The last record is never added to outBytes because records are only
-				// flushed when the next header is found.
+				// set by then. A record is flushed when the next header is found; the last one
+				// after the loop.
 				currentDisplayVariable.RawBytes.Add(currentByte);
 			}
 
+			if (currentDisplayVariable != null) outBytes.Add(currentDisplayVariable);
 			return outBytes;
 		}
 

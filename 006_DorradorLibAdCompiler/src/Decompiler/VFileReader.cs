@@ -131,7 +131,8 @@ namespace Dorrador.Lib.AdCompiler.Decompiler
                         try
                         {
                             var displayVariable = new LcmElementFactoryFamilyV().CreateDisplayVariable(rawDisplayVariable);
-                            displayVariables.Add(displayVariable);
+                            // The factory gives null for a type it has no layout for; that record is skipped.
+                            if (displayVariable != null) displayVariables.Add(displayVariable);
                         }
                         catch (Exception e)
                         {
@@ -377,6 +378,7 @@ namespace Dorrador.Lib.AdCompiler.Decompiler
                 currObject.RawBytes.Add(currByte);
             }
 
+            if (currObject != null && currObject.RawBytes.Count >= 16) result.Add(currObject);
             return result;
         }
 
@@ -433,6 +435,8 @@ namespace Dorrador.Lib.AdCompiler.Decompiler
 
                 currCompiledDisplayVariableBytes.RawBytes.Add(currByte);
             }
+
+            if (currCompiledDisplayVariableBytes != null) result.Add(currCompiledDisplayVariableBytes);
             return result;
         }
 

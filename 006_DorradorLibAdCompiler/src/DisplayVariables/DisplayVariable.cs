@@ -28,13 +28,23 @@ namespace Dorrador.Lib.AdCompiler.DisplayVariables
         /// </summary>
         public enum DisplayVariableCodes
         {
+            DynamicIcon = 0x00,
+            AnimatedIcon = 0x01,
             SliderDisplay = 0x02,
+            NumericArt = 0x03,
+            ImageAnimation = 0x04,
+            RotatingIcon = 0x05,
             BitwiseIcon = 0x06,
             NumericDisplay = 0x10,
             TextDisplay = 0x11,
             RtcDisplay = 0x12,
+            HexDisplay = 0x13,
             ScrollingTextDisplay = 0x14,
-            TableDisplay = 0x22
+            TrendCurveDisplay = 0x20,
+            GraphicPrimitivesDisplay = 0x21,
+            TableDisplay = 0x22,
+            CyclicCurveDisplay = 0x23,
+            QrCodeDisplay = 0x25
         }
 
         /// <summary>

@@ -152,5 +152,33 @@ namespace Dorrador.Lib.AdCompiler
         public static string ValuePointer => ResourceManager.GetString("ValuePointer", Culture);
 
         public static string ValueType => ResourceManager.GetString("ValueType", Culture);
+
+        public static string Control_BasicTouch => ResourceManager.GetString("Control_BasicTouch", Culture);
+
+        public static string Control_IncrementalInput => ResourceManager.GetString("Control_IncrementalInput", Culture);
+
+        public static string Control_SliderInput => ResourceManager.GetString("Control_SliderInput", Culture);
+
+        public static string Control_TextInput => ResourceManager.GetString("Control_TextInput", Culture);
+
+        public static string ContinuousIncrement => ResourceManager.GetString("ContinuousIncrement", Culture);
+
+        public static string FontVerticalSize => ResourceManager.GetString("FontVerticalSize", Culture);
+
+        public static string HideCharacters => ResourceManager.GetString("HideCharacters", Culture);
+
+        public static string IncrementSign => ResourceManager.GetString("IncrementSign", Culture);
+
+        public static string IncrementValue => ResourceManager.GetString("IncrementValue", Culture);
+
+        public static string Loop => ResourceManager.GetString("Loop", Culture);
+
+        public static string ReEditInput => ResourceManager.GetString("ReEditInput", Culture);
+
+        public static string TextArea => ResourceManager.GetString("TextArea", Culture);
+
+        public static string TextLength => ResourceManager.GetString("TextLength", Culture);
+
+        public static string UpdateInputStatus => ResourceManager.GetString("UpdateInputStatus", Culture);
     }
 }
