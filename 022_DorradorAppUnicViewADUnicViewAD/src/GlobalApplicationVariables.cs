@@ -85,6 +85,8 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
         internal static readonly string FileBackgroundImageResources;
         internal static readonly string FileData;
         internal static readonly string FileConfigTxt;
+        // The library-23 file the serial terminal sends (the display's OS code file).
+        internal static readonly string FileEthConfigBin;
         internal static readonly string FileNameOs;
 
         //Extensions
@@ -222,6 +224,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
             ExtensionData = ".bin";
             ExtensionBinaryConfigurationFiles = ".bin";
             ExtensionOsFile = ".bin";
+            FileEthConfigBin = FileNameOs + ExtensionOsFile;
             ExtensionConfigTxt = ".txt";
             ExtensionBackgroundImageD = ".bmp";
             ExtensionBackgroundImageV = ".jpg";

@@ -158,7 +158,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
 			_propertyWindow = new PropertyWindow();
 			_canvasWindow = new CanvasWindow(_project) { PropertyWindow = _propertyWindow };
 			_projectTreeWindow = new ProjectTreeWindow(_project.ProjectImageResourcesManager);
-			_project.ProjectImageResourcesManager.ImageRemovedEventHandler += _projectTreeWindow.OnImageRemovedEventHandler;
+			_project.ProjectImageResourcesManager.ImageRemovedEventHandler += _projectTreeWindow.OnImageResourceRemoved;
 			// The tree gets the screens already in _project.Screens. Screens read from the file
 			// are added on their own further down.
 			_projectTreeWindow.AddScreens(_project.Screens);

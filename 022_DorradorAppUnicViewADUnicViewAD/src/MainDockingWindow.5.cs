@@ -121,7 +121,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
 
         private void MenuItemCompileResourcesOnClick(object sender, EventArgs eventArgs)
         {
-            CompileFiles(CompilableFiles.Resources);
+            CompileFiles(new[] { CompilableFiles.Resources });
         }
 
         private void MenuItemResourceAllocationTableOnClick(object sender, EventArgs eventArgs)

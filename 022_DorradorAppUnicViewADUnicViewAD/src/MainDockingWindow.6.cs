@@ -9,8 +9,10 @@ using System.Reflection;
 using System.Windows.Forms;
 using Infralution.Localization;
 using Newtonsoft.Json.Linq;
+using Dorrador.App.UnicView.AD.UnicViewAD.BuildAndSend;
 using Dorrador.App.UnicView.AD.UnicViewAD.ExceptionHandler;
 using Dorrador.App.UnicView.AD.UnicViewAD.Misc;
+using Dorrador.App.UnicView.AD.UnicViewAD.NamedPipes;
 using Dorrador.App.UnicView.AD.UnicViewAD.ProjectManagement;
 using Dorrador.App.UnicView.AD.UnicViewAD.Properties;
 using Dorrador.App.UnicView.AD.UnicViewAD.StatusReporting;
@@ -18,7 +20,6 @@ using Dorrador.App.UnicView.AD.UnicViewAD.SystemConfigurationClasses;
 using Dorrador.Lib.Forms;
 using Dorrador.Lib.Modbus;
 using Dorrador.Lib.ModbusInterface;
-using NamedPipeWrapper;
 using WpfNewsPageLibrary;
 
 namespace Dorrador.App.UnicView.AD.UnicViewAD
@@ -184,6 +185,33 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
                 .SelectMany(screen => screen.CanvasElements.Select(element => element.LcmElement)).ToArray();
             _lcmElementTableWindow.Show();
             _lcmElementTableWindow.Populate();
+        }
+
+        /// <summary>
+        /// Copies the built output files the transfer options select to the drive picked in the
+        /// project toolbar, into the folder the display's manufacturer expects.
+        /// </summary>
+        private void copyFilesToSdCard_Click(object sender, EventArgs e)
+        {
+            if (_project == null)
+                return;
+            if (!(_driveComboBoxInstance1.SelectedItem is string drive))
+            {
+                MessageBox.Show(this, "Please select a removable drive.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+
+            try
+            {
+                ProjectSender.CopyFiles(drive, Path.Combine(_project.FolderProjectRoot, GlobalApplicationVariables.FolderOutput),
+                    _project, _projectTreeWindow, _project.SystemConfiguration.FirmwareSeries, Settings.Default.CompileHighQualityJPEG);
+                TaskBarNotification.ShowInfo("Output files copied to " + drive, "");
+            }
+            catch (Exception exception)
+            {
+                MessageBox.Show(this, "The output files could not be copied: " + exception.Message, "Error",
+                    MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         private void ModbusSettingsOnClick(object sender, EventArgs e)

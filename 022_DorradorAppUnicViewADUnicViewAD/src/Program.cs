@@ -299,7 +299,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
 
                                 var receivedInfo = activator.LicenseInfo;
 
-                                if (receivedInfo == null || receivedInfo.LicenseType == default(LicenseTypes))
+                                if (receivedInfo == null || receivedInfo.LicenseType == default(global::SerialKeyActivation.License.LicenseTypes))
                                 {
                                     MessageBox.Show(
                                         "Invalid License File.",

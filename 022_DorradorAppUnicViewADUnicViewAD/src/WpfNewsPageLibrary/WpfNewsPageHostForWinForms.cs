@@ -21,8 +21,8 @@ namespace WpfNewsPageLibrary
                 FullRowSelect = true,
                 HeaderStyle = ColumnHeaderStyle.Nonclickable
             };
-            _listView.Columns.Add("News and resources", 320);
-            _listView.Columns.Add("Version", 80);
+            _listView.Columns.Add("News and resources", 220);
+            _listView.Columns.Add("Version", 70);
             _listView.ItemActivate += (sender, args) =>
             {
                 foreach (ListViewItem item in _listView.SelectedItems)
