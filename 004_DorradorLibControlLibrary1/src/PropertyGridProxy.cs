@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
@@ -24,6 +25,7 @@ namespace Dorrador.Lib.ControlLibrary1
         }
 
         private object[] _proxiedObjects = new object[0];
+        private List<KeyValuePair<object, TypeDescriptionProvider>> _providers = new List<KeyValuePair<object, TypeDescriptionProvider>>();
 
         public event EventHandler<PropertyChangeRequestedEventArgs> PropertyChangeRequested;
 
@@ -36,8 +38,23 @@ namespace Dorrador.Lib.ControlLibrary1
             get => _proxiedObjects;
             set
             {
+                // Each object is shown itself, with a type description provider of its own put
+                // over it while it is shown, so grids that unwrap wrapper objects (Mono's does)
+                // still edit through the requesting descriptors, and editors get the object itself.
+                foreach (var pair in _providers)
+                {
+                    TypeDescriptor.RemoveProvider(pair.Value, pair.Key);
+                }
+
                 _proxiedObjects = value ?? new object[0];
-                SelectedObjects = _proxiedObjects.Select(target => (object)new ObjectProxy(target, this)).ToArray();
+                _providers = _proxiedObjects.Select(target => new KeyValuePair<object, TypeDescriptionProvider>(target,
+                    new RequestingProvider(TypeDescriptor.GetProvider(target), this))).ToList();
+                foreach (var pair in _providers)
+                {
+                    TypeDescriptor.AddProvider(pair.Value, pair.Key);
+                }
+
+                SelectedObjects = _proxiedObjects;
             }
         }
 
@@ -49,13 +66,29 @@ namespace Dorrador.Lib.ControlLibrary1
             }
         }
 
+        private sealed class RequestingProvider : TypeDescriptionProvider
+        {
+            private readonly PropertyGridProxy _owner;
+
+            public RequestingProvider(TypeDescriptionProvider parent, PropertyGridProxy owner) : base(parent)
+            {
+                _owner = owner;
+            }
+
+            public override ICustomTypeDescriptor GetTypeDescriptor(Type objectType, object instance)
+            {
+                var parent = base.GetTypeDescriptor(objectType, instance);
+                return instance == null ? parent : new ObjectProxy(parent, instance, _owner);
+            }
+        }
+
         private sealed class ObjectProxy : CustomTypeDescriptor
         {
             private readonly object _target;
             private readonly PropertyGridProxy _owner;
 
-            public ObjectProxy(object target, PropertyGridProxy owner)
-                : base(TypeDescriptor.GetProvider(target).GetTypeDescriptor(target))
+            public ObjectProxy(ICustomTypeDescriptor parent, object target, PropertyGridProxy owner)
+                : base(parent)
             {
                 _target = target;
                 _owner = owner;

@@ -11,6 +11,7 @@ using Infralution.Localization;
 using Newtonsoft.Json.Linq;
 using Dorrador.App.UnicView.AD.UnicViewAD.BuildAndSend;
 using Dorrador.App.UnicView.AD.UnicViewAD.ExceptionHandler;
+using Dorrador.App.UnicView.AD.UnicViewAD.InternetUpdates;
 using Dorrador.App.UnicView.AD.UnicViewAD.Misc;
 using Dorrador.App.UnicView.AD.UnicViewAD.NamedPipes;
 using Dorrador.App.UnicView.AD.UnicViewAD.ProjectManagement;
@@ -79,6 +80,18 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
             SystemConfigurationWindow.SystemConfigurationChanged += NotifySystemConfigurationChangedToNamedPipes;
             CultureManager.ApplicationUICultureChanged += CultureManagerOnApplicationUiCultureChanged;
             Load += MainDockingWindowLoadDockLayout;
+            // The update check runs in the background from the start; its result may come before
+            // or after the window exists.
+            Load += (sender, args) =>
+            {
+                SoftwareInfo.UpdateCompleted += WelcomePageUpdateRequested;
+                SoftwareInfo.UpdateCompleted += LatestVersionCheckRequested;
+                if (SoftwareInfo.UpdateIsComplete)
+                {
+                    UpdateWelcomePage();
+                    CheckLatestVersion();
+                }
+            };
             FormClosing += MainDockingWindowClosingCloseTerminals;
 
             ProjectIsOpen = false;

@@ -508,6 +508,19 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
             {
                 Directory.CreateDirectory(folder);
             }
+
+            // The default resources a new project starts from (blank placeholders in this build).
+            var defaultFiles = new[]
+            {
+                Tuple.Create(GlobalApplicationVariables.DefaultBackgroundImagePath, Images.DefaultBackgroundImage),
+                Tuple.Create(GlobalApplicationVariables.DefaultIconePath, Images.DefaultBackgroundImage),
+                Tuple.Create(GlobalApplicationVariables.DefaultFontPath, new byte[0]),
+                Tuple.Create(GlobalApplicationVariables.QrCodeLibraryPath, new byte[0]),
+            };
+            foreach (var defaultFile in defaultFiles.Where(file => !File.Exists(file.Item1)))
+            {
+                File.WriteAllBytes(defaultFile.Item1, defaultFile.Item2);
+            }
         }
 
         private static void SavePersistentSettings()

@@ -45,7 +45,8 @@ namespace Dorrador.Lib.ImageManipulation
         {
             var jpgFilePath = Path.Combine(outputDirectory, id + ".jpg");
             using (var source = ExtensionMethods.Load(filePath))
-            using (var result = source.Resize(width, height, PixelFormat.Format24bppRgb))
+            // 32 bits a pixel: libgdiplus (Mono) crashes turning a 24-bit bitmap by 90 degrees.
+            using (var result = source.Resize(width, height, PixelFormat.Format32bppArgb))
             using (var parameters = new EncoderParameters(1))
             {
                 switch ((int)angle)

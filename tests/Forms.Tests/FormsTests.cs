@@ -120,7 +120,7 @@ namespace Forms.Tests
 
                 foreach (var proxy in grid.SelectedObjects)
                 {
-                    TypeDescriptor.GetProperties(proxy)["Name"].SetValue(((ICustomTypeDescriptor)proxy).GetPropertyOwner(null), "new");
+                    TypeDescriptor.GetProperties(proxy)["Name"].SetValue(proxy, "new");
                 }
 
                 Assert.Equal(1, requests);

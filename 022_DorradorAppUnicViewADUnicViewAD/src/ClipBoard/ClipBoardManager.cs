@@ -8,8 +8,15 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ClipBoard
     /// </summary>
     public static class ClipboardManager
     {
+        /// <summary>
+        /// The objects this process wrote last. A clipboard that shows no data at all (Mono's
+        /// carries no objects) gives these back.
+        /// </summary>
+        private static object[] _written;
+
         public static void WriteClipboard(object[] objects)
         {
+            _written = objects;
             // Cleared first, so a failed write leaves the clipboard empty instead of holding older
             // content.
             Clipboard.Clear();
@@ -27,8 +34,8 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ClipBoard
         public static object[] ReadClipboard()
         {
             var clipboardContents = Clipboard.GetDataObject();
-            if (clipboardContents == null)
-                return null;
+            if (clipboardContents == null || clipboardContents.GetFormats().Length == 0)
+                return _written;
             var typename = typeof(object[]).FullName;
             // Only an object[] stored under its full type name is read; any other clipboard
             // content yields null.

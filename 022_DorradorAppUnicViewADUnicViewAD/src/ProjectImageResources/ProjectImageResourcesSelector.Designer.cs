@@ -74,6 +74,10 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectImageResources
 			// tableLayoutDoubleBuffered1
 			// 
 			resources.ApplyResources(this.tableLayoutDoubleBuffered1, "tableLayoutDoubleBuffered1");
+			this.tableLayoutDoubleBuffered1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 40F));
+			this.tableLayoutDoubleBuffered1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 60F));
+			this.tableLayoutDoubleBuffered1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.tableLayoutDoubleBuffered1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
 			this.tableLayoutDoubleBuffered1.Controls.Add(this.dataGridView1, 0, 1);
 			this.tableLayoutDoubleBuffered1.Controls.Add(this.listView, 1, 1);
 			this.tableLayoutDoubleBuffered1.Controls.Add(this.flowLayoutPanel2, 1, 0);
