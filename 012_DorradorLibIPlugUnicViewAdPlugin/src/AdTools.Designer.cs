@@ -172,6 +172,10 @@ namespace Dorrador.Lib.IPlugUnicViewAd.PluginUnicViewAdSerialTerminal
             // tableLayoutPanel2
             // 
             resources.ApplyResources(this.tableLayoutPanel2, "tableLayoutPanel2");
+            // Column and row styles stay in code: Mono cannot apply TableLayoutSettings read from a .resx.
+            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
+            this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tableLayoutPanel2.Controls.Add(this.btnClearRxData, 0, 2);
             this.tableLayoutPanel2.Controls.Add(this.splitContainer1, 0, 1);
             this.tableLayoutPanel2.Controls.Add(this.flowLayoutPanel1, 0, 0);
@@ -597,6 +601,11 @@ namespace Dorrador.Lib.IPlugUnicViewAd.PluginUnicViewAdSerialTerminal
             // tableLayoutPanel3
             // 
             resources.ApplyResources(this.tableLayoutPanel3, "tableLayoutPanel3");
+            this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+            this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanel3.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
+            this.tableLayoutPanel3.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
+            this.tableLayoutPanel3.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tableLayoutPanel3.Controls.Add(this.labelFolderPath, 0, 0);
             this.tableLayoutPanel3.Controls.Add(this.richTxtStatus, 1, 2);
             this.tableLayoutPanel3.Controls.Add(this.flowLayoutPanel2, 0, 2);
@@ -688,6 +697,9 @@ namespace Dorrador.Lib.IPlugUnicViewAd.PluginUnicViewAdSerialTerminal
             // tableLayoutPanel5
             // 
             resources.ApplyResources(this.tableLayoutPanel5, "tableLayoutPanel5");
+            this.tableLayoutPanel5.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+            this.tableLayoutPanel5.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanel5.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tableLayoutPanel5.Controls.Add(this.flowLayoutPanel3, 0, 0);
             this.tableLayoutPanel5.Controls.Add(this.dgvLibFiles, 1, 0);
             this.tableLayoutPanel5.Name = "tableLayoutPanel5";
@@ -783,6 +795,9 @@ namespace Dorrador.Lib.IPlugUnicViewAd.PluginUnicViewAdSerialTerminal
             // tableLayoutPanel4
             // 
             resources.ApplyResources(this.tableLayoutPanel4, "tableLayoutPanel4");
+            this.tableLayoutPanel4.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
+            this.tableLayoutPanel4.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
+            this.tableLayoutPanel4.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tableLayoutPanel4.Controls.Add(this.checkAutoSend, 0, 0);
             this.tableLayoutPanel4.Controls.Add(this.btnSaveCommands, 5, 0);
             this.tableLayoutPanel4.Controls.Add(this.label23, 3, 0);
@@ -850,7 +865,6 @@ namespace Dorrador.Lib.IPlugUnicViewAd.PluginUnicViewAdSerialTerminal
             // 
             this.dataGridViewCommandList.AllowDrop = true;
             this.dataGridViewCommandList.AllowUserToResizeRows = false;
-            this.dataGridViewCommandList.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
             this.dataGridViewCommandList.AutoSizeRowsMode = System.Windows.Forms.DataGridViewAutoSizeRowsMode.AllCells;
             this.dataGridViewCommandList.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dataGridViewCommandList.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
@@ -859,6 +873,8 @@ namespace Dorrador.Lib.IPlugUnicViewAd.PluginUnicViewAdSerialTerminal
             this.ColDelay,
             this.ColName,
             this.ColData});
+            // Set after the columns are added: Mono fails to auto-size columns added to a grid that already auto-sizes.
+            this.dataGridViewCommandList.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
             this.tableLayoutPanel4.SetColumnSpan(this.dataGridViewCommandList, 6);
             resources.ApplyResources(this.dataGridViewCommandList, "dataGridViewCommandList");
             this.dataGridViewCommandList.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;

@@ -106,6 +106,12 @@ namespace Dorrador.Lib.IPlugUnicViewAd.PluginUnicViewAdSerialTerminal
                 }
 
                 _frameHeader = value;
+                // The frames are built with the ad layer's header, so a hex value is passed on to it.
+                ushort header;
+                if (_serialPortAdLayer != null && ushort.TryParse(value, System.Globalization.NumberStyles.HexNumber, null, out header))
+                {
+                    _serialPortAdLayer.FrameHeader = header;
+                }
             }
         }
 
@@ -903,6 +909,10 @@ namespace Dorrador.Lib.IPlugUnicViewAd.PluginUnicViewAdSerialTerminal
             if (match)
             {
                 e.Cancel = true;
+            }
+            else
+            {
+                FrameHeader = txtFrameHeader.Text;
             }
         }
 

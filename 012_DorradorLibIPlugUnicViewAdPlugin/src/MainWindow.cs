@@ -805,6 +805,9 @@ namespace Dorrador.Lib.IPlugUnicViewAd.PluginUnicViewAdSerialTerminal
             resources.ApplyResources(helpToolStripMenuItem, "helpToolStripMenuItem");
             // tableMainConfig
             resources.ApplyResources(tableMainConfig, "tableMainConfig");
+            // Column styles stay in code: Mono cannot apply TableLayoutSettings read from a .resx.
+            tableMainConfig.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
+            tableMainConfig.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
             tableMainConfig.Controls.Add(checkCrc, 2, 3);
             tableMainConfig.Controls.Add(labelStandardBaudrate, 0, 0);
             tableMainConfig.Controls.Add(checkAutoSend, 1, 4);

@@ -14,11 +14,13 @@ using Dorrador.App.UnicView.AD.UnicViewAD.ExceptionHandler;
 using Dorrador.App.UnicView.AD.UnicViewAD.InternetUpdates;
 using Dorrador.App.UnicView.AD.UnicViewAD.Misc;
 using Dorrador.App.UnicView.AD.UnicViewAD.NamedPipes;
+using Dorrador.App.UnicView.AD.UnicViewAD.Plugins;
 using Dorrador.App.UnicView.AD.UnicViewAD.ProjectManagement;
 using Dorrador.App.UnicView.AD.UnicViewAD.Properties;
 using Dorrador.App.UnicView.AD.UnicViewAD.StatusReporting;
 using Dorrador.App.UnicView.AD.UnicViewAD.SystemConfigurationClasses;
 using Dorrador.Lib.Forms;
+using Dorrador.Lib.IPlugUnicViewAd;
 using Dorrador.Lib.Modbus;
 using Dorrador.Lib.ModbusInterface;
 using WpfNewsPageLibrary;
@@ -94,7 +96,82 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
             };
             FormClosing += MainDockingWindowClosingCloseTerminals;
 
+            LoadSerialTerminalPlugin();
+
             ProjectIsOpen = false;
+        }
+
+        /// <summary>
+        /// Takes the first serial terminal plug-in found among the assemblies of the Plugins folder
+        /// and puts its Serial toolbar into the project plug-in toolbar.
+        /// </summary>
+        private void LoadSerialTerminalPlugin()
+        {
+            if (Directory.Exists(GlobalApplicationVariables.PluginsApplicationFolder))
+            {
+                foreach (var file in Directory.GetFiles(GlobalApplicationVariables.PluginsApplicationFolder, "*.dll"))
+                {
+                    try
+                    {
+                        var pluginType = Assembly.LoadFrom(file).GetTypes().FirstOrDefault(type =>
+                            !type.IsAbstract && typeof(IPluginUnicViewAdSerialTerminal).IsAssignableFrom(type));
+                        if (pluginType == null)
+                            continue;
+                        SerialTerminalPluginManager.SerialTerminalPluginInstance =
+                            (IPluginUnicViewAdSerialTerminal)Activator.CreateInstance(pluginType);
+                        break;
+                    }
+                    catch (Exception exception)
+                    {
+                        Logger.WriteToDebugLogFile($"Plugin {file} not loaded: {exception.Message}");
+                    }
+                }
+            }
+
+            SerialTerminalPluginManager.RegisterSerialTerminalPlugin(DownloadFilesViaSerial);
+            foreach (var items in PluginManager.ToolStripProjectPluginItemCollections)
+                toolStripProjectPlugins.Items.AddRange(items);
+            SystemConfigurationWindow.SystemConfigurationChanged += (sender, args) =>
+                SerialTerminalPluginManager.SetSerialProjectDownloadEanbled(args.SystemConfiguration.FirmwareSeries != "V");
+        }
+
+        /// <summary>
+        /// Sends the built output the transfer options select over the plug-in's open port: the
+        /// configuration text and the library files by their ids, then the pictures by their ids.
+        /// </summary>
+        private void DownloadFilesViaSerial()
+        {
+            var plugin = SerialTerminalPluginManager.SerialTerminalPluginInstance;
+            if (_project == null || plugin == null)
+                return;
+            if (!plugin.GetCurrentPortIsOpen())
+            {
+                MessageBox.Show(this, "Please open the serial port first.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+
+            var outputFolder = Path.Combine(_project.FolderProjectRoot, GlobalApplicationVariables.FolderOutput);
+            plugin.SetOutputFolderPath(outputFolder);
+            var libraries = new List<Tuple<string, int>>();
+            var pictures = new List<Tuple<string, int>>();
+            var display = new DisplayInformation(_project.SystemConfiguration.FirmwareSeries, _project.SystemConfiguration.FirmwareClass, Size.Empty);
+            foreach (var file in ProjectSender.GetFilesToSend(outputFolder, _project, _projectTreeWindow, display, Settings.Default.CompileHighQualityJPEG)
+                         .Where(File.Exists))
+            {
+                var name = Path.GetFileName(file);
+                if (name.StartsWith(GlobalApplicationVariables.FileConfigTxt, StringComparison.OrdinalIgnoreCase))
+                {
+                    libraries.Add(Tuple.Create(file, -1));
+                    continue;
+                }
+                if (!int.TryParse(new string(name.TakeWhile(char.IsDigit).ToArray()), out var id))
+                    continue;
+                var extension = Path.GetExtension(name).ToLowerInvariant();
+                (extension == ".bmp" || extension == ".jpg" ? pictures : libraries).Add(Tuple.Create(file, id));
+            }
+
+            plugin.SendConfigurationFiles(libraries);
+            plugin.SendImageFiles(pictures, false);
         }
 
         private void InitializeResourcesMenu()
@@ -143,6 +220,8 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
 
             toolStripProject.Enabled = toolStripResources.Enabled = toolStripProjectModbus.Enabled = projectIsOpen;
             welcomeButtons.Visible = !projectIsOpen;
+            SerialTerminalPluginManager.SetSerialProjectDownloadEanbled(
+                projectIsOpen && _project?.SystemConfiguration?.FirmwareSeries != "V");
         }
 
         private void MainDockingWindow_SizeChanged(object sender, EventArgs e)

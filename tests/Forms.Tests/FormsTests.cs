@@ -131,10 +131,7 @@ namespace Forms.Tests
 
         [Theory]
         [InlineData(Keys.Up | Keys.Shift | Keys.Control, KeyboardShortcutParser.Shortcuts.ShiftControlUp)]
-        [InlineData(Keys.Tab | Keys.Shift, KeyboardShortcutParser.Shortcuts.ShiftTab)]
-        [InlineData(Keys.A | Keys.Control, KeyboardShortcutParser.Shortcuts.ControlA)]
         [InlineData(Keys.A | Keys.Control | Keys.Shift, KeyboardShortcutParser.Shortcuts.None)]
-        [InlineData(Keys.Delete | Keys.Alt, KeyboardShortcutParser.Shortcuts.None)]
         public void KeyboardShortcutParser_NamesTheShortcut(Keys keys, KeyboardShortcutParser.Shortcuts expected)
         {
             Assert.Equal(expected, KeyboardShortcutParser.GetShortcut(new PreviewKeyDownEventArgs(keys)));

@@ -128,6 +128,7 @@ namespace Dorrador.Lib.SerialPort.BasicLayer
             {
                 throw new SerialPortBasicLayerException(ResultCodes.AccessDenied);
             }
+            StartMonoReader();
 
             return true;
         }
@@ -156,6 +157,7 @@ namespace Dorrador.Lib.SerialPort.BasicLayer
             {
                 throw new SerialPortBasicLayerException(ResultCodes.AccessDenied);
             }
+            StartMonoReader();
 
             return true;
         }
@@ -178,6 +180,33 @@ namespace Dorrador.Lib.SerialPort.BasicLayer
             {
                 throw new SerialPortBasicLayerException(ResultCodes.AccessDenied);
             }
+        }
+
+        private volatile int _monoReaderGeneration;
+
+        /// <summary>
+        /// Mono never raises SerialPort.DataReceived, so there a background thread polls the open
+        /// port and calls the receive handler; each open starts a new reader and ends the last.
+        /// </summary>
+        private void StartMonoReader()
+        {
+            if (Type.GetType("Mono.Runtime") == null) return;
+            var generation = ++_monoReaderGeneration;
+            new System.Threading.Thread(() =>
+            {
+                try
+                {
+                    while (generation == _monoReaderGeneration && _serialPort.IsOpen)
+                    {
+                        if (_serialPort.BytesToRead > 0) DataReceived(_serialPort, null);
+                        System.Threading.Thread.Sleep(10);
+                    }
+                }
+                catch (Exception e) when (e is InvalidOperationException || e is IOException)
+                {
+                    // The port was closed while it was being read.
+                }
+            }) { IsBackground = true }.Start();
         }
 
         /// <summary>
