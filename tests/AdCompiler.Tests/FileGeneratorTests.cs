@@ -91,6 +91,22 @@ namespace AdCompiler.Tests
             Assert.Equal(7, report.RamMap[0x10]);
         }
 
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void CompileDisplayVariables_WritesTheModbusRamParametersOnlyWhenModbusIsUsed(bool useModbus)
+        {
+            var modbus = new Dorrador.Lib.Modbus.ModbusSettings { UseModbus = useModbus };
+            modbus.RamInitializationParameters.Add(new Dorrador.Lib.Modbus.RamInitializationParameter { ValuePointer = 0x50, Value = 0x0960 });
+
+            var report = FileGenerator.CompileDisplayVariables(new DisplayVariable[] { new NumericDisplay { ValuePointer = 0x10, InitialValue = 7 } },
+                                                               _folder, "D", "T", modbus, FileGenerator.PageDescriptors.Small64VariablesPerPage);
+
+            var ram = File.ReadAllBytes(PathOf(FileGenerator.FileNameRamInitialization));
+            Assert.Equal(useModbus ? 0x0960 : 0, ram.Length > 0xA1 ? Word(ram, 0xA0) : 0);
+            Assert.Equal(useModbus ? 0x0960 : 0, report.RamMap.Count > 0x50 ? report.RamMap[0x50] : 0);
+        }
+
         [Fact]
         public void MergeFiles_WritesTheHeaderAndAlignsTheSections()
         {
