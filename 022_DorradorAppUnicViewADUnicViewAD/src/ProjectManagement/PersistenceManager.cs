@@ -137,6 +137,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectManagement
                               $"Origin project path: {projectFilepath}";
 
             string backupDirectory = GetBackupDirectory();
+            Directory.CreateDirectory(backupDirectory);
             string cleanProjectName = Path.GetFileNameWithoutExtension(projectFilepath);
             // First 10 bytes of the SHA1 of the full path as uppercase hex, giving 20 characters.
             // Must stay identical to GetBackupFilenameRegex or old backups stop matching.

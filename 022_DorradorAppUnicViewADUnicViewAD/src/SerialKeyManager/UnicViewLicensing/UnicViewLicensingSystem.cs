@@ -37,14 +37,11 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.SerialKeyManager.UnicViewLicensing
         machineCode = machineCode
       });
 
+      // No answer from the server: the same as an unanswered getLicense (the caller then offers
+      // offline licensing).
       if(license == null)
       {
-        return new ValidationResponse
-        {
-          License = null,
-          ValidationResults = ValidationResults.Fail,
-          Message = MESSAGE_GENERIC_FAIL
-        };
+        return null;
       }
 
       var licenseDetails = GetLicense(new

@@ -1,0 +1,166 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Windows.Forms;
+using Dorrador.App.UnicView.AD.UnicViewAD;
+using Dorrador.App.UnicView.AD.UnicViewAD.ProjectImageResources;
+using Dorrador.App.UnicView.AD.UnicViewAD.ProjectManagement;
+using Dorrador.App.UnicView.AD.UnicViewAD.ProjectTree;
+using Dorrador.App.UnicView.AD.UnicViewAD.Properties;
+using Dorrador.Lib.AdCompiler;
+using Dorrador.Lib.AdCompiler.Controls;
+using Dorrador.Lib.AdCompiler.DisplayVariables;
+using Dorrador.Lib.HelperClasses;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Designer.Tests
+{
+    public class MainWindowTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "Designer.Tests", Guid.NewGuid().ToString());
+        private readonly MainDockingWindow _window;
+
+        public MainWindowTests()
+        {
+            Loopback.Ensure();
+            Directory.CreateDirectory(_dir);
+            // Program.Main, once the licence check has passed: application folders, then the window.
+            typeof(Program).GetMethod("VerifyApplicationFolderStructure", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+            Program.MainDockingWindowInstance = _window = new MainDockingWindow();
+            _window.Show();
+        }
+
+        public void Dispose()
+        {
+            if (_window.ProjectIsOpen)
+            {
+                Field<ToolStripMenuItem>(_window, "menuItemSaveProject").PerformClick();
+                Field<ToolStripMenuItem>(_window, "menuItemCloseProject").PerformClick();
+            }
+            _window.Close();
+            Directory.Delete(_dir, true);
+        }
+
+        private T Field<T>(object owner, string name) =>
+            (T)(owner?.GetType() ?? typeof(MainDockingWindow)).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Static).GetValue(owner);
+
+        private void Call(string method, params object[] args) =>
+            typeof(MainDockingWindow).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(_window, args);
+
+        /// <summary>File > New Project: the dialog is filled in and confirmed as a user would.</summary>
+        private string NewProject(string name)
+        {
+            _window.BeginInvoke((Action)(() =>
+            {
+                var dialog = Application.OpenForms.OfType<NewProjectWindow>().Single();
+                Field<TextBox>(dialog, "_textBoxName").Text = name;
+                Field<TextBox>(dialog, "_textBoxDirectory").Text = _dir;
+                dialog.DialogResult = DialogResult.OK;
+            }));
+            Field<ToolStripMenuItem>(_window, "menuItemNewProject").PerformClick();
+            return Path.Combine(_dir, name + PersistenceManager.StorageSpaceFileExtension);
+        }
+
+        private ProjectTreeWindow Tree => Field<ProjectTreeWindow>(_window, "_projectTreeWindow");
+        private Project OpenProject => Field<Project>(null, "_project");
+
+        private static string[] TreeTexts(ProjectTreeWindow tree) =>
+            tree.GetItems().ListViewItemPropertiesCollection.Select(x => x.ListViewItemProperties.Text).ToArray();
+
+        [Fact]
+        public void MainWindow_OpensWithMenus_NewProjectShowsItsScreens_SavedClosedAndReopened()
+        {
+            var menu = Field<MenuStrip>(_window, "menuStrip1");
+            Assert.Contains(menu.Items.Cast<ToolStripItem>(), item => item.Text == "File");
+            Assert.True(Field<ToolStripMenuItem>(_window, "menuItemNewProject").Enabled);
+            Assert.False(Field<ToolStripMenuItem>(_window, "menuItemSaveProject").Enabled);
+
+            var file = NewProject("Panel");
+            Assert.True(_window.ProjectIsOpen);
+            Assert.True(Field<ToolStripMenuItem>(_window, "menuItemSaveProject").Enabled);
+
+            // Two screens added with the tree's Add button; screen 1 gets its own background as the
+            // tree gives it one picked in the image selector.
+            var add = Field<Button>(Tree, "btnAdd");
+            add.PerformClick();
+            add.PerformClick();
+            var image = Path.Combine(_dir, "bg.bmp");
+            new System.Drawing.Bitmap(8, 8).Save(image);
+            OpenProject.ProjectImageResourcesManager.AddImage(image, _window);
+            Field<ListView>(Tree, "listView").Items.Cast<ListViewItem>().ToList().ForEach(x => x.Selected = x.Name == "picId 1");
+            typeof(ProjectTreeWindow).GetMethod("ChangeScreenBackgroundImageDifferent", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(Tree, new object[] { new List<ProjectImageResourceSelectorImageKeyGroup> { new ProjectImageResourceSelectorImageKeyGroup(1, "imageKey1") } });
+            Assert.Equal(new short[] { 0, 1 }, OpenProject.Screens.Select(x => x.PicId));
+
+            Field<ToolStripMenuItem>(_window, "menuItemSaveProject").PerformClick();
+            Field<ToolStripMenuItem>(_window, "menuItemCloseProject").PerformClick();
+            Assert.False(_window.ProjectIsOpen);
+
+            Call("LoadProject", file, null);
+            Assert.True(_window.ProjectIsOpen);
+            Assert.Equal(new short[] { 0, 1 }, OpenProject.Screens.Select(x => x.PicId));
+            Assert.Equal("bg.bmp", OpenProject.Screens[1].ImageName);
+            Assert.Equal(new[] { "PicId 0000 - DefaultBackgroundImage.dbi", "PicId 0001 - bg.bmp" }, TreeTexts(Tree));
+            Assert.Same(OpenProject.Screens[0], Field<CanvasWindow>(_window, "_canvasWindow").Screen);
+        }
+
+        [Fact]
+        public void CopyingAScreenWithOffsets_ShiftsItsPicIdAndPointers()
+        {
+            NewProject("Panel");
+            Field<Button>(Tree, "btnAdd").PerformClick();
+            var source = OpenProject.Screens.Single();
+            var display = new NumericDisplay { ValuePointer = 0x10, ParameterPointer = 0x20 };
+            var touch = new BasicTouch { JumpId = 3, FxId = -1 };
+            foreach (var element in new ILcmElement[] { display, touch })
+                source.AddCanvasElement(new CanvasElement(0, 0, new Area(10, 10, 50, 40), OpenProject.Resolution, element));
+
+            // The tree's Copy button asks for the offsets; they are typed in and confirmed.
+            _window.BeginInvoke((Action)(() =>
+            {
+                var dialog = Application.OpenForms.OfType<ScreenCopyOffsetWindow>().Single();
+                Field<NumericUpDown>(dialog, "picIdOffset").Value = 5;
+                Field<NumericUpDown>(dialog, "vpOffset").Value = 0x100;
+                Field<NumericUpDown>(dialog, "ppOffset").Value = 0x200;
+                dialog.DialogResult = DialogResult.OK;
+            }));
+            Field<Button>(Tree, "btnCopyScreens").PerformClick();
+
+            Assert.Equal(new short[] { 0, 5 }, OpenProject.Screens.Select(x => x.PicId));
+            Assert.Equal("PicId 0005 - DefaultBackgroundImage.dbi", TreeTexts(Tree).Last());
+            var copies = OpenProject.Screens[1].CanvasElements.Select(x => x.LcmElement).ToArray();
+            var copiedDisplay = Assert.IsType<NumericDisplay>(copies[0]);
+            var copiedTouch = Assert.IsType<BasicTouch>(copies[1]);
+            Assert.Equal(new[] { 5, 0x110, 0x220 }, new[] { copiedDisplay.PicId, copiedDisplay.ValuePointer, copiedDisplay.ParameterPointer });
+            Assert.Equal(new[] { 8, -1 }, new[] { copiedTouch.JumpId, copiedTouch.FxId }.Select(x => (int)x));
+            Assert.Equal(new[] { 0x10, 0x20, 3 }, new[] { display.ValuePointer, display.ParameterPointer, touch.JumpId });
+        }
+    }
+
+    internal static class Loopback
+    {
+        static Loopback()
+        {
+            // Errors met on the way are logged and posted: only to loopback, where nothing listens.
+            Settings.Default["PostExceptionUrl"] = $"http://127.0.0.1:{FreePort()}/";
+            Settings.Default["PostDebugUrl"] = $"http://127.0.0.1:{FreePort()}/";
+        }
+
+        internal static void Ensure() { }
+
+        internal static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+    }
+}
