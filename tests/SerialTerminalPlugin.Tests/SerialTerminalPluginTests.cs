@@ -3,8 +3,13 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Dorrador.App.UnicView.AD.UnicViewAD;
+using Dorrador.App.UnicView.AD.UnicViewAD.Plugins;
+using Dorrador.App.UnicView.AD.UnicViewAD.ProjectManagement;
+using Dorrador.Lib.Forms;
 using Dorrador.Lib.IPlugUnicViewAd;
 using Dorrador.Lib.IPlugUnicViewAd.PluginUnicViewAdSerialTerminal;
 using Xunit;
@@ -79,6 +84,71 @@ namespace SerialTerminalPlugin.Tests
             }
         }
 
+        [Fact]
+        public void BuiltProjectDownloadedFromTheDesignerArrivesWholeAndInOrder()
+        {
+            // Program.Main once the licence check has passed, with the plug-in in the Plugins folder
+            // beside the executable, where 012's build puts it.
+            typeof(Program).GetMethod("VerifyApplicationFolderStructure", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+            var pluginFile = typeof(MainWindow).Assembly.Location;
+            Directory.CreateDirectory(GlobalApplicationVariables.PluginsApplicationFolder);
+            File.Copy(pluginFile, Path.Combine(GlobalApplicationVariables.PluginsApplicationFolder, Path.GetFileName(pluginFile)), true);
+            // High-quality pictures, which a J class C display takes as .bmp files.
+            Dorrador.App.UnicView.AD.UnicViewAD.Properties.Settings.Default.CompileHighQualityJPEG = true;
+            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "download-" + Guid.NewGuid().ToString("N"))).FullName;
+            using (var device = new DisplayDevice("download"))
+            using (var dialogs = new DialogDismisser())
+            using (var window = new MainDockingWindow())
+            {
+                Program.MainDockingWindowInstance = window;
+                window.Show();
+                // File > New Project for a J series display, a screen added in the tree, Compile All.
+                window.BeginInvoke((Action)(() =>
+                {
+                    var dialog = Application.OpenForms.OfType<NewProjectWindow>().Single();
+                    Field<TextBox>(dialog, "_textBoxName").Text = "Panel";
+                    Field<TextBox>(dialog, "_textBoxDirectory").Text = folder;
+                    Field<ComboBox>(dialog, "_comboBoxDisplay").SelectedIndex = 4;
+                    dialog.DialogResult = DialogResult.OK;
+                }));
+                Field<ToolStripMenuItem>(window, "menuItemNewProject").PerformClick();
+                Field<Button>(Field<object>(window, "_projectTreeWindow"), "btnAdd").PerformClick();
+                Tool(window, "toolStripProject", "Compile All").PerformClick();
+                var project = (Project)typeof(MainDockingWindow).GetField("_project", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                var output = Path.Combine(project.FolderProjectRoot, "Output");
+
+                // The Serial toolbar: the port set and opened on the plug-in, then Download Files.
+                var plugin = SerialTerminalPluginManager.SerialTerminalPluginInstance;
+                Assert.True(plugin.SetCurrentPort(device.Port));
+                Assert.True(plugin.OpenCurrentPort());
+                Tool(window, "toolStripProjectPlugins", "Download Files").PerformClick();
+
+                // CONFIG.txt goes first as register writes, then each library by its id and the
+                // pictures; the QR code library is an empty placeholder, so no body follows its OK.
+                var files = new[] { "lib13", "13Touch_Control_Config.bin", "lib14", "14Variable_Config.bin", "lib22", "22_Config.bin",
+                    "lib0", "0_DefaultFont.hzk", "pic0", "0_DefaultBackgroundImage.bmp" };
+                Assert.True(WaitFor(() => device.Files.Length == files.Length / 2 && WaitCircularForm.SplashClosed, 1200));
+                for (var i = 0; i < files.Length / 2; i++)
+                {
+                    Assert.EndsWith(files[2 * i] + ".bin", device.Files[i]);
+                    Assert.Equal(File.ReadAllBytes(Path.Combine(output, files[2 * i + 1])), File.ReadAllBytes(device.Files[i]));
+                }
+                var frames = device.WaitForFrames("");
+                Assert.Equal(File.ReadLines(Path.Combine(output, "CONFIG.txt")).Count(line => line.StartsWith("R")), Array.IndexOf(frames, "5A A5 03 80 1D 5A"));
+                Assert.Equal(new[] { "5A A5 03 8F 55 0C", "5A A5 03 8F 55 0D", "5A A5 03 8F 55 0E", "5A A5 03 8F 55 16", "5A A5 03 8F 55 00", "5A A5 06 80 F5 5A 00 00 00" },
+                    frames.SkipWhile(frame => frame != "5A A5 03 80 1D 5A").Skip(1));
+                Assert.Empty(dialogs.Seen);
+                plugin.CloseCurrentPort();
+            }
+            Directory.Delete(folder, true);
+        }
+
+        private static ToolStripItem Tool(Form window, string toolStrip, string toolTip) =>
+            Field<ToolStrip>(window, toolStrip).Items.Cast<ToolStripItem>().Single(item => item.ToolTipText == toolTip);
+
+        private static T Field<T>(object owner, string name) =>
+            (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+
         /// <summary>
         /// Selects and opens the device's port as the designer's Serial toolbar does, then shows
         /// the terminal.
@@ -91,9 +161,9 @@ namespace SerialTerminalPlugin.Tests
             return plugin;
         }
 
-        private static bool WaitFor(Func<bool> condition)
+        private static bool WaitFor(Func<bool> condition, int tries = 100)
         {
-            for (var i = 0; i < 100 && !condition(); i++)
+            for (var i = 0; i < tries && !condition(); i++)
             {
                 Application.DoEvents();
                 Thread.Sleep(50);
@@ -163,6 +233,8 @@ namespace SerialTerminalPlugin.Tests
                 }
                 return File.Exists(log) ? File.ReadAllLines(log) : new string[0];
             }
+
+            public string[] Files => Directory.GetFiles(_dir, "*.bin").OrderBy(f => f).ToArray();
 
             public void Dispose()
             {
