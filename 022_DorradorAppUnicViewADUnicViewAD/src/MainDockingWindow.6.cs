@@ -99,6 +99,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
             LoadSerialTerminalPlugin();
 
             ProjectIsOpen = false;
+            Shown += MainDockingWindow_SizeChanged;
         }
 
         /// <summary>
