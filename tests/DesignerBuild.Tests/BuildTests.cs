@@ -66,7 +66,7 @@ namespace DesignerBuild.Tests
             var screen = project.Screens.Single();
             ILcmElement[] elements =
             {
-                new BasicTouch(), new BasicTouch(), new NumericDisplay { LibId = 0 }, new TextDisplay { LibId = 0 }
+                new BasicTouch(), new BasicTouch(), new NumericDisplay(), new TextDisplay { LibId = 0 }
             };
             var areas = new[]
             {

@@ -133,7 +133,7 @@ namespace Dorrador.Lib.AdCompiler.Decompiler {
 
 
             };
-            dynamicIcon.LibId = rawBytes[20];
+            dynamicIcon.LibId = (sbyte)rawBytes[20];
             // Only a zero byte means non-transparent; any non-zero value reads as transparent.
             // Every transparency byte in this class follows this rule.
             dynamicIcon.Transparency = rawBytes[21] == 0 ? DynamicIcon.TransparencyModes.NonTransparent : DynamicIcon.TransparencyModes.Transparent;
@@ -217,7 +217,7 @@ namespace Dorrador.Lib.AdCompiler.Decompiler {
                         rawBytes[22],
                         rawBytes[23]
                     ),
-                LibId = rawBytes[24],
+                LibId = (sbyte)rawBytes[24],
                 Transparency =
                     rawBytes[25] == 0 ?
                         Lib.AdCompiler.DisplayVariables.AnimatedIcon.TransparencyModes.NonTransparent :
@@ -335,7 +335,7 @@ namespace Dorrador.Lib.AdCompiler.Decompiler {
                         rawBytes[12],
                         rawBytes[13]
                     ),
-                LibId = rawBytes[14],
+                LibId = (sbyte)rawBytes[14],
                 Transparency = rawBytes[15] == 0 ? NumericArt.TransparencyModes.NonTransparent : NumericArt.TransparencyModes.Transparent,
                 IntegerDigits = rawBytes[16],
                 DecimalDigits = rawBytes[17],
@@ -431,7 +431,7 @@ namespace Dorrador.Lib.AdCompiler.Decompiler {
                     ),
                 ValueType = (RotatingIcon.ValueTypes) System.Enum.ToObject(typeof(RotatingIcon.ValueTypes),
                         rawBytes[26]),
-                LibId = rawBytes[27],
+                LibId = (sbyte)rawBytes[27],
                 Transparency = rawBytes[28] == 0 ? RotatingIcon.TransparencyModes.NonTransparent : RotatingIcon.TransparencyModes.Transparent
             };
         }
@@ -607,7 +607,7 @@ namespace Dorrador.Lib.AdCompiler.Decompiler {
                         rawBytes[12],
                         rawBytes[13]
                     )),
-                LibId = rawBytes[14],
+                LibId = (sbyte)rawBytes[14],
                 FontHorizontalSize = rawBytes[15],
                 TextAlignment = (NumericDisplay.TextAlignments) System.Enum.ToObject(typeof(NumericDisplay.TextAlignments),
                 rawBytes[16]),
@@ -836,7 +836,7 @@ namespace Dorrador.Lib.AdCompiler.Decompiler {
                 BytesToShow =
                     rawBytes[14],
                 LibId =
-                    rawBytes[15],
+                    (sbyte)rawBytes[15],
                 FontHorizontalSize =
                     rawBytes[16],
                 SeparatorFormat =
@@ -1008,7 +1008,7 @@ namespace Dorrador.Lib.AdCompiler.Decompiler {
                         rawBytes[25]
                    )),
                 LibId =
-                            rawBytes[26],
+                            (sbyte)rawBytes[26],
                 FontHorizontalSize =
                             rawBytes[28],
                 FontVerticalSize =
