@@ -9,6 +9,8 @@ here=$(cd "$(dirname "$0")" && pwd)
 out=$(mkdir -p "${1:?usage: start-device.sh OUTDIR [PORT]}" && cd "$1" && pwd)
 port=${2:-/dev/ttyUSB-display}
 [ $# -gt 2 ] && shift 2 || set --
+# A link left by a device that was killed points nowhere: it is removed.
+[ -L "$port" ] && [ ! -e "$port" ] && rm -f "$port"
 [ -e "$port" ] && { echo "$port is in use" >&2; exit 1; }
 lib=$here/obj/ptymodem.so
 if [ ! -f "$lib" ] || [ "$here/ptymodem.c" -nt "$lib" ]; then
