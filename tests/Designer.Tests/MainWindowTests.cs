@@ -28,7 +28,6 @@ namespace Designer.Tests
 
         public MainWindowTests()
         {
-            Loopback.Ensure();
             Directory.CreateDirectory(_dir);
             // Program.Main, once the licence check has passed: application folders, then the window.
             typeof(Program).GetMethod("VerifyApplicationFolderStructure", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
@@ -140,27 +139,6 @@ namespace Designer.Tests
             Assert.Equal(new[] { 5, 0x110, 0x220 }, new[] { copiedDisplay.PicId, copiedDisplay.ValuePointer, copiedDisplay.ParameterPointer });
             Assert.Equal(new[] { 8, -1 }, new[] { copiedTouch.JumpId, copiedTouch.FxId }.Select(x => (int)x));
             Assert.Equal(new[] { 0x10, 0x20, 3 }, new[] { display.ValuePointer, display.ParameterPointer, touch.JumpId });
-        }
-    }
-
-    internal static class Loopback
-    {
-        static Loopback()
-        {
-            // Errors met on the way are logged and posted: only to loopback, where nothing listens.
-            Settings.Default["PostExceptionUrl"] = $"http://127.0.0.1:{FreePort()}/";
-            Settings.Default["PostDebugUrl"] = $"http://127.0.0.1:{FreePort()}/";
-        }
-
-        internal static void Ensure() { }
-
-        internal static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
     }
 }

@@ -18,7 +18,6 @@ namespace Designer.Tests
 
         public ProjectFileTests()
         {
-            Loopback.Ensure();
             Directory.CreateDirectory(_dir);
             _file = Path.Combine(_dir, "Panel" + PersistenceManager.StorageSpaceFileExtension);
             _persistence.CreateProject(_file, workspace => Project.CreateFolderStructure(workspace), false);

@@ -15,22 +15,6 @@ namespace DesignerUpdates.Tests
 {
     public class UpdateCheckTests
     {
-        static UpdateCheckTests()
-        {
-            // Errors met on the way are logged and posted: only to loopback, where nothing listens.
-            Settings.Default["PostExceptionUrl"] = $"http://127.0.0.1:{FreePort()}/";
-            Settings.Default["PostDebugUrl"] = $"http://127.0.0.1:{FreePort()}/";
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
         private static string StandInServerFolder([CallerFilePath] string path = "")
         {
             return Path.Combine(Path.GetDirectoryName(path), "..", "..", "stubs", "UpdateServer");
@@ -42,7 +26,7 @@ namespace DesignerUpdates.Tests
         /// </summary>
         private static UpdateResults RunUpdateCheck(Func<string, int, string> answer)
         {
-            var port = FreePort();
+            var port = Loopback.FreePort();
             var server = new HttpListener();
             server.Prefixes.Add($"http://127.0.0.1:{port}/");
             server.Start();
@@ -95,7 +79,7 @@ namespace DesignerUpdates.Tests
         [Fact]
         public void NoServerReportsNoConnection()
         {
-            Settings.Default["SoftwareResourcesAddress"] = $"http://127.0.0.1:{FreePort()}/SoftwareResources.xml";
+            Settings.Default["SoftwareResourcesAddress"] = $"http://127.0.0.1:{Loopback.FreePort()}/SoftwareResources.xml";
 
             var result = SoftwareInfo.UpdateInfo();
 
