@@ -1,3 +1,4 @@
+using System.Reflection;
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -31,12 +32,8 @@ namespace DesignerBuild.Tests
         /// </summary>
         private static (Project project, ProjectTreeWindow tree) NewProject(string family)
         {
-            var resources = GlobalApplicationVariables.ResourcesApplicationFolder;
-            Directory.CreateDirectory(resources);
-            if (!File.Exists(GlobalApplicationVariables.DefaultBackgroundImagePath))
-                SaveImage(GlobalApplicationVariables.DefaultBackgroundImagePath, Color.Black);
-            if (!File.Exists(GlobalApplicationVariables.DefaultFontPath))
-                File.WriteAllBytes(GlobalApplicationVariables.DefaultFontPath, new byte[4096]);
+            // The program's start (after the licence check) writes the default resources.
+            typeof(Program).GetMethod("VerifyApplicationFolderStructure", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
 
             var root = Path.Combine(Path.GetTempPath(), "DesignerBuild" + Guid.NewGuid().ToString("N"));
             Project.CreateFolderStructure(root);

@@ -1,3 +1,4 @@
+using System.Reflection;
 using System;
 using System.Drawing;
 using System.IO;
@@ -24,12 +25,9 @@ namespace DesignerResources.Tests
 
         public ResourcesTests()
         {
-            // The program's resources folder holds the default background every new project starts with.
-            Directory.CreateDirectory(GlobalApplicationVariables.ResourcesApplicationFolder);
-            if (!File.Exists(GlobalApplicationVariables.DefaultBackgroundImagePath))
-            {
-                SaveBitmap(GlobalApplicationVariables.DefaultBackgroundImagePath, Color.Black);
-            }
+            // The program's start (after the licence check) writes the default background every
+            // new project starts with.
+            typeof(Program).GetMethod("VerifyApplicationFolderStructure", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
             Project.CreateFolderStructure(_root);
         }
 
