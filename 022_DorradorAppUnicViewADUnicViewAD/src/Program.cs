@@ -514,7 +514,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
             {
                 Tuple.Create(GlobalApplicationVariables.DefaultBackgroundImagePath, Images.DefaultBackgroundImage),
                 Tuple.Create(GlobalApplicationVariables.DefaultIconePath, Images.DefaultBackgroundImage),
-                Tuple.Create(GlobalApplicationVariables.DefaultFontPath, new byte[0]),
+                Tuple.Create(GlobalApplicationVariables.DefaultFontPath, new byte[4096]),
                 Tuple.Create(GlobalApplicationVariables.QrCodeLibraryPath, new byte[0]),
             };
             foreach (var defaultFile in defaultFiles.Where(file => !File.Exists(file.Item1)))
