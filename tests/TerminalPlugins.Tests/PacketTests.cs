@@ -34,6 +34,18 @@ namespace TerminalPlugins.Tests
         }
 
         [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void FamilyVStartPacketLengthCountsNameAndCrc(bool crc)
+        {
+            // As 021's family V sender builds it: 4 file length bytes, then the file name.
+            var start = new StartLibIdSerialPacketFamilyV { Values = new List<byte[]> { new byte[] { 0, 0, 0, 3 }, new[] { (byte)'a' } } };
+            var bytes = Framed(start, 0x5AA5, crc);
+            Assert.Equal(crc ? 11 : 9, bytes[2]);
+            Assert.Equal(bytes.Length - 3, bytes[2]);
+        }
+
+        [Theory]
         [InlineData("[5AA5 0381 00 01]", new byte[] { 0x5A, 0xA5, 0x03, 0x81, 0x00, 0x01 })]
         [InlineData("AT[0d0A]", new byte[] { 0x41, 0x54, 0x0D, 0x0A })]
         [InlineData("[5AA5 038]", null)]

@@ -43,7 +43,7 @@ namespace AdStandardProtocol.SerialPacketBaseClasses
             {
                 FrameHeaderHigh,
                 FrameHeaderLow,
-                (byte)(8 + Values[1].Length)
+                (byte)(ByteCount + Values[1].Length)
             };
 
             bytes.AddRange(new byte[] { 0x85, 0x01, 0x5A, 0xA5 });
