@@ -1,6 +1,9 @@
 using System.IO;
 using System.Linq;
 using System.Windows;
+using SharpCompress.Archives;
+using SharpCompress.Archives.Rar;
+using SharpCompress.Common;
 
 namespace Dorrador.App.UnicView.AD.Updater
 {
@@ -46,6 +49,40 @@ namespace Dorrador.App.UnicView.AD.Updater
             }
 
             return downloadedFilePath;
+        }
+
+        /// <summary>
+        /// Extracts the downloaded archive into a folder named after it in the download folder and
+        /// returns that folder's name.
+        /// </summary>
+        public static string ExtractInstaller(string downloadedFileName, string downloadFolder)
+        {
+            var extractedFolderName = "Extracted";
+
+            using (var fileStream = File.Open(downloadedFileName, FileMode.Open))
+            {
+                var reader = RarArchive.Open(fileStream);
+
+                foreach (var entry in reader.Entries)
+                {
+                    var fileNameWithoutExtension = Path.GetFileNameWithoutExtension(downloadedFileName);
+                    extractedFolderName = string.IsNullOrWhiteSpace(fileNameWithoutExtension)
+                        ? extractedFolderName
+                        : fileNameWithoutExtension;
+
+                    Directory.CreateDirectory(Path.Combine(downloadFolder, extractedFolderName));
+                    entry.WriteToDirectory(
+                        Path.Combine(downloadFolder, extractedFolderName),
+                        new ExtractionOptions
+                        {
+                            ExtractFullPath = true,
+                            Overwrite = true
+                        }
+                    );
+                }
+            }
+
+            return extractedFolderName;
         }
 
         public static DirectoryInfo GetTemporaryDirectory()

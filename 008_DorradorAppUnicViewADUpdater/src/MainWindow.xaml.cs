@@ -6,10 +6,6 @@ using System.Linq;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
-using SharpCompress.Archives;
-using SharpCompress.Archives.Rar;
-using SharpCompress.Common;
-using SharpCompress.Readers;
 
 namespace Dorrador.App.UnicView.AD.Updater
 {
@@ -214,29 +210,7 @@ namespace Dorrador.App.UnicView.AD.Updater
             AppendLine(TxtConsole, "Extracting Files...");
             AppendLine(TxtConsole);
 
-            var extractedFolderName = "Extracted";
-
-            using (var fileStream = File.Open(_downloadedFileName, FileMode.Open))
-            {
-                var reader = RarArchive.Open(fileStream);
-
-                foreach (var entry in reader.Entries)
-                {
-                    var fileNameWithoutExtension = Path.GetFileNameWithoutExtension(_downloadedFileName);
-                    extractedFolderName = string.IsNullOrWhiteSpace(fileNameWithoutExtension)
-                        ? extractedFolderName
-                        : fileNameWithoutExtension;
-
-                    entry.WriteToDirectory(
-                        Path.Combine(_downloadFolder, extractedFolderName),
-                        new ExtractionOptions
-                        {
-                            ExtractFullPath = true,
-                            Overwrite = true
-                        }
-                    );
-                }
-            }
+            var extractedFolderName = InstallerDownloader.ExtractInstaller(_downloadedFileName, _downloadFolder);
 
             AppendLine(TxtConsole, "Extraction Complete!");
             AppendLine(TxtConsole);
