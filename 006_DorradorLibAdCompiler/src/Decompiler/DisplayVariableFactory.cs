@@ -652,7 +652,7 @@ namespace Dorrador.Lib.AdCompiler.Decompiler {
                 TextLength =
                     ByteOperations.ToInt16(rawBytes[22],
                     rawBytes[23]),
-                LibId = rawBytes[24],
+                LibId = (sbyte)rawBytes[24],
                 FontHorizontalSize = rawBytes[26],
                 FontVerticalSize = rawBytes[26] * 2,
                 FixedSpacing = (rawBytes[28] & 0x80) == 0x80,

@@ -307,16 +307,17 @@ namespace Dorrador.Lib.AdCompiler.DisplayVariables
             };
 
             // A null InitialValue is replaced in the property itself, not only in the result.
-            // After this call the object holds an empty string, and the reported length is 0.
+            // After this call the object holds an empty string.
             if (InitialValue == null)
                 InitialValue = string.Empty;
 
 
-            // Length counts characters of the string, not encoded bytes. This holds whichever
-            // FontEncoding is selected.
-            initialValue.Length = InitialValue.Length;
+            // The display (and the import) reads TextLength bytes at the value pointer, up to the
+            // first 0x00 or 0xFF, so the text is written cut or zero-padded to TextLength
+            // characters, one byte each whichever FontEncoding is selected.
+            initialValue.Length = TextLength;
 
-            initialValue.Value = InitialValue;
+            initialValue.Value = InitialValue.PadRight(TextLength, '\0');
 
             // The result is always tagged as a string, independent of the ValueType property.
             // ValueTypes has only the String member.
