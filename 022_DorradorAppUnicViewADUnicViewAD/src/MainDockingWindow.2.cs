@@ -262,6 +262,8 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
                 _systemConfigurationWindow.LoadSettings(_project.SystemConfiguration);
 				_systemConfigurationWindow.SaveSettings();
             }
+			else
+				NotifySystemConfigurationChangedToNamedPipes(this, new SystemConfigurationChangedEventArgs(_project.SystemConfiguration));
             return true;
 		}
 

@@ -28,6 +28,8 @@ namespace Designer.Tests
                 {
                     for (var tries = 0; !Listening(port) && tries < 100; tries++) Thread.Sleep(100);
                     Assert.Null(validator.Validate("ABCDE-FGHIJ-KLMNO-PQRST"));
+                    // OK pressed with the key box never typed in: refused like an emptied box.
+                    using (var window = new SubmitSerialKeyWindow()) Assert.Null(validator.Validate(window.SerialKey));
                 }
                 finally
                 {

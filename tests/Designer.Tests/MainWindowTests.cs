@@ -5,8 +5,10 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Dorrador.App.UnicView.AD.UnicViewAD;
+using Dorrador.App.UnicView.AD.UnicViewAD.NamedPipes;
 using Dorrador.App.UnicView.AD.UnicViewAD.ProjectImageResources;
 using Dorrador.App.UnicView.AD.UnicViewAD.ProjectManagement;
 using Dorrador.App.UnicView.AD.UnicViewAD.ProjectTree;
@@ -15,6 +17,8 @@ using Dorrador.Lib.AdCompiler;
 using Dorrador.Lib.AdCompiler.Controls;
 using Dorrador.Lib.AdCompiler.DisplayVariables;
 using Dorrador.Lib.HelperClasses;
+using NamedPipeWrapper;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -139,6 +143,35 @@ namespace Designer.Tests
             Assert.Equal(new[] { 5, 0x110, 0x220 }, new[] { copiedDisplay.PicId, copiedDisplay.ValuePointer, copiedDisplay.ParameterPointer });
             Assert.Equal(new[] { 8, -1 }, new[] { copiedTouch.JumpId, copiedTouch.FxId }.Select(x => (int)x));
             Assert.Equal(new[] { 0x10, 0x20, 3 }, new[] { display.ValuePointer, display.ParameterPointer, touch.JumpId });
+        }
+
+        [Fact]
+        public void OpeningAProject_SendsItsConfigurationToConnectedTerminals()
+        {
+            var file = NewProject("Panel");
+            Field<ToolStripMenuItem>(_window, "menuItemSaveProject").PerformClick();
+            Field<ToolStripMenuItem>(_window, "menuItemCloseProject").PerformClick();
+            // A terminal started from the toolbar: its pipe joins the window's list, and it connects.
+            var processId = Guid.NewGuid().ToString("N");
+            var pipe = NamedPipeServerFactory.CreateNamedPipeServerForTerminalProcessProjectUpdateNotification(processId);
+            var connected = new ManualResetEventSlim();
+            pipe.ClientConnected += (sender, args) => connected.Set();
+            pipe.Start();
+            Field<List<INamedPipeServer<JObject>>>(_window, "_pipes").Add(pipe);
+            var client = new NamedPipeClient<string>("UnicViewAdNamedPipe_Terminal-" + processId);
+            string message = null;
+            var received = new ManualResetEventSlim();
+            client.ServerMessage += (connection, pushed) => { message = pushed; received.Set(); };
+            client.Start();
+            Assert.True(connected.Wait(TimeSpan.FromSeconds(10)));
+
+            Call("LoadProject", file, null);
+
+            var arrived = received.Wait(TimeSpan.FromSeconds(10));
+            client.Stop();
+            pipe.Stop();
+            Assert.True(arrived);
+            Assert.Equal(Path.Combine(OpenProject.FolderProjectRoot, GlobalApplicationVariables.FolderOutput), (string)JObject.Parse(message)["directory"]);
         }
     }
 }

@@ -190,7 +190,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Properties {
         }
 
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("128")]
+        [global::System.Configuration.DefaultSettingValueAttribute("0")]
         public int ColorizingAlphaDefaultValue {
             get {
                 return ((int)(this["ColorizingAlphaDefaultValue"]));

@@ -6,7 +6,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.SerialKeyManager
 
   public partial class SubmitSerialKeyWindow : FixedToolForm
   {
-    public string SerialKey { get; set; }
+    public string SerialKey { get; set; } = string.Empty;
 
     public SubmitSerialKeyWindow()
     {
