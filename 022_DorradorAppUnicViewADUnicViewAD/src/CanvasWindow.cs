@@ -3076,6 +3076,10 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
 			// tableLayoutPanel1
 			//
 			resources.ApplyResources(tableLayoutPanel1, "tableLayoutPanel1");
+			tableLayoutPanel1.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
+			tableLayoutPanel1.RowStyles.Add(new RowStyle(SizeType.AutoSize));
+			tableLayoutPanel1.RowStyles.Add(new RowStyle(SizeType.AutoSize));
+			tableLayoutPanel1.RowStyles.Add(new RowStyle(SizeType.AutoSize));
 			tableLayoutPanel1.Controls.Add(scrollingContainer, 0, 0);
 			tableLayoutPanel1.Controls.Add(tableLayoutCommandLine, 0, 2);
 			tableLayoutPanel1.Controls.Add(CursorPosition, 0, 3);

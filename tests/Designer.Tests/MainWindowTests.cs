@@ -10,12 +10,14 @@ using Dorrador.App.UnicView.AD.UnicViewAD;
 using Dorrador.App.UnicView.AD.UnicViewAD.ProjectImageResources;
 using Dorrador.App.UnicView.AD.UnicViewAD.ProjectManagement;
 using Dorrador.App.UnicView.AD.UnicViewAD.ProjectTree;
+using Dorrador.App.UnicView.AD.UnicViewAD.SystemConfigurationClasses;
 using Dorrador.App.UnicView.AD.UnicViewAD.Properties;
 using Dorrador.Lib.AdCompiler;
 using Dorrador.Lib.AdCompiler.Controls;
 using Dorrador.Lib.AdCompiler.DisplayVariables;
 using Dorrador.Lib.HelperClasses;
 using Xunit;
+using Control = System.Windows.Forms.Control;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -107,6 +109,46 @@ namespace Designer.Tests
             Assert.Equal("bg.bmp", OpenProject.Screens[1].ImageName);
             Assert.Equal(new[] { "PicId 0000 - DefaultBackgroundImage.dbi", "PicId 0001 - bg.bmp" }, TreeTexts(Tree));
             Assert.Same(OpenProject.Screens[0], Field<CanvasWindow>(_window, "_canvasWindow").Screen);
+        }
+
+        /// <summary>
+        /// Layouts Mono can't take from a .resx: the canvas row takes the free height, the tree's
+        /// column spans its list, the object grid fills its page, and System Configuration shows
+        /// every control whole.
+        /// </summary>
+        [Fact]
+        public void ProjectWindows_ShowTheirContentWhole()
+        {
+            NewProject("Panel");
+            Field<Button>(Tree, "btnAdd").PerformClick();
+            var canvas = Field<CanvasWindow>(_window, "_canvasWindow");
+            Assert.True(Field<Control>(canvas, "scrollingContainer").Height > Field<TableLayoutPanel>(canvas, "tableLayoutPanel1").Height * 3 / 4);
+            var list = Field<ListView>(Tree, "listView");
+            Assert.True(list.Columns[0].Width > list.Width / 2);
+
+            Call("objectTableToolStripMenuItem_Click", null, EventArgs.Empty);
+            var table = Field<Form>(_window, "_lcmElementTableWindow");
+            Assert.True(Field<DataGridView>(table, "dataGridView").Height > table.ClientSize.Height / 2);
+            table.Close();
+
+            var clipped = new List<string>();
+            _window.BeginInvoke((Action)(() =>
+            {
+                var dialog = Application.OpenForms.OfType<SystemConfigurationWindow>().Single();
+                void Check(Control parent)
+                {
+                    foreach (var control in parent.Controls.Cast<Control>().Where(x => x.Visible))
+                    {
+                        if (!parent.ClientRectangle.Contains(control.Bounds))
+                            clipped.Add(control.Name);
+                        Check(control);
+                    }
+                }
+                Check(dialog);
+                dialog.DialogResult = DialogResult.Cancel;
+            }));
+            Call("systemConfigurationToolStripMenuItem_Click", null, EventArgs.Empty);
+            Assert.Empty(clipped);
         }
 
         [Fact]
