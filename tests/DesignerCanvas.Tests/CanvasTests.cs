@@ -29,6 +29,8 @@ namespace DesignerCanvas.Tests
 
         public CanvasTests()
         {
+            // The program's start (after the licence check) writes the default resources.
+            typeof(Program).GetMethod("VerifyApplicationFolderStructure", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
             var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + PersistenceManager.StorageSpaceFileExtension);
             _persistence.CreateProject(file, workspace => Project.CreateFolderStructure(workspace), false);
             _persistence.LoadProject(file);
