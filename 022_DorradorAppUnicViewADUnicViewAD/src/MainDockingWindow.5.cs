@@ -519,7 +519,9 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
 
         private void MainDockingWindowClosingCloseTerminals(object sender, CancelEventArgs eventArgs)
         {
-            CloseUnicViewTerminalWindows();
+            eventArgs.Cancel = !CheckSaveBeforeClosing();
+            if (!eventArgs.Cancel)
+                CloseUnicViewTerminalWindows();
         }
 
         private void MainDockingWindowLoadDockLayout(object sender, EventArgs eventArgs)

@@ -254,11 +254,15 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
         }
 
         /// <summary>
-        /// Ties a check item to the static setting its lambda names: checking it sets the setting.
+        /// Ties a check item to the static setting its lambda names: checking it sets the setting,
+        /// and the item shows the setting's value whenever a project is created or opened (the
+        /// project toolbar is enabled once its transfer selection is loaded).
         /// </summary>
         private void RegisterControl(ToolStripMenuItem menuItem, Expression<Func<bool>> setting)
         {
             var member = (MemberExpression)setting.Body;
+            var value = setting.Compile();
+            toolStripProject.EnabledChanged += (sender, args) => menuItem.Checked = value();
             menuItem.CheckedChanged += (sender, args) =>
             {
                 if (member.Member is PropertyInfo property)
@@ -278,6 +282,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
                 .SelectMany(screen => screen.CanvasElements.Select(element => element.LcmElement)).ToArray();
             _lcmElementTableWindow.Show();
             _lcmElementTableWindow.Populate();
+            _lcmElementTableWindow.PopulateRamMap();
         }
 
         /// <summary>

@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Dorrador.App.UnicView.AD.UnicViewAD;
+using Dorrador.App.UnicView.AD.UnicViewAD.Misc;
 using Dorrador.App.UnicView.AD.UnicViewAD.NamedPipes;
 using Dorrador.App.UnicView.AD.UnicViewAD.ProjectImageResources;
 using Dorrador.App.UnicView.AD.UnicViewAD.ProjectManagement;
@@ -35,7 +36,9 @@ namespace Designer.Tests
         public MainWindowTests()
         {
             Directory.CreateDirectory(_dir);
-            // Program.Main, once the licence check has passed: application folders, then the window.
+            // Program.Main, once the licence check has passed: the font the canvas captions take,
+            // application folders, then the window.
+            Dorrador.Lib.Forms.BaseForm.OverridingFont = GlobalApplicationVariables.DefaultApplicationFont;
             typeof(Program).GetMethod("VerifyApplicationFolderStructure", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
             Program.MainDockingWindowInstance = _window = new MainDockingWindow();
             _window.Show();
@@ -44,10 +47,7 @@ namespace Designer.Tests
         public void Dispose()
         {
             if (_window.ProjectIsOpen)
-            {
-                Field<ToolStripMenuItem>(_window, "menuItemSaveProject").PerformClick();
-                Field<ToolStripMenuItem>(_window, "menuItemCloseProject").PerformClick();
-            }
+                SaveAndCloseProject();
             _window.Close();
             Directory.Delete(_dir, true);
         }
@@ -71,6 +71,19 @@ namespace Designer.Tests
             Field<ToolStripMenuItem>(_window, "menuItemNewProject").PerformClick();
             return Path.Combine(_dir, name + PersistenceManager.StorageSpaceFileExtension);
         }
+
+        private void SaveAndCloseProject()
+        {
+            Field<ToolStripMenuItem>(_window, "menuItemSaveProject").PerformClick();
+            Field<ToolStripMenuItem>(_window, "menuItemCloseProject").PerformClick();
+        }
+
+        private ToolStripItem Tool(string toolTip) =>
+            Field<ToolStrip>(_window, "toolStripProject").Items.Cast<ToolStripItem>().Single(item => item.ToolTipText == toolTip);
+
+        /// <summary>Answers the "Save current Project before closing?" question once it is shown.</summary>
+        private void AnswerSaveQuestion(DialogResult answer) =>
+            _window.BeginInvoke((Action)(() => Application.OpenForms.Cast<Form>().Single(form => form.Text == "Question").DialogResult = answer));
 
         private ProjectTreeWindow Tree => Field<ProjectTreeWindow>(_window, "_projectTreeWindow");
         private Project OpenProject => Field<Project>(null, "_project");
@@ -103,8 +116,7 @@ namespace Designer.Tests
                 .Invoke(Tree, new object[] { new List<ProjectImageResourceSelectorImageKeyGroup> { new ProjectImageResourceSelectorImageKeyGroup(1, "imageKey1") } });
             Assert.Equal(new short[] { 0, 1 }, OpenProject.Screens.Select(x => x.PicId));
 
-            Field<ToolStripMenuItem>(_window, "menuItemSaveProject").PerformClick();
-            Field<ToolStripMenuItem>(_window, "menuItemCloseProject").PerformClick();
+            SaveAndCloseProject();
             Assert.False(_window.ProjectIsOpen);
 
             Call("LoadProject", file, null);
@@ -191,8 +203,7 @@ namespace Designer.Tests
         public void OpeningAProject_SendsItsConfigurationToConnectedTerminals()
         {
             var file = NewProject("Panel");
-            Field<ToolStripMenuItem>(_window, "menuItemSaveProject").PerformClick();
-            Field<ToolStripMenuItem>(_window, "menuItemCloseProject").PerformClick();
+            SaveAndCloseProject();
             // A terminal started from the toolbar: its pipe joins the window's list, and it connects.
             var processId = Guid.NewGuid().ToString("N");
             var pipe = NamedPipeServerFactory.CreateNamedPipeServerForTerminalProcessProjectUpdateNotification(processId);
@@ -214,6 +225,57 @@ namespace Designer.Tests
             pipe.Stop();
             Assert.True(arrived);
             Assert.Equal(Path.Combine(OpenProject.FolderProjectRoot, GlobalApplicationVariables.FolderOutput), (string)JObject.Parse(message)["directory"]);
+        }
+
+        [Fact]
+        public void OutputTransferOptions_ShowTheSelectionOfTheProjectCreatedOrOpened()
+        {
+            var options = ((ToolStripMenuItem)Tool("Output Transfer Options")).DropDownItems.OfType<ToolStripMenuItem>().ToArray();
+            var pictures = options.Single(x => x.Text == "Pictures");
+            var file = NewProject("A");
+            Assert.All(options, x => Assert.True(x.Checked));
+            pictures.PerformClick();
+            Assert.False(OutputFilesTransferSelection.Pictures);
+            SaveAndCloseProject();
+
+            NewProject("B");
+            Assert.True(pictures.Checked);
+            SaveAndCloseProject();
+            Call("LoadProject", file, null);
+            Assert.Equal(options.Select(x => x != pictures), options.Select(x => x.Checked));
+        }
+
+        [Fact]
+        public void ObjectTable_ReopenedOnItsRamMapTab_ShowsTheMapOfTheLastCompile()
+        {
+            NewProject("Panel");
+            LcmElementTableWindow.CompilationReportDisplayVariables14 = null; // nothing compiled yet
+            Tool("Object Table").PerformClick();
+            var table = Field<LcmElementTableWindow>(_window, "_lcmElementTableWindow");
+            var tabs = Field<TabControl>(table, "tabControl1");
+            tabs.SelectedTab = tabs.TabPages["ramPage"];
+            Field<Button>(table, "btnClose").PerformClick();
+
+            Tool("Compile Display Variables").PerformClick();
+            Tool("Object Table").PerformClick();
+            Assert.NotEqual(0, Field<DataGridView>(table, "dataGridViewRamMap").RowCount);
+        }
+
+        [Fact]
+        public void Exit_WithUnsavedChanges_AsksToSave_CancelKeepsTheWindowOpen()
+        {
+            NewProject("Panel");
+            Field<Button>(Tree, "btnAdd").PerformClick();
+            var exit = Field<ToolStripMenuItem>(_window, "menuItemExit");
+
+            AnswerSaveQuestion(DialogResult.Cancel);
+            exit.PerformClick();
+            Assert.True(_window.Visible && _window.ProjectIsOpen);
+
+            AnswerSaveQuestion(DialogResult.Yes);
+            exit.PerformClick();
+            Assert.True(_window.IsDisposed);
+            Assert.False(Field<PersistenceManager>(_window, "_persistenceManager").IsProjectOpen);
         }
     }
 }
