@@ -31,7 +31,7 @@ namespace AdCompiler.Tests
             new TrendCurveDisplay { Area = new Area(0, 100, 319, 239), VerticalOrigin = 200, VerticalOriginValue = -50, CurveColor = 0x07E0, VerticalZoom = 2, Channel = 3, HorizontalIncrement = 4 },
             new GraphicPrimitivesDisplay { Area = new Area(5, 6, 300, 90), ValuePointer = 0x100, UseDashedLine = true, DashPattern = 0x0F0F00FF },
             new TextDisplay { Area = new Area(0, 130, 99, 149), ValuePointer = 0x30 },
-            new TextDisplay { Area = new Area(0, 150, 99, 169), ValuePointer = 0x400, LibId = 29, FontHorizontalSize = 8, FontVerticalSize = 16, TextLength = 10, InitialValue = "HI V" },
+            new TextDisplay { Area = new Area(0, 150, 99, 169), ValuePointer = 0x400, LibId = 29, FontHorizontalSize = 8, FontVerticalSize = 12, TextLength = 10, InitialValue = "HI V" },
             new QrCodeDisplay { Area = new Area(100, 100, 120, 120), ValuePointer = 0x200, PixelSize = 3, InitialValue = "https://example.org/x" },
         };
 

@@ -16,6 +16,7 @@ using Dorrador.Lib.AdCompiler;
 using Dorrador.Lib.AdCompiler.Compiler;
 using Dorrador.Lib.AdCompiler.Controls;
 using Dorrador.Lib.AdCompiler.DisplayVariables;
+using Dorrador.Lib.Font;
 using Dorrador.Lib.HelperClasses;
 using Xunit;
 using Screen = Dorrador.App.UnicView.AD.UnicViewAD.Screen;
@@ -110,16 +111,29 @@ namespace DesignerBuild.Tests
             Assert.Equal(Path.Combine("Images", image.FileName), rows[1].Cells[4].Value);
         }
 
-        [Fact]
-        public void FamilyVBuildImportsBackIntoNewProject()
+        [Theory]
+        [InlineData("D")]
+        [InlineData("V")]
+        public void BuildImportsBackIntoNewProject(string family)
         {
-            var (project, tree) = NewProject("V");
+            var (project, tree) = NewProject(family);
             AddScreenWithElements(project, tree);
+            // Two font libraries (ids 24 and 25); the text display uses the second, so only that
+            // one is imported, where it takes id 24.
+            foreach (var name in new[] { "DejaVu Sans Mono", "DejaVu Sans" })
+            {
+                var font = FontGenerator.GetCroppedCharBitmaps(FontGenerator.GetCharBitmaps(null, name, FontTypes.Text, 12, 0.5, 0, 127, false));
+                project.ProjectFontResourcesManager.CreateLibrary(font.FileName, font);
+            }
+            var text = project.Screens[0].CanvasElements.Select(x => x.LcmElement).OfType<TextDisplay>().Single();
+            text.LibId = 25;
+            text.FontHorizontalSize = 10;
+            text.FontVerticalSize = 16;
             var output = CompileAll(project);
-            Assert.True(File.Exists(Path.Combine(output, PicId + ".jpg")));
+            Assert.True(File.Exists(Path.Combine(output, PicId + (family == "V" ? ".jpg" : "_" + Path.ChangeExtension(project.Screens[0].ImageName, ".bmp")))));
 
-            var (imported, importedTree) = NewProject("V");
-            var importer = new CompiledProjectImporterV();
+            var (imported, importedTree) = NewProject(family);
+            ICompiledProjectImporter importer = family == "V" ? (ICompiledProjectImporter)new CompiledProjectImporterV() : new CompiledProjectImporterD();
             importer.OnScreenBackgroundImageChanged += (s, e) => imported.ChangeScreenBackgroundImage(e.PicId, e.BackgroundImageFileName);
             importer.Process(output, null, imported, (picId, imageKey) => importedTree.AddScreen(picId, imageKey, false),
                 () => ProjectBuilder.CompileResources(imported, false, false));
@@ -129,6 +143,11 @@ namespace DesignerBuild.Tests
             string Describe(CanvasElement x) => x.LcmElement.GetType().Name + x.LcmElement.Area.ToRectangle().Location;
             Assert.Equal(project.Screens[0].CanvasElements.Select(Describe).OrderBy(x => x),
                 imported.Screens[0].CanvasElements.Select(Describe).OrderBy(x => x));
+            var importedText = imported.Screens[0].CanvasElements.Select(x => x.LcmElement).OfType<TextDisplay>().Single();
+            Assert.Equal((10, 16), (importedText.FontHorizontalSize, importedText.FontVerticalSize));
+            // A V output names its fonts by id alone, so only a D import brings the font back.
+            if (family == "D")
+                Assert.Equal(imported.ResourceAllocationReports.OfType<FontResourceAllocationReport>().Single(x => x.Id != 0).Id, (short)importedText.LibId);
         }
 
         [Fact]

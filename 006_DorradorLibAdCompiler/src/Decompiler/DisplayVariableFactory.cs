@@ -654,7 +654,7 @@ namespace Dorrador.Lib.AdCompiler.Decompiler {
                     rawBytes[23]),
                 LibId = (sbyte)rawBytes[24],
                 FontHorizontalSize = rawBytes[26],
-                FontVerticalSize = rawBytes[26] * 2,
+                FontVerticalSize = rawBytes[27],
                 FixedSpacing = (rawBytes[28] & 0x80) == 0x80,
                 FontEncoding = (TextDisplay.Encodings) System.Enum.ToObject(typeof(TextDisplay.Encodings),
                     (rawBytes[28] & 0x7F)),

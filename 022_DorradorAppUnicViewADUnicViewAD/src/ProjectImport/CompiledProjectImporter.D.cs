@@ -242,9 +242,10 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectImport
                 }
 
                 // This lookup needs compileResourcesMethod to have run first, so that the reports
-                // hold the newly allocated IDs. Names are compared without the extension. When no
-                // report matches, the old LibId is left in place.
-                var libraryId = project.ResourceAllocationReports.FirstOrDefault(x => Path.GetFileNameWithoutExtension(x.FileName) == libName)?.Id;
+                // hold the newly allocated IDs. An icon library's name is its report's file name
+                // without the extension, a font library's the whole file name. When no report
+                // matches, the old LibId is left in place.
+                var libraryId = project.ResourceAllocationReports.FirstOrDefault(x => x.FileName == libName || Path.GetFileNameWithoutExtension(x.FileName) == libName)?.Id;
 
                 if (libraryId != null)
                 {
