@@ -1576,13 +1576,17 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
 			var configuration = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.PerUserRoamingAndLocal);
 			var tuples        = new List<Tuple<ToolStrip, Point>>();
 			var location      = new Point(0, 0);
+			// Point is a value type: each tuple keeps the point as it was added. The strips of a
+			// row stand side by side, each past the widths (as laid out) of those before it; the
+			// second row starts one general-strip height lower.
 			tuples.Add(new Tuple<ToolStrip, Point>(_toolStripCanvasCanvasLayout, location));
+			location.X += _toolStripCanvasCanvasLayout.PreferredSize.Width;
 			tuples.Add(new Tuple<ToolStrip, Point>(toolStripCanvasGeneral, location));
-			// Point is a value type: the tuples already added keep (0,0), and only the strips
-			// added after this line sit one general-strip height lower.
-			location.Y += toolStripCanvasGeneral.Height;
+			location = new Point(0, toolStripCanvasGeneral.Height);
 			tuples.Add(new Tuple<ToolStrip, Point>(_toolStripCanvasCanvasButtonsDisplayVariables, location));
+			location.X += _toolStripCanvasCanvasButtonsDisplayVariables.PreferredSize.Width;
 			tuples.Add(new Tuple<ToolStrip, Point>(_toolStripCanvasCanvasButtonsControls, location));
+			location.X += _toolStripCanvasCanvasButtonsControls.PreferredSize.Width;
 			tuples.Add(new Tuple<ToolStrip, Point>(_toolStripCanvasCanvasButtonsMisc, location));
 			return tuples.OrderBy(tuple => tuple.Item2.Y).ThenBy(tuple => tuple.Item2.X);
 		}
@@ -1595,6 +1599,8 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
 			foreach(var positionTuple in positionTuples)
 			{
 				toolStripContainer1.TopToolStripPanel.SuspendLayout();
+				// Mono's Join takes no location, and its strip keeps the place it had when joined.
+				positionTuple.Item1.Location = positionTuple.Item2;
 				toolStripContainer1.TopToolStripPanel.Join(positionTuple.Item1, positionTuple.Item2);
 				toolStripContainer1.TopToolStripPanel.ResumeLayout();
 			}

@@ -127,44 +127,63 @@ namespace Designer.Tests
             Assert.Same(OpenProject.Screens[0], Field<CanvasWindow>(_window, "_canvasWindow").Screen);
         }
 
+        /// <summary>The visible controls under parent that lie, wholly or in part, outside their parent.</summary>
+        private static List<string> Clipped(Control parent)
+        {
+            var clipped = new List<string>();
+            foreach (var control in parent.Controls.Cast<Control>().Where(x => x.Visible))
+            {
+                if (!parent.ClientRectangle.Contains(control.Bounds))
+                    clipped.Add(control.Name);
+                clipped.AddRange(Clipped(control));
+            }
+            return clipped;
+        }
+
+        /// <summary>Opens a modal dialog, as its menu item or button does, and cancels it once laid out.</summary>
+        private List<string> ClippedInDialog<T>(Action open) where T : Form
+        {
+            var clipped = new List<string>();
+            _window.BeginInvoke((Action)(() =>
+            {
+                var dialog = Application.OpenForms.OfType<T>().Single();
+                clipped.AddRange(Clipped(dialog));
+                dialog.DialogResult = DialogResult.Cancel;
+            }));
+            open();
+            return clipped;
+        }
+
         /// <summary>
-        /// Layouts Mono can't take from a .resx: the canvas row takes the free height, the tree's
-        /// column spans its list, the object grid fills its page, and System Configuration shows
-        /// every control whole.
+        /// Layouts Mono can't take from a .resx: the canvas row takes the free height and its tool
+        /// strips stand side by side, the tree's column spans its list and its buttons lie inside the
+        /// pane, the object grid fills its page, and System Configuration, Colors and Copy Screen
+        /// show every control whole.
         /// </summary>
         [Fact]
         public void ProjectWindows_ShowTheirContentWhole()
         {
             NewProject("Panel");
             Field<Button>(Tree, "btnAdd").PerformClick();
+            Application.DoEvents();
             var canvas = Field<CanvasWindow>(_window, "_canvasWindow");
             Assert.True(Field<Control>(canvas, "scrollingContainer").Height > Field<TableLayoutPanel>(canvas, "tableLayoutPanel1").Height * 3 / 4);
+            var strips = Field<ToolStripContainer>(canvas, "toolStripContainer1").TopToolStripPanel.Controls.Cast<Control>().Where(x => x.Visible).ToList();
+            Assert.DoesNotContain(strips, x => strips.Any(y => x != y && x.Bounds.IntersectsWith(y.Bounds)));
             var list = Field<ListView>(Tree, "listView");
             Assert.True(list.Columns[0].Width > list.Width / 2);
+            var buttons = Field<Control>(Tree, "flowLayoutPanel1");
+            Assert.Empty(Clipped(buttons));
+            Assert.True(buttons.Right <= Tree.ClientSize.Width);
 
             Call("objectTableToolStripMenuItem_Click", null, EventArgs.Empty);
             var table = Field<Form>(_window, "_lcmElementTableWindow");
             Assert.True(Field<DataGridView>(table, "dataGridView").Height > table.ClientSize.Height / 2);
             table.Close();
 
-            var clipped = new List<string>();
-            _window.BeginInvoke((Action)(() =>
-            {
-                var dialog = Application.OpenForms.OfType<SystemConfigurationWindow>().Single();
-                void Check(Control parent)
-                {
-                    foreach (var control in parent.Controls.Cast<Control>().Where(x => x.Visible))
-                    {
-                        if (!parent.ClientRectangle.Contains(control.Bounds))
-                            clipped.Add(control.Name);
-                        Check(control);
-                    }
-                }
-                Check(dialog);
-                dialog.DialogResult = DialogResult.Cancel;
-            }));
-            Call("systemConfigurationToolStripMenuItem_Click", null, EventArgs.Empty);
-            Assert.Empty(clipped);
+            Assert.Empty(ClippedInDialog<SystemConfigurationWindow>(() => Call("systemConfigurationToolStripMenuItem_Click", null, EventArgs.Empty)));
+            Assert.Empty(ClippedInDialog<ColorSettingsWindow>(() => Call("colorsToolStripMenuItem_Click", null, EventArgs.Empty)));
+            Assert.Empty(ClippedInDialog<ScreenCopyOffsetWindow>(() => Field<Button>(Tree, "btnCopyScreens").PerformClick()));
         }
 
         [Fact]
