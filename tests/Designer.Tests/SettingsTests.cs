@@ -1,7 +1,6 @@
 using System.Collections.Specialized;
 using System.Configuration;
 using System.Linq;
-using System.Reflection;
 using Dorrador.App.UnicView.AD.UnicViewAD;
 using Dorrador.App.UnicView.AD.UnicViewAD.Properties;
 using Xunit;
