@@ -118,15 +118,25 @@ namespace DesignerBuild.Tests
         {
             var (project, tree) = NewProject(family);
             AddScreenWithElements(project, tree);
-            // Two font libraries (ids 24 and 25); the text display uses the second, so only that
-            // one is imported, where it takes id 24.
+            // Two icon libraries (ids 24 and 25), one icon each; a dynamic icon shows the second.
+            foreach (var (name, color) in new[] { ("Arrows", Color.Red), ("Signs", Color.Lime) })
+            {
+                var icon = Path.Combine(project.FolderProjectRoot, name + ".png");
+                SaveImage(icon, color);
+                project.ProjectIconResourcesManager.CreateLibrary(name);
+                project.ProjectIconResourcesManager.GetIconLibrary(name).AddImages(new[] { Tuple.Create(icon, -1) }, null);
+            }
+            project.Screens[0].AddCanvasElement(new CanvasElement(project.UniqueIdMngr.GetAndRegisterId(), PicId, new Area(200, 0, 231, 31),
+                project.Resolution, new DynamicIcon { LibId = 25 }));
+            // Two font libraries (ids 26 and 27); the text display uses the second, so only that
+            // one is imported, where it takes the id after the icons.
             foreach (var name in new[] { "DejaVu Sans Mono", "DejaVu Sans" })
             {
                 var font = FontGenerator.GetCroppedCharBitmaps(FontGenerator.GetCharBitmaps(null, name, FontTypes.Text, 12, 0.5, 0, 127, false));
                 project.ProjectFontResourcesManager.CreateLibrary(font.FileName, font);
             }
             var text = project.Screens[0].CanvasElements.Select(x => x.LcmElement).OfType<TextDisplay>().Single();
-            text.LibId = 25;
+            text.LibId = 27;
             text.FontHorizontalSize = 10;
             text.FontVerticalSize = 16;
             var output = CompileAll(project);
@@ -148,6 +158,12 @@ namespace DesignerBuild.Tests
             // A V output names its fonts by id alone, so only a D import brings the font back.
             if (family == "D")
                 Assert.Equal(imported.ResourceAllocationReports.OfType<FontResourceAllocationReport>().Single(x => x.Id != 0).Id, (short)importedText.LibId);
+            // The dynamic icon moves to the id of the library imported from the second one.
+            var iconLibId = imported.Screens[0].CanvasElements.Select(x => x.LcmElement).OfType<DynamicIcon>().Single().LibId;
+            var library = imported.ProjectIconResourcesManager.GetIconLibrary(Path.GetFileNameWithoutExtension(
+                imported.ResourceAllocationReports.OfType<IconResourceAllocationReport>().Single(x => x.Id == iconLibId).FileName));
+            using (var bitmap = new Bitmap(Path.Combine(imported.FolderProjectRoot, "Icons", library.LibraryName, library.ImageNamesDictionary.Values.Single())))
+                Assert.Equal((0, 0), (bitmap.GetPixel(0, 0).R, bitmap.GetPixel(0, 0).B)); // green, stored in 16 bits
         }
 
         [Fact]

@@ -220,7 +220,9 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectImport
                     }
                 }
 
-                var compiledResourceInfo = project.ResourceAllocationReports.FirstOrDefault(x => x.FileName == fontLibName);
+                // A font library's name is its report's whole file name, an icon library's the file name
+                // without the extension.
+                var compiledResourceInfo = project.ResourceAllocationReports.FirstOrDefault(x => x.FileName == fontLibName || Path.GetFileNameWithoutExtension(x.FileName) == fontLibName);
 
                 var compiledResourceId = compiledResourceInfo?.Id;
                 if (compiledResourceId != null)
