@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Configuration;
 using System.Diagnostics;
 using System.Drawing;
 using System.Globalization;
@@ -526,6 +527,9 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
         private static void SavePersistentSettings()
         {
             Settings.Default.Culture = CultureManager.ApplicationUICulture.Name;
+            // Mono writes a setting that was never set as an empty value; set, each is written as it stands.
+            foreach (SettingsProperty property in Settings.Default.Properties)
+                Settings.Default[property.Name] = Settings.Default[property.Name];
             Settings.Default.Save();
         }
     }

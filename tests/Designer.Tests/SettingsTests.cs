@@ -1,6 +1,6 @@
-using System.Collections.Specialized;
 using System.Configuration;
-using System.Linq;
+using System.Drawing;
+using System.Reflection;
 using Dorrador.App.UnicView.AD.UnicViewAD;
 using Dorrador.App.UnicView.AD.UnicViewAD.Properties;
 using Xunit;
@@ -10,23 +10,28 @@ namespace Designer.Tests
     public class SettingsTests
     {
         /// <summary>
-        /// Under Mono, the save at exit writes a user setting that was only read as an empty value,
-        /// unless the program's .config gives it: each needs its default there.
+        /// The save at exit: at the next start a changed setting is kept and an untouched one has its
+        /// default (Mono writes a setting that was only read back as an empty value).
         /// </summary>
         [Fact]
-        public void ProgramConfig_GivesEveryUserSettingItsDefault()
+        public void SaveAtExit_KeepsChangedSettingAndDefaultOfUntouchedOne()
         {
-            var section = (ClientSettingsSection)ConfigurationManager.OpenExeConfiguration(typeof(Program).Assembly.Location)
-                .GetSection("userSettings/" + typeof(Settings).FullName);
-            object Text(object value) => value is StringCollection list ? string.Join(",", list.Cast<string>()) : value;
-
-            foreach (SettingsProperty property in Settings.Default.Properties)
+            var save = typeof(Program).GetMethod("SavePersistentSettings", BindingFlags.Static | BindingFlags.NonPublic);
+            object Default(string name) => new SettingsPropertyValue(Settings.Default.Properties[name]).PropertyValue;
+            var pink = Color.FromArgb(255, 255, 128, 128);
+            Settings.Default.ColorFillCreatingControl = pink;
+            try
             {
-                if (!property.Attributes.Contains(typeof(UserScopedSettingAttribute))) continue;
-                var configured = section?.Settings.Get(property.Name)?.Value.ValueXml;
-                var serialized = property.SerializeAs == SettingsSerializeAs.Xml ? configured?.InnerXml : configured?.InnerText;
-                Assert.Equal(property.Name + Text(new SettingsPropertyValue(property).PropertyValue),
-                    property.Name + Text(configured == null ? null : new SettingsPropertyValue(property) { SerializedValue = serialized }.PropertyValue));
+                save.Invoke(null, null);
+                Settings.Default.Reload();
+
+                Assert.Equal(pink, Settings.Default.ColorFillCreatingControl);
+                Assert.Equal(Default(nameof(Settings.ColorFillExistingControl)), Settings.Default.ColorFillExistingControl);
+            }
+            finally
+            {
+                Settings.Default.ColorFillCreatingControl = (Color)Default(nameof(Settings.ColorFillCreatingControl));
+                save.Invoke(null, null);
             }
         }
     }
