@@ -116,6 +116,7 @@ namespace DesignerBuild.Tests
         [InlineData("V")]
         public void BuildImportsBackIntoNewProject(string family)
         {
+            T Element<T>(Project owner) => owner.Screens[0].CanvasElements.Select(x => x.LcmElement).OfType<T>().Single();
             var (project, tree) = NewProject(family);
             AddScreenWithElements(project, tree);
             // Two icon libraries (ids 24 and 25), one icon each; a dynamic icon shows the second.
@@ -135,7 +136,7 @@ namespace DesignerBuild.Tests
                 var font = FontGenerator.GetCroppedCharBitmaps(FontGenerator.GetCharBitmaps(null, name, FontTypes.Text, 12, 0.5, 0, 127, false));
                 project.ProjectFontResourcesManager.CreateLibrary(font.FileName, font);
             }
-            var text = project.Screens[0].CanvasElements.Select(x => x.LcmElement).OfType<TextDisplay>().Single();
+            var text = Element<TextDisplay>(project);
             text.LibId = 27;
             text.FontHorizontalSize = 10;
             text.FontVerticalSize = 16;
@@ -153,17 +154,19 @@ namespace DesignerBuild.Tests
             string Describe(CanvasElement x) => x.LcmElement.GetType().Name + x.LcmElement.Area.ToRectangle().Location;
             Assert.Equal(project.Screens[0].CanvasElements.Select(Describe).OrderBy(x => x),
                 imported.Screens[0].CanvasElements.Select(Describe).OrderBy(x => x));
-            var importedText = imported.Screens[0].CanvasElements.Select(x => x.LcmElement).OfType<TextDisplay>().Single();
+            var importedText = Element<TextDisplay>(imported);
             Assert.Equal((10, 16), (importedText.FontHorizontalSize, importedText.FontVerticalSize));
             // A V output names its fonts by id alone, so only a D import brings the font back.
             if (family == "D")
                 Assert.Equal(imported.ResourceAllocationReports.OfType<FontResourceAllocationReport>().Single(x => x.Id != 0).Id, (short)importedText.LibId);
             // The dynamic icon moves to the id of the library imported from the second one.
-            var iconLibId = imported.Screens[0].CanvasElements.Select(x => x.LcmElement).OfType<DynamicIcon>().Single().LibId;
+            var iconLibId = Element<DynamicIcon>(imported).LibId;
             var library = imported.ProjectIconResourcesManager.GetIconLibrary(Path.GetFileNameWithoutExtension(
                 imported.ResourceAllocationReports.OfType<IconResourceAllocationReport>().Single(x => x.Id == iconLibId).FileName));
+            Color pixel;
             using (var bitmap = new Bitmap(Path.Combine(imported.FolderProjectRoot, "Icons", library.LibraryName, library.ImageNamesDictionary.Values.Single())))
-                Assert.Equal((0, 0), (bitmap.GetPixel(0, 0).R, bitmap.GetPixel(0, 0).B)); // green, stored in 16 bits
+                pixel = bitmap.GetPixel(0, 0);
+            Assert.Equal((0, 0), (pixel.R, pixel.B)); // green, stored in 16 bits
         }
 
         [Fact]
