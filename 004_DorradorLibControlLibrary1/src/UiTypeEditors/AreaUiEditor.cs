@@ -39,11 +39,11 @@ public class AreaUiEditor : UITypeEditor
             Rectangle selection;
             if (aew.SelectedCoordinates1.Compare(aew.SelectedCoordinates2) == -1)
             {
-                selection = Rectangle.FromLTRB(aew.SelectedCoordinates1.X, aew.SelectedCoordinates1.Y, aew.SelectedCoordinates2.X, aew.SelectedCoordinates2.Y);
+                selection = Rectangle.FromLTRB(Math.Min(aew.SelectedCoordinates1.X, aew.SelectedCoordinates2.X), Math.Min(aew.SelectedCoordinates1.Y, aew.SelectedCoordinates2.Y), Math.Max(aew.SelectedCoordinates1.X, aew.SelectedCoordinates2.X), Math.Max(aew.SelectedCoordinates1.Y, aew.SelectedCoordinates2.Y));
             }
             else
             {
-                selection = Rectangle.FromLTRB(aew.SelectedCoordinates2.X, aew.SelectedCoordinates2.Y, aew.SelectedCoordinates1.X, aew.SelectedCoordinates1.Y);
+                selection = Rectangle.FromLTRB(Math.Min(aew.SelectedCoordinates1.X, aew.SelectedCoordinates2.X), Math.Min(aew.SelectedCoordinates1.Y, aew.SelectedCoordinates2.Y), Math.Max(aew.SelectedCoordinates1.X, aew.SelectedCoordinates2.X), Math.Max(aew.SelectedCoordinates1.Y, aew.SelectedCoordinates2.Y));
             }
             area = new Area(selection.Left, selection.Top, selection.Right, selection.Bottom);
         }
