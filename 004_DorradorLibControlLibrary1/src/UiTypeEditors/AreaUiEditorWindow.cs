@@ -211,7 +211,7 @@ public class AreaUiEditorWindow : SizeableToolForm
         g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
         int zoomX = SelectedCoordinates1.X - (_quarterWidth / 2);
         int zoomY = SelectedCoordinates1.Y - (_quarterHeight / 2);
-        var image1 = new Bitmap(pictureBox.Image, pictureBox.Size);
+        using var image1 = new Bitmap(pictureBox.Image, pictureBox.Size);
         g.DrawImage(image1, new Rectangle(0, 0, PictureBoxZoomWidth, PictureBoxZoomHeight), new Rectangle(zoomX, zoomY, _quarterWidth, _quarterHeight), GraphicsUnit.Pixel);
         g.DrawLine(Pen1ForCrossHair, 0, _halfHeight, _halfWidth - 1, _halfHeight);
         g.DrawLine(Pen2ForCrossHair, 0, _halfHeight, _halfWidth - 1, _halfHeight);
@@ -229,7 +229,7 @@ public class AreaUiEditorWindow : SizeableToolForm
         g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
         int zoomX = SelectedCoordinates2.X - (_quarterWidth / 2);
         int zoomY = SelectedCoordinates2.Y - (_quarterHeight / 2);
-        var image1 = new Bitmap(pictureBox.Image, pictureBox.Size);
+        using var image1 = new Bitmap(pictureBox.Image, pictureBox.Size);
         g.DrawImage(image1, new Rectangle(0, 0, PictureBoxZoomWidth, PictureBoxZoomHeight), new Rectangle(zoomX, zoomY, _quarterWidth, _quarterHeight), GraphicsUnit.Pixel);
         g.DrawLine(Pen1ForCrossHair, 0, _halfHeight, _halfWidth - 1, _halfHeight);
         g.DrawLine(Pen2ForCrossHair, 0, _halfHeight, _halfWidth - 1, _halfHeight);
