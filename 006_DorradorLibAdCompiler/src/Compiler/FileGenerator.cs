@@ -43,7 +43,7 @@ namespace Dorrador.Lib.AdCompiler.Compiler
         public class SerializableExpandableContractResolver : DefaultContractResolver
         {
             protected override JsonContract CreateContract(Type objectType) =>
-                TypeDescriptor.GetAttributes(objectType).Contains(new TypeConverterAttribute())
+                TypeDescriptor.GetAttributes(objectType).Contains(new TypeConverterAttribute(typeof(ExpandableObjectConverter)))
                     ? CreateObjectContract(objectType)
                     : base.CreateContract(objectType);
         }
@@ -639,10 +639,10 @@ namespace Dorrador.Lib.AdCompiler.Compiler
         {
             if (!string.IsNullOrEmpty(folderPath))
             {
-                fileNameControls = Path.Combine(folderPath, FileNameControls);
-                fileNameDisplayVariables = Path.Combine(folderPath, FileNameDisplayVariables);
-                fileNameRamInitialization = Path.Combine(folderPath, FileNameRamInitialization);
-                fileNameMerged = Path.Combine(folderPath, FileNameMerged);
+                fileNameControls = Path.Combine(folderPath, fileNameControls);
+                fileNameDisplayVariables = Path.Combine(folderPath, fileNameDisplayVariables);
+                fileNameRamInitialization = Path.Combine(folderPath, fileNameRamInitialization);
+                fileNameMerged = Path.Combine(folderPath, fileNameMerged);
             }
 
             // An existing merged file is replaced. A missing input file is skipped, leaving its
