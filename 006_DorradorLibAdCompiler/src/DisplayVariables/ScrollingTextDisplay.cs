@@ -229,7 +229,7 @@ namespace Dorrador.Lib.AdCompiler.DisplayVariables
                 Area.StartCoordinates.Y.GetByte(1), Area.StartCoordinates.Y.GetByte(0), Area.EndCoordinates.X.GetByte(1),
                 Area.EndCoordinates.X.GetByte(0), Area.EndCoordinates.Y.GetByte(1), Area.EndCoordinates.Y.GetByte(0),
                 LibId.GetByte(0), LibId.GetByte(0), FontHorizontalSize.ToInt32().GetByte(0),
-                FontVerticalSize.ToInt32().GetByte(0), ((FixedSpacing ? 1 << 15 : 0) + FontEncoding.ToInt32()).GetByte(0), CharacterSpacing.GetByte(0), 0x00,
+                FontVerticalSize.ToInt32().GetByte(0), ((FixedSpacing ? 1 << 7 : 0) + FontEncoding.ToInt32()).GetByte(0), CharacterSpacing.GetByte(0), 0x00,
                 0x00, 0x00, 0x00
             };
         }
