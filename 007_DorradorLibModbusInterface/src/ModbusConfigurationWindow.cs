@@ -294,11 +294,13 @@ namespace Dorrador.Lib.ModbusInterface
             ModbusSettings.ModbusCommands.Clear();
 
             // Always reads 1023 command lines, the Class1 count, whatever the firmware type; the
-            // type itself is not in the file. On a shorter file ReadLine returns null and Split
-            // throws, after the list has already been cleared.
+            // type itself is not in the file. On a shorter file reading stops at its end.
             for (var i = 0; i <= 1022; i++)
                 {
-                var cmdSettings = sr.ReadLine().Split('|');
+                var line = sr.ReadLine();
+                if (line == null)
+                    break;
+                var cmdSettings = line.Split('|');
                 ModbusSettings.ModbusCommands.Add(new ModbusCommand
                     {
                     FunctionId = Convert.ToInt32(cmdSettings[1]),
