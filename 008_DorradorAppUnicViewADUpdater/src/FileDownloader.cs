@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Threading;
 
 namespace Dorrador.App.UnicView.AD.Updater
 {
@@ -83,7 +84,24 @@ namespace Dorrador.App.UnicView.AD.Updater
                     Directory.CreateDirectory(destinationFolder);
                 }
 
-                downloader.DownloadFileCompleted += DownloaderOnDownloadFileCompleted;
+                Exception downloadError = null;
+                var completed = new ManualResetEvent(false);
+                downloader.DownloadFileCompleted += (sender, args) =>
+                {
+                    try
+                    {
+                        downloadError = args.Error;
+                        DownloaderOnDownloadFileCompleted(sender, args);
+                    }
+                    catch (Exception handlerException)
+                    {
+                        downloadError = handlerException;
+                    }
+                    finally
+                    {
+                        completed.Set();
+                    }
+                };
 
                 var destinationFilePath = Path.Combine(destinationFolder, fileName);
                 var temporaryDestinationFilePath = Path.Combine(tempFolderDirectoryInfo.FullName, fileName);
@@ -95,11 +113,22 @@ namespace Dorrador.App.UnicView.AD.Updater
                         TemporaryDestinationFilePath = temporaryDestinationFilePath,
                     };
 
-                downloader.DownloadFileAsync(new Uri(url), temporaryDestinationFilePath, tokenInfo);
-
-                while (downloader.IsBusy)
+                var previousContext = SynchronizationContext.Current;
+                SynchronizationContext.SetSynchronizationContext(null);
+                try
                 {
-                    // ignored
+                    downloader.DownloadFileAsync(new Uri(url), temporaryDestinationFilePath, tokenInfo);
+                }
+                finally
+                {
+                    SynchronizationContext.SetSynchronizationContext(previousContext);
+                }
+
+                completed.WaitOne();
+
+                if (downloadError != null)
+                {
+                    return null;
                 }
             }
             catch (Exception exception)

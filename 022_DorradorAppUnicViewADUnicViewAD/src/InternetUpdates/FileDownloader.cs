@@ -134,11 +134,22 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.InternetUpdates
                 asyncDownloadToken.DestinationFilePath = destinationPath; // the file path of the file to be stored
                 asyncDownloadToken.TemporaryDestinationFilePath = destinationFilePathTemporary;
 
-                client.DownloadFileAsync(
-                    new Uri(url), // URI of the file to download
-                    destinationFilePathTemporary, // temporary full path and name of the file
-                    asyncDownloadToken // an instance of AsyncDownloadTokenInfo
-                );
+                // Without a synchronization context the completion runs on the thread pool, so the
+                // wait below cannot hold it back on a UI thread.
+                var previousContext = SynchronizationContext.Current;
+                SynchronizationContext.SetSynchronizationContext(null);
+                try
+                {
+                    client.DownloadFileAsync(
+                        new Uri(url), // URI of the file to download
+                        destinationFilePathTemporary, // temporary full path and name of the file
+                        asyncDownloadToken // an instance of AsyncDownloadTokenInfo
+                    );
+                }
+                finally
+                {
+                    SynchronizationContext.SetSynchronizationContext(previousContext);
+                }
 
                 // block program from carrying on while there are HTTP requests being made
                 do
