@@ -414,6 +414,7 @@ namespace Dorrador.Lib.IPlugUnicViewAd.PluginUnicViewAdSerialTerminal
                         _methodQueue.Pop();
                     }
                     _sendingFiles = false;
+                    btnSendConfigFiles.Enabled = true;
                     return;
                 }
                 WaitCircularForm.ShowSplashScreen(Owner);
@@ -688,8 +689,8 @@ namespace Dorrador.Lib.IPlugUnicViewAd.PluginUnicViewAdSerialTerminal
                 RegData = new[] { picId.GetByte(1), picId.GetByte(0) },
                 FrameLength = 0x04,
             };
-            // Sent with the CRC flag false, whatever UseCrc holds.
-            SerialPortAdLayer.SerialPortBasicLayer.SendData(adFrame.GetRawData(), false);
+            // Sent with the CRC flag taken from UseCrc, like the other commands.
+            SerialPortAdLayer.SerialPortBasicLayer.SendData(adFrame.GetRawData(), SerialPortAdLayer.SerialPortBasicLayer.UseCrc);
             AppendSentCommandToRichTextBox("Change PicId", adFrame);
         }
 
@@ -951,7 +952,8 @@ namespace Dorrador.Lib.IPlugUnicViewAd.PluginUnicViewAdSerialTerminal
             }
             WaitCircularForm.ShowSplashScreen(Owner);
             // _lastFileTypeSent is left as it was, so the completion handler continues whichever
-            // list type was sent last.
+            // list type was sent last. When nothing was sent yet, the empty library list ends it.
+            if (_lastFileTypeSent == null) _lastFileTypeSent = "Library";
             _serialPortAdLayer.SendConfigurationFile(filePath, 0);
         }
 
