@@ -96,8 +96,8 @@ namespace Dorrador.Lib.IPlugUnicViewAd.PluginUnicViewAdSerialTerminal
         /// <param name="rowIndex">Row index to edit the command</param>
         public void EditCommand(int rowIndex)
         {
-            NameCommandPairList[rowIndex].Name = _dataGridView.Rows[rowIndex].Cells[1].Value.ToString();
-            NameCommandPairList[rowIndex].Command = _dataGridView.Rows[rowIndex].Cells[2].Value.ToString();
+            NameCommandPairList[rowIndex].Name = _dataGridView.Rows[rowIndex].Cells[NameIndex].Value.ToString();
+            NameCommandPairList[rowIndex].Command = _dataGridView.Rows[rowIndex].Cells[DataIndex].Value.ToString();
         }
 
         /// <summary>
@@ -260,7 +260,7 @@ namespace Dorrador.Lib.IPlugUnicViewAd.PluginUnicViewAdSerialTerminal
                 // any failure into a single space.
                 try
                 {
-                    name = _dataGridView.Rows[i].Cells[1].Value.ToString();
+                    name = _dataGridView.Rows[i].Cells[NameIndex].Value.ToString();
                 }
                 catch
                 {
@@ -269,7 +269,7 @@ namespace Dorrador.Lib.IPlugUnicViewAd.PluginUnicViewAdSerialTerminal
 				
                 try
                 {
-                    command = _dataGridView.Rows[i].Cells[2].Value.ToString();
+                    command = _dataGridView.Rows[i].Cells[DataIndex].Value.ToString();
                 }
                 catch
                 {
@@ -295,8 +295,11 @@ namespace Dorrador.Lib.IPlugUnicViewAd.PluginUnicViewAdSerialTerminal
             
             foreach (NameCommandPair pair in NameCommandPairList)
             {
-                // The values fill the first three columns in order: Send, Auto and Delay.
-                _dataGridView.Rows.Add(new object[] { "SEND", pair.Name, pair.Command });
+                // The new row gets its defaults from RowAddedEventHandler, then the name and
+                // command go into the Name and Data columns.
+                int newRowIndex = _dataGridView.Rows.Add();
+                _dataGridView.Rows[newRowIndex].Cells[NameIndex].Value = pair.Name;
+                _dataGridView.Rows[newRowIndex].Cells[DataIndex].Value = pair.Command;
             }
         }
 
