@@ -132,11 +132,17 @@ namespace Dorrador.Lib.SerialPort.AdLayer
                             // The image request sent by SendImageFile carries the high-speed flag,
                             // so the device is expected at this rate for the file body.
                             _serialPortBasicLayer.OpenPort(portName, 6250000);
-                            _serialPortBasicLayer.SendBinaryFile(filePath); /* Send File */
-                            _serialPortBasicLayer.ClosePort();
-                            // The OK reply and later frames arrive at the original rate, so the
-                            // port is restored even on normal completion.
-                            _serialPortBasicLayer.OpenPort(portName, currentBaudrate);
+                            try
+                            {
+                                _serialPortBasicLayer.SendBinaryFile(filePath); /* Send File */
+                            }
+                            finally
+                            {
+                                _serialPortBasicLayer.ClosePort();
+                                // The OK reply and later frames arrive at the original rate, so the
+                                // port is restored even on normal completion.
+                                _serialPortBasicLayer.OpenPort(portName, currentBaudrate);
+                            }
                         }
                         else
                         {
@@ -167,9 +173,10 @@ namespace Dorrador.Lib.SerialPort.AdLayer
             // Completed
             if (SendingFileComplete != null)
             {
-                // Passes a copy of the worker result on with this sender as the source.
+                // Passes a copy of the worker result on with this sender as the source. A worker
+                // error goes on as a failed send, since Result throws while Error is set.
                 SendingFileComplete(this, 
-                    new RunWorkerCompletedEventArgs(e.Result, e.Error, e.Cancelled));
+                    new RunWorkerCompletedEventArgs(e.Error == null && !e.Cancelled ? e.Result : false, null, e.Cancelled));
             }
         }
 
