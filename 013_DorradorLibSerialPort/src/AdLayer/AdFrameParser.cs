@@ -54,9 +54,11 @@ namespace Dorrador.Lib.SerialPort.AdLayer
 
                 if (!hasFrameHeader)
                 {
-                    // This is an empty array: when no header is found, all input is discarded, so
-                    // a header split across two reads is lost.
-                    dataBytesTrimmed = dataBytes.Skip(dataBytes.Length).ToArray();
+                    // When no header is found, all input is discarded except a last byte that may
+                    // start a header split across two reads.
+                    dataBytesTrimmed = dataBytes.Length > 0 && dataBytes[dataBytes.Length - 1] == (byte)(frameHeader >> 8)
+                        ? dataBytes.Skip(dataBytes.Length - 1).ToArray()
+                        : dataBytes.Skip(dataBytes.Length).ToArray();
                     return null;
                 }
 
@@ -122,16 +124,13 @@ namespace Dorrador.Lib.SerialPort.AdLayer
                 // past them.
                 if (usingCrc)
                 {
-                    tempReg = Convert.ToUInt16(dataBytes[(pos + 4)] << 8 | dataBytes[(pos + 5)]);
-                    tempRegData = dataBytes[(pos + 6)];
-                    tempVpDatas = new ushort[tempRegData];
                     tempCrc = Convert.ToUInt16(dataBytes[(endPos + 1)] << 8 | dataBytes[(endPos + 2)]);
                     endPos += 2;
                 }
             }
             catch (IndexOutOfRangeException)
             {
-                dataBytesTrimmed = dataBytes.Skip(dataBytes.Length).ToArray();
+                dataBytesTrimmed = dataBytes.Skip(pos).ToArray();
                 return null;
             }
             catch (Exception e)

@@ -55,14 +55,19 @@ namespace Dorrador.Lib.SerialPort.AdLayer
                 }
 
                 const ushort attentionFrameHeader = 0x5AA5;
-                // The parser returns the unconsumed bytes through data; the loop relies on it
-                // shrinking the array or the loop would not end.
+                // The parser returns the unconsumed bytes through data. Without a whole frame it
+                // returns null and keeps an unfinished frame there, so the loop stops and those
+                // bytes wait for the next chunk.
                 var newFrame = AdFrameParser.Parse(data, attentionFrameHeader, false, out data);
 
                 // Add new frame to list if found
                 if (newFrame != null)
                 {
                     frameList.Add(newFrame);
+                }
+                else
+                {
+                    break;
                 }
             }
             while (data.Length != 0);
