@@ -266,9 +266,6 @@ namespace Dorrador.Lib.SerialPort.BasicLayer
 
         public void SendData(byte[] dataBytes, bool useCrc)
         {
-            // The parameter is overwritten here, so the CRC branch below never runs and data
-            // always goes out without a CRC.
-            useCrc = false;
             if (!_serialPort.IsOpen) throw new SerialPortBasicLayerException(ResultCodes.PortAlreadyClosed);
             try
             {
