@@ -67,7 +67,7 @@ namespace Dorrador.Lib.SerialPort.FormatLayer
             }
 
             // The decimal part is dropped, so 10.9 with one byte gives "0A".
-            return ((int)decNumber).ToString("X" + (2 * byteLength));
+            return ((ulong)decNumber).ToString("X" + (2 * byteLength));
         }
 
         /// <summary>
@@ -141,7 +141,7 @@ namespace Dorrador.Lib.SerialPort.FormatLayer
 
             // Any fraction is truncated before the bytes are taken, the same as in the int
             // overload.
-            var bytes = BitConverter.GetBytes((int)decNumber);
+            var bytes = BitConverter.GetBytes((uint)decNumber);
 
             if (BitConverter.IsLittleEndian)
                 Array.Reverse(bytes);
