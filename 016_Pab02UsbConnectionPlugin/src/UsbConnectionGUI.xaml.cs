@@ -55,6 +55,9 @@ namespace Pab02UsbConnectionPlugin
         private UsbConnectionInfo _usbConnectionInfo;
 
         private UsbFirmwareBootloader _usbFirmwareBootloader;
+
+        private DispatcherTimer _baudrateTextTimer;
+        private int _pendingBaudrate;
         #endregion
 
         #region Public Properties
@@ -538,12 +541,23 @@ namespace Pab02UsbConnectionPlugin
                 originalSource.CaretIndex = originalSource.Text.Length;
             }
 
-            // Every keystroke that forms a whole number is sent to the device, so typing "9600"
-            // also sends 9, 96 and 960 on the way.
+            // A typed whole number is sent to the device only once typing has paused, so the
+            // partial numbers on the way are not sent.
+            _baudrateTextTimer?.Stop();
             if (!int.TryParse(trimmed, out var baudrate)) return;
-            SetBaudrate(baudrate);
-            Thread.Sleep(150);
-            ReadBaudrate();
+            _pendingBaudrate = baudrate;
+            if (_baudrateTextTimer == null)
+            {
+                _baudrateTextTimer = new DispatcherTimer { Interval = TimeSpan.FromSeconds(1) };
+                _baudrateTextTimer.Tick += (o, args) =>
+                {
+                    _baudrateTextTimer.Stop();
+                    SetBaudrate(_pendingBaudrate);
+                    Thread.Sleep(150);
+                    ReadBaudrate();
+                };
+            }
+            _baudrateTextTimer.Start();
         }
 
         private void ButtonCustomBaudrate_OnClick(object sender, RoutedEventArgs e)
