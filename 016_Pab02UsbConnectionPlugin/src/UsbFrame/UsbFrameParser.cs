@@ -167,7 +167,7 @@ namespace Pab02UsbConnectionPlugin.UsbFrame
                     packet = new List<byte>();
                 }
 
-                if (index + 1 >= count)
+                if (index + 1 >= count && packet.Count > 0)
                 {
                     usbPackets.Add(packet);
                 }
