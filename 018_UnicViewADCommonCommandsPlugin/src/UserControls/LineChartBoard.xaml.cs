@@ -11,7 +11,7 @@ namespace UnicViewADCommonCommandsPlugin.UserControls
     public partial class LineChartBoard : UserControl
     {
         /// <summary>
-        /// The default collection is shared by every instance that never assigns Points.
+        /// Each instance starts with its own collection unless Points is assigned.
         /// </summary>
         public static readonly DependencyProperty PointsProperty =
             DependencyProperty.Register(nameof(Points), typeof(ObservableCollection<Point>), typeof(LineChartBoard), new PropertyMetadata(new ObservableCollection<Point>()));
@@ -23,14 +23,18 @@ namespace UnicViewADCommonCommandsPlugin.UserControls
         }
 
         private bool _isDrawing;
+        private bool _isLoaded;
 
         public LineChartBoard()
         {
+            SetCurrentValue(PointsProperty, new ObservableCollection<Point>());
             InitializeComponent();
-            // Subscribes and seeds on Loaded, after any bound Points value is applied; each load
-            // adds another handler and another 100 points.
+            // Subscribes and seeds on the first Loaded, after any bound Points value is applied.
             Loaded += (sender, args) =>
             {
+                if (_isLoaded)
+                    return;
+                _isLoaded = true;
                 Points.CollectionChanged += (o, eventArgs) =>
                 {
                     // Copies into a new PointCollection on every change so the polyline redraws.
