@@ -101,6 +101,10 @@ namespace SerialProjectDownloadPlugin
         /// the OK or timeout handlers set it again.
         /// </summary>
         private bool _readyToSendFiles = true;
+        /// <summary>
+        /// Set by the timeout handler when the current file got no OK in time.
+        /// </summary>
+        private bool _okTimedOut;
         #endregion local variables
 
         public SerialProjectDownloadGUI()
@@ -336,6 +340,7 @@ namespace SerialProjectDownloadPlugin
         {
             // The flag is released even on failure; otherwise the wait loop in SendFilesAsync
             // would never end.
+            _okTimedOut = true;
             _readyToSendFiles = true;
             eventArgs.Progress.Report(new ProgressStatus(ProgressState.Failed));
             eventArgs.Progress.Report(new ProgressLogMessage($"⏰ Timed out{Environment.NewLine}"));
@@ -390,6 +395,8 @@ namespace SerialProjectDownloadPlugin
                         Task.Delay(10).Wait();
                     }
 
+                    _okTimedOut = false;
+
                     if (indexedFile is ILibraryIndexedFile)
                     {
                         _fileSender?.SendLibraryFile(indexedFile, ref _readyToSendFiles, progress, cancellationToken);
@@ -408,9 +415,12 @@ namespace SerialProjectDownloadPlugin
                         Task.Delay(10).Wait();
                     }
 
-                    // Done is reported even after a timeout. The Failed state that was set just
-                    // before is then overwritten, and the run is shown as finished.
-                    progress.Report(new ProgressStatus(ProgressState.Done));
+                    // Done is reported only when no timeout occurred, so a Failed state set just
+                    // before is kept.
+                    if (!_okTimedOut)
+                    {
+                        progress.Report(new ProgressStatus(ProgressState.Done));
+                    }
                 });
 
                 if (cancellationToken.IsCancellationRequested)
