@@ -70,8 +70,15 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.AutoBackup
 
 			// The backup and screenshot folders are excluded so that earlier backups are not
 			// nested inside new ones.
-			CompressionTools.CompressDirectory(compressionSource, compressionDestination
-				, "", backupFileName, new[] { GlobalApplicationVariables.FolderBackup, GlobalApplicationVariables.FolderScreenshots });
+			try
+			{
+				CompressionTools.CompressDirectory(compressionSource, compressionDestination
+					, "", backupFileName, new[] { GlobalApplicationVariables.FolderBackup, GlobalApplicationVariables.FolderScreenshots });
+			}
+			catch (Exception)
+			{
+				// This backup point is skipped; the next one is still scheduled below.
+			}
 
 			var timerInterval = Settings.Default.BackupPeriodHour * 3600L + Settings.Default.BackupPeriodMinute * 60L;
 			_timer.Change(timerInterval * 1000, Timeout.Infinite);
