@@ -67,16 +67,21 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.AutoBackup
             BackupDirectory = backupDirectory;
             var backupPeriodInMilliseconds = BackupPeriodInSeconds * 1000;
             // Period -1 makes the timer fire once; SaveProjectBackup re-arms it after each
-            // successful backup algorithm run.
+            // backup algorithm run, whether or not it succeeds.
             _timer = new Timer(state => SaveProjectBackup(backupDirectory, backupFilenameRegex, backupAlgorithm), null, backupPeriodInMilliseconds, -1);
         }
 
         public static void StopTimer()
         {
             CurrentStoragespaceFilepath = null;
-            // A new never-firing timer replaces the field; the previous timer object is not
-            // disposed here. Clearing the path makes any pending callback return at once.
+            // A new never-firing timer replaces the field and the previous timer object is
+            // disposed. Clearing the path makes any pending callback return at once.
+            var previousTimer = _timer;
             _timer = new Timer(state => SaveProjectBackup(BackupDirectory, null, null), null, -1, -1);
+            if (previousTimer != null)
+            {
+                previousTimer.Dispose();
+            }
         }
 
         /// <summary>
@@ -100,8 +105,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.AutoBackup
                 }
 
                 var backupPeriodInMilliseconds = BackupPeriodInSeconds * 1000;
-                // Re-armed only after the backup ran; if backupAlgorithm throws, the catch skips
-                // this and no further backups are scheduled.
+                // Re-armed after the backup ran; if backupAlgorithm throws, the catch re-arms it.
                 _timer.Change(backupPeriodInMilliseconds, -1);
 
                 // Remove the least new backup files matching our pattern if there are more backups than allowed to be stored
@@ -111,6 +115,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.AutoBackup
             {
                 Logger.WriteToDebugLogFile(e.Message, true);
                 Logger.WriteToLogFile(e, false);
+                _timer.Change(BackupPeriodInSeconds * 1000, -1);
             }
             finally
             {
