@@ -12,6 +12,13 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.BuildAndSend.GetFilesToSendStrateg
     /// </summary>
     public class GetFilesToSendStrategyDSeries : IGetFilesToSendStrategy
     {
+        // D-series images are always sent as their bmp output, so the image quality flag does
+        // not change the list.
+        public List<string> GetFilesToSend(string outputFolderPath, Project project, ProjectTreeWindow projectTreeWindow, bool highQualityImages)
+        {
+            return GetFilesToSend(outputFolderPath, project, projectTreeWindow);
+        }
+
         public List<string> GetFilesToSend(string outputFolderPath, Project project, ProjectTreeWindow projectTreeWindow)
         {
             // Returns null, not an empty list, when the project, tree window or output folder is
