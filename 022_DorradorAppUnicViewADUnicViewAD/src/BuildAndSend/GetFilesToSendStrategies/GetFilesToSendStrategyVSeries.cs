@@ -22,7 +22,8 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.BuildAndSend.GetFilesToSendStrateg
 		/// <returns></returns>
 		public List<string> GetFilesToSend(string outputFolderPath,
 											Project project,
-											ProjectTreeWindow projectTreeWindow)
+											ProjectTreeWindow projectTreeWindow,
+											bool highQualityImages)
 		{
 			// A null result means nothing can be sent, which differs from an empty list where no
 			// file was selected.
