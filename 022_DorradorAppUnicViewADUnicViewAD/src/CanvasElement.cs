@@ -157,10 +157,13 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
                                     {
                                         if (iconLibrary.GetIndexByKey(key) == index)
                                         {
+                                            image?.Dispose();
                                             image = new Bitmap(1, 1);
+                                            Bitmap placeholder = image;
                                             string imageName = iconLibrary.GetImageNameByKey(key);
                                             string path = Path.Combine(iconLibrary.FolderProjectRoot, GlobalApplicationVariables.FolderIcons, iconLibrary.LibraryName, imageName);
                                             image = image.GetUnlockedImage(path);
+                                            if (!ReferenceEquals(image, placeholder)) { placeholder.Dispose(); }
 
                                             PropertyInfo propertyInfoTransparency = displayVariable.GetType().GetProperty("Transparency");
                                             if (propertyInfoTransparency != null)
@@ -277,6 +280,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
             {
                 e.Graphics.FillRectangle(solidBrushDrawFill, rect);
             }
+            image?.Dispose();
             // Caption background and text are painted last so they stay on top of fill, image and
             // text preview.
             e.Graphics.FillRectangle(solidBrushCaptionBack, new Rectangle(rect.X, rect.Y, captionSizeSafe.Width, captionSizeSafe.Height));
