@@ -36,12 +36,17 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.InternetUpdates
 
                 try
                 {
-                    FileDownloader.DownloadFileBlocking(documentInfo.DocumentUrl, GlobalApplicationVariables.DownloadedDocumentFilesFolder, tempFolder);
+                    var downloadResult = FileDownloader.DownloadFileBlocking(documentInfo.DocumentUrl, GlobalApplicationVariables.DownloadedDocumentFilesFolder, tempFolder);
+                    if (downloadResult == null)
+                    {
+                        Console.WriteLine(documentInfo.DocumentName + " not downloaded");
+                        continue;
+                    }
                     Console.WriteLine(documentInfo.DocumentName + " downloaded");
 
-                    // The record is written only after DownloadFileBlocking returns without
-                    // throwing, so a document whose download threw an IOException is tried again
-                    // next time.
+                    // The record is written only after DownloadFileBlocking returns a result without
+                    // throwing, so a document whose download threw an IOException or returned null
+                    // is tried again next time.
                     CreateDocumentVersionOnDisk(documentInfo);
                 }
                 catch (IOException x)
