@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Threading;
 using Dorrador.App.UnicView.AD.UnicViewAD.ExceptionHandler;
 
 namespace Dorrador.App.UnicView.AD.UnicViewAD.InternetUpdates
@@ -119,6 +120,13 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.InternetUpdates
 
                 // tell client which method to use when the download is completed
                 client.DownloadFileCompleted += DownloaderOnDownloadFileCompleted;
+                bool downloadFailed = false;
+                bool downloadCompleted = false;
+                client.DownloadFileCompleted += (sender, e) =>
+                {
+                    downloadFailed = e.Error != null || e.Cancelled;
+                    Volatile.Write(ref downloadCompleted, true);
+                };
 
                 // create the destination path by appending the file name to the destination folder
                 string destinationPath = Path.Combine(destinationFolder, fileName);
@@ -154,7 +162,9 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.InternetUpdates
                 // block program from carrying on while there are HTTP requests being made
                 do
                 {
-                } while (client.IsBusy);
+                } while (client.IsBusy || !Volatile.Read(ref downloadCompleted));
+
+                if (downloadFailed) { return null; }
             }
             catch (Exception)
             {
