@@ -27,7 +27,8 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.InternetUpdates
 
             foreach (var firmwareInfo in firmwareInfos)
             {
-                FileDownloader.DownloadFileBlocking(firmwareInfo.Uri, GlobalApplicationVariables.DownloadedFirmwareFilesFolder, temporaryDirectory);
+                if (FileDownloader.DownloadFileBlocking(firmwareInfo.Uri, GlobalApplicationVariables.DownloadedFirmwareFilesFolder, temporaryDirectory) == null)
+                    throw new IOException("Firmware download failed: " + firmwareInfo.Uri);
             }
             // The temporary directory is disposed only when every download succeeds; an exception
             // skips this step.
