@@ -386,6 +386,9 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
 			_canvasWindow.SaveToolStripLayout();
 			_mainPanel.Visible = false;
 
+			ScreenSelected -= _projectTreeWindow.OnScreenSelected;
+			ScreenSelected -= _canvasWindow.OnScreenSelected;
+
 			_canvasWindow.Close();
 			_propertyWindow.Close();
 			_projectTreeWindow.Close();
