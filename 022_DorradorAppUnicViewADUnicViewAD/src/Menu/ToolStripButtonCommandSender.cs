@@ -74,11 +74,11 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Menu
 			if (sender == null) return;
 			var toggleButton = sender as ExclusiveToggleILcmElementToolStripButton;
 			if (toggleButton == null) return;
-			var toolStrip = toggleButton.Owner;
+			var toolStrip = toggleButton.Owner?.Parent ?? toggleButton.Owner;
 			if (toolStrip == null) return;
 
-			// Only ToolStrips hosted as controls inside the owner are searched; buttons placed
-			// straight on the owner are not changed here.
+			// Every ToolStrip hosted as a control in the owner's parent is searched, the owner
+			// included; an owner not yet placed in a parent is searched alone.
 			foreach (var item in toolStrip.Controls)
 			{
 				var toolStrip1 = item as ToolStrip;
