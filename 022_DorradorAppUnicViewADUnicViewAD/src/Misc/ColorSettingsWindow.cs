@@ -34,7 +34,10 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Misc
             // integer division from yielding 0, so 128 maps to 12800 / 255 = 50. Setting Value
             // raises ValueChanged when it differs from the current value, and that handler writes
             // back 50 * 255 / 100 = 127.
-            trackBarColorOverlayAlpha.Value = 100 * Settings.Default.ColorizingAlphaDefaultValue / 255;
+            // The stored value is restored afterwards, so opening the window alone changes nothing.
+            var storedAlpha = Settings.Default.ColorizingAlphaDefaultValue;
+            trackBarColorOverlayAlpha.Value = 100 * storedAlpha / 255;
+            Settings.Default.ColorizingAlphaDefaultValue = storedAlpha;
             // This is needed when the value stays 0, because then no ValueChanged fires to update
             // the label.
             labelColorOverlayAlpha.Text = trackBarColorOverlayAlpha.Value.ToString() + "%";
