@@ -44,9 +44,11 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Misc
 					int bitmapHeight = charBitmap.Height;
 					int minimumCharacterWidth = FindMinimumCharacterWidth(charBitmap, bitmapWidth, bitmapHeight, character);
 					Rectangle characterRectangle = new Rectangle(0, 0, minimumCharacterWidth, bitmapHeight);
+					charBitmap.Dispose();
 					charBitmap = CharBitmapsCollection.CharBitmaps[character].Clone(characterRectangle, PixelFormat.Format24bppRgb);
 				
 					graphics.DrawImage(charBitmap, new Rectangle(penPosition, new Size((int)(minimumCharacterWidth * (decimal)zoomFactor.X), (int)(CharBitmapsCollection.MinimumRectangle.Height * zoomFactor.Y))), 0,0,minimumCharacterWidth, CharBitmapsCollection.MinimumRectangle.Height,GraphicsUnit.Pixel, attrib);
+					charBitmap.Dispose();
 					// Line feed only moves down and carriage return only goes back to the start
 					// column, so neither advances X.
 					if (character == '\n') penPosition.Y += (int)(bitmapHeight * (decimal)zoomFactor.Y);
@@ -59,6 +61,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Misc
 					penPosition.X += CharBitmapsCollection.MinimumRectangle.Width;
 				}
 			}
+			attrib.Dispose();
 		}
 
 		/// <summary>
