@@ -30,7 +30,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Misc
                 int index = 0;
                 while (input.Position < input.Length)
                 {
-                    string fileName = Path.ChangeExtension(Path.Combine(tempDir.FullName, bareFileName + "_" + index.ToString()), extension);
+                    string fileName = Path.Combine(tempDir.FullName, bareFileName + "_" + index.ToString() + extension);
                     using (Stream output = File.Create(fileName))
                     {
                         int remaining = chunkSize, bytesRead;
