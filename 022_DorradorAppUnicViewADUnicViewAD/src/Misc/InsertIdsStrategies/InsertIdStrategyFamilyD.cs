@@ -66,8 +66,11 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Misc.InsertIdsStrategies
                                 imageInfo.ColorizingAlpha);
                             if (rotationRequired)
                             {
-                                // The same 270-degree turn is applied for 90 and 270.
-                                bmpBitmap.RotateFlip(RotateFlipType.Rotate270FlipNone); //Aqui temos que otar o bitmap
+                                // The picture is turned back by the display's clockwise mounting:
+                                // 270 degrees for 90, 90 for 270.
+                                bmpBitmap.RotateFlip(rotation == SystemConfiguration.Rotations.Clockwise270
+                                    ? RotateFlipType.Rotate90FlipNone
+                                    : RotateFlipType.Rotate270FlipNone); //Aqui temos que otar o bitmap
                                 bmpBitmap.Save(bmpFilePath); //Como so vamos usar o bitmap depois de ter origem na memoria, escrevemos por cima do output dele.
                                 // Height and width are swapped to match the rotated bitmap.
                                 FormatChanger.SaveAsBitmap(bmpFilePath, outputDirectory, imageInfo.Resolution.Height,
