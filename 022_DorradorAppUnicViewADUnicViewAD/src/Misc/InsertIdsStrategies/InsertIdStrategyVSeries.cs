@@ -88,11 +88,15 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Misc.InsertIdsStrategies
                         ErrorLogger.WriteToLogFile(ex.InnerException, false);
                         continue;
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
                         // Any other failure counts as one of 50 attempts; after the last one the
-                        // report is dropped without an error.
+                        // report is dropped and the error is logged.
                         tries++;
+                        if (tries >= 50)
+                        {
+                            ErrorLogger.WriteToLogFile(ex, false);
+                        }
                         continue;
                     }
                     break;
