@@ -114,7 +114,10 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectFontResources
 
             // Old picture boxes are removed first so that switching libraries does not add to the
             // previous preview.
+            var oldPictureBoxes = flowPreview.Controls.Cast<Control>().ToList();
             flowPreview.Controls.Clear();
+            foreach (var oldPictureBox in oldPictureBoxes)
+                oldPictureBox.Dispose();
 
             List<Control> pictureBoxes = new List<Control>();
             foreach (var item in library.CharBitmapsCollection.CharBitmaps)
@@ -322,6 +325,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectFontResources
                     // A separate viewer that shares the same manager performs the import.
                     // Libraries it adds appear here only after UpdateTreeView below.
                     var tempView = new ProjectFontResourcesViewer(_projectFontResourcesManager, new[] { DialogControls.Cancel });
+                    tempView.ProjectSaveNeeded += (s, args) => ProjectSaveNeeded?.Invoke(this, args);
                     tempView.ImportLibrary(temporaryFile, parsedFontFileName);
                 }
             }
