@@ -52,9 +52,11 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectIconResources
 
         public string GetName(ListViewItem listViewItem)
         {
-            // Returns everything after the first '-' up to the next one. In the example above that
+            // Returns everything after the first '-' up to the last one. In the example above that
             // is "arrow.png ".
-            return listViewItem.Text.Split('-')[1].TrimStart();
+            string text = listViewItem.Text;
+            int start = text.IndexOf('-') + 1;
+            return text.Substring(start, text.LastIndexOf('-') - start).TrimStart();
         }
 
         public int GetSelectedIndex()
@@ -72,7 +74,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectIconResources
         public string GetSelectedName()
         {
             // Needs a selected item; with an empty selection, SelectedItems[0] throws.
-            return listView.SelectedItems[0].Text.Split('-')[1].TrimStart();
+            return GetName(listView.SelectedItems[0]);
         }
 
         private void UpdateImageList(string libraryName)
@@ -94,7 +96,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectIconResources
                 // gets a thumbnail.
                 if (!File.Exists(imagePath))
                 {
-                    bitmap = bitmap.GetUnlockedImage(GlobalApplicationVariables.DefaultBackgroundImage);
+                    bitmap = bitmap.GetUnlockedImage(GlobalApplicationVariables.DefaultBackgroundImagePath);
                 }
                 else
                 {
@@ -120,10 +122,15 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectIconResources
             foreach (string key in library.ImageNamesDictionary.Keys)
             {
                 Size size;
-                // The bitmap is opened only to read its size and is disposed right away. There is
-                // no fallback here, so every image file must exist.
-                using (Bitmap bitmap = new Bitmap(Path.Combine(_projectIconResourcesManager.FolderProjectRoot, GlobalApplicationVariables.FolderIcons,
-                    library.LibraryName, library.ImageNamesDictionary[key])))
+                string imagePath = Path.Combine(_projectIconResourcesManager.FolderProjectRoot, GlobalApplicationVariables.FolderIcons,
+                    library.LibraryName, library.ImageNamesDictionary[key]);
+                if (!File.Exists(imagePath))
+                {
+                    imagePath = GlobalApplicationVariables.DefaultBackgroundImagePath;
+                }
+                // The bitmap is opened only to read its size and is disposed right away. A missing
+                // file falls back to the default background image, as in UpdateImageList.
+                using (Bitmap bitmap = new Bitmap(imagePath))
                 {
                     size = bitmap.Size;
                 }
