@@ -86,7 +86,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectIconResources
             for (int p = 0; p < numberedImages.Count; p++)
             {
                 NumberedBitmap kop = numberedImages[p];
-                if (result.FirstOrDefault(x => x.Contains(p)) != null)
+                if (result.FirstOrDefault(x => x.Contains(kop.Index)) != null)
                 {
                     continue;
                 }
