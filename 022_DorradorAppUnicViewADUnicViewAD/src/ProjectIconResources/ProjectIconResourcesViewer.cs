@@ -104,7 +104,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectIconResources
                 var pathToImage = Path.Combine(_projectIconResourcesManager.FolderProjectRoot, GlobalApplicationVariables.FolderIcons, library.LibraryName, library.ImageNamesDictionary[key]);
                 if (!File.Exists(pathToImage))
                 {
-                    img = img.GetUnlockedImage(GlobalApplicationVariables.DefaultBackgroundImage);
+                    img = img.GetUnlockedImage(GlobalApplicationVariables.DefaultBackgroundImagePath);
                 }
                 else
                 {
@@ -130,11 +130,16 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectIconResources
             foreach (var key in library.ImageNamesDictionary.Keys)
             {
                 var size = new Size();
+                var pathToImage = Path.Combine(_projectIconResourcesManager.FolderProjectRoot, GlobalApplicationVariables.FolderIcons, 
+                        library.LibraryName, library.ImageNamesDictionary[key]);
+                if (!File.Exists(pathToImage))
+                {
+                    pathToImage = GlobalApplicationVariables.DefaultBackgroundImagePath;
+                }
                 // The bitmap is opened only to read its pixel size and is disposed right away, so
                 // the file is not held open.
                 using (var image =
-                        new Bitmap(Path.Combine(_projectIconResourcesManager.FolderProjectRoot, GlobalApplicationVariables.FolderIcons, 
-                        library.LibraryName, library.ImageNamesDictionary[key])))
+                        new Bitmap(pathToImage))
                 {
                     size = image.Size;
                 }
