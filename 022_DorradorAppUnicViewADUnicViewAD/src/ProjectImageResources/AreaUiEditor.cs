@@ -61,13 +61,15 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectImageResources
 					{
 						Rectangle rect;
 						// The two corners may be picked in either order. The one Compare puts
-						// first becomes left-top for FromLTRB.
+						// first becomes left-top for FromLTRB, then each edge pair is put in order.
 						if (editWindow.SelectedCoordinates1.Compare(editWindow.SelectedCoordinates2) == -1)
 							rect = Rectangle.FromLTRB(editWindow.SelectedCoordinates1.X, editWindow.SelectedCoordinates1.Y, editWindow.SelectedCoordinates2.X,
 								editWindow.SelectedCoordinates2.Y);
 						else
 							rect = Rectangle.FromLTRB(editWindow.SelectedCoordinates2.X, editWindow.SelectedCoordinates2.Y, editWindow.SelectedCoordinates1.X,
 								editWindow.SelectedCoordinates1.Y);
+						rect = Rectangle.FromLTRB(Math.Min(rect.Left, rect.Right), Math.Min(rect.Top, rect.Bottom),
+							Math.Max(rect.Left, rect.Right), Math.Max(rect.Top, rect.Bottom));
 						value = new Dorrador.Lib.HelperClasses.Area(rect.Left, rect.Top, rect.Right, rect.Bottom);
 					}
 				}
