@@ -68,13 +68,17 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectImageResources
                     var dialogResult = overwriteFileDialog.ShowDialog();
                     WaitCircularForm.ShowSplashScreen(owner);
 
-                    // Overwriting is never cleared inside AddImage, so a Yes with "repeat all"
+                    // Overwriting is set on each prompt, so a Yes with "repeat all"
                     // carries over to every later duplicate in the same batch.
                     RepeatForAllCurrentFiles = overwriteFileDialog.RepeatAll;//Will be used now, and possibly on subsequent images
 
                     if (dialogResult == DialogResult.Yes)
                     {
                         Overwriting = true;//Will be used now, and possibly on subsequent images
+                    }
+                    else
+                    {
+                        Overwriting = false;
                     }
                 }
             }
