@@ -236,7 +236,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectImageResources
             // 
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.CancelButton = this.btnOk;
+            this.CancelButton = this.btnCancel;
             this.Controls.Add(this.tableLayoutPanel1);
             this.Name = "ProjectPicIdSelector";
             this.Controls.SetChildIndex(this.tableLayoutPanel1, 0);
