@@ -91,7 +91,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectManagement
         /// </summary>
         private void ArchiveProjectFile(string destinationFilepath, IEnumerable<ZippableEntry> externalEntriesToInclude, string tempDescriptorFilepath, string comments = "")
         {
-            using (ZipFile storagespace = new ZipFile(destinationFilepath))
+            using (ZipFile storagespace = new ZipFile())
             {
                 storagespace.AlternateEncoding = System.Text.Encoding.UTF8;
                 storagespace.AlternateEncodingUsage = ZipOption.Always;
@@ -134,7 +134,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectManagement
                 // An empty zip path places the descriptor at the archive root, where
                 // ReadDescriptor looks for it.
                 storagespace.AddFile(tempDescriptorFilepath, "");
-                storagespace.Save();
+                storagespace.Save(destinationFilepath);
             }
         }
     }
