@@ -238,6 +238,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectManagement {
 					}
 				}
 			}
+			SetProjectSaveStatus(false);
 		}
 
 		/// <summary>
