@@ -67,7 +67,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectManagement
 			if (File.Exists(destinationFilepath))
 			{
 				// The existing archive is set aside as a -old backup. It is put back if writing
-				// fails, and the failure is only logged.
+				// fails, and the failure is logged and passed on to the caller.
 				RenameExistingFileToOld(destinationFilepath);
 				try
 				{
@@ -77,6 +77,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectManagement
 				{
 					RenameOldToExistingFile(destinationFilepath);
 					Error.WriteToLogFile(e, false);
+					throw;
 				}
 				//delete old 
 				DeleteOldFile(destinationFilepath);
