@@ -602,9 +602,8 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectTree
 			WaitCircularForm.SetStatus("Adding Screens...");
 
 			
-			// Starts after the last item in display order, which equals the largest id while the
-			// list stays sorted ascending.
-			short newFirstItemPicId = listView.Items.Count > 0 ? (short)(GetPicIdFromItem(listView.Items.Cast<ListViewItem>().Last()) + 1) : (short)0;
+			// Starts one past the largest id, which is not always the last item in display order.
+			short newFirstItemPicId = listView.Items.Count > 0 ? (short)(listView.Items.Cast<ListViewItem>().Select(GetPicIdFromItem).Max() + 1) : (short)0;
 			AddEmptyScreens(newFirstItemPicId, addManyScreensWindow.NumberOfScreens, suppressEvent: false);
 			listView.Sort();
 
