@@ -339,7 +339,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectTree
 
             PicIdOffset = lastPicId + 1 - firstPicIdInSelection;
             VpOffset = lastVp + 1;
-            PpOffset = lastVp + 1;
+            PpOffset = Math.Max(lastPp + 1, 1);
             this.picIdOffset.Value = PicIdOffset;
             this.picIdOffset.Minimum = PicIdOffset;
             this.vpOffset.Value = VpOffset;
@@ -404,7 +404,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectTree
                 return;
             }
 
-            if (UseVpOffset && ((VpOffset + LastVp) > 0x6FFF))
+            if (UseVpOffset && ((VpOffset + LastVpInSelection) > 0x6FFF))
             {
                 System.Windows.Forms.MessageBox.Show(
                     $"The current VP Offset (0x{this.VpOffset:X4}) is too large, and would " +
@@ -415,7 +415,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectTree
                 e.Cancel = true;
             }
 
-            if (UsePpOffset && ((PpOffset + LastPp + 22) > 0x6FFF))  // PP must be at least 22 words below end of Screen Memory
+            if (UsePpOffset && ((PpOffset + LastPpInSelection + 22) > 0x6FFF))  // PP must be at least 22 words below end of Screen Memory
             {
                 System.Windows.Forms.MessageBox.Show(
                     $"The current PP Offset (0x{this.PpOffset:X4}) is too large, and would " +
