@@ -471,11 +471,12 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
                         return ids;
                     }
 
-                    // Repeats single forward steps until one selected element reaches the top,
+                    // Repeats single forward steps until every selected element sits at the top,
                     // which ends the loop through return.
                     while (true)
                     {
                         uniqueIds.CopyTo(0, idsObjetoSelecionado, 0, uniqueIds.Count);
+                        var moved = false;
 
                         foreach (var uniqueId in idsObjetoSelecionado.ToList().AsEnumerable().Reverse())
                         {
@@ -484,14 +485,20 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
                             int limireSuperior = CanvasElements.Count - 1;
                             int proximoIndex = objetoSelecionado + 1;
 
-                            if (proximoIndex > limireSuperior)
+                            if (proximoIndex > limireSuperior || uniqueIds.Contains(CanvasElements[proximoIndex].UniqueId))
                             {
-                                return ids;
+                                continue;
                             }
 
                             var selectedObject = CanvasElements[objetoSelecionado];
                             CanvasElements.RemoveAt(objetoSelecionado);
                             CanvasElements.Insert(proximoIndex, selectedObject);
+                            moved = true;
+                        }
+
+                        if (!moved)
+                        {
+                            return ids;
                         }
                     }
 
