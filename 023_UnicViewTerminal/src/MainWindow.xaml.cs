@@ -545,6 +545,10 @@ namespace UnicView_Terminal
         private void OtherPluginTabCloseButton_OnClick(object sender, RoutedEventArgs e) {
             var plugin = (sender as Button).DataContext as IGraphicalPlugin;
             UnregisterOtherPlugin(plugin);
+            if (plugin != null && !OtherPlugins.Contains(plugin)) {
+                Properties.Settings.Default.LastLoadedOtherPluginGuids?.Remove(plugin.Guid.ToString());
+                Properties.Settings.Default.Save();
+            }
 
             foreach (var item in OtherPluginsMenuItem.Items) {
                 // Tags are compared as strings because the tab's plugin and the menu items meet
