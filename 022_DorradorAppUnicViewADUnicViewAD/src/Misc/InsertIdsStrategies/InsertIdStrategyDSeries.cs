@@ -71,9 +71,9 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Misc.InsertIdsStrategies
                                 imageResourceAllocationReport.ColorizingColor, imageResourceAllocationReport.ColorizingAlpha);
                             if (isRotated)
                             {
-                                // For 90 and 270 degree rotation the image is always turned by 270
-                                // degrees, then resized with width and height swapped.
-                                bitmap.RotateFlip(RotateFlipType.Rotate270FlipNone);
+                                // For 90 and 270 degree rotation the image is turned back by the
+                                // mounting (270 for 90, 90 for 270), then resized with width and height swapped.
+                                bitmap.RotateFlip(rotation == SystemConfiguration.Rotations.Clockwise270 ? RotateFlipType.Rotate90FlipNone : RotateFlipType.Rotate270FlipNone);
                                 bitmap.Save(jpgFile); 
                                 
                                 FormatChanger.SaveAsBitmap(jpgFile, outputDirectory,

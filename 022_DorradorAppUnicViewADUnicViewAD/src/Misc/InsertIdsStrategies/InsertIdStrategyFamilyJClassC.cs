@@ -81,7 +81,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Misc.InsertIdsStrategies
                         }
                         else
                         {                            
-                            CompileAsBMP(imageInfo, outputDirectory, destinationFilePath, rotationRequired);
+                            CompileAsBMP(imageInfo, outputDirectory, destinationFilePath, rotation, rotationRequired);
                         }
                     }
 
@@ -98,7 +98,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Misc.InsertIdsStrategies
         /// Converts the copied image to a 24-bit bitmap, colorizes it, rotates it if needed, then
         /// writes the RGB565 raw.
         /// </summary>
-        private static void CompileAsBMP(ImageResourceAllocationReport imageInfo, string outputDirectory, string destinationFilePath, bool rotationRequired)
+        private static void CompileAsBMP(ImageResourceAllocationReport imageInfo, string outputDirectory, string destinationFilePath, SystemConfiguration.Rotations rotation, bool rotationRequired)
         {
             var bmpFilePath = FormatChanger.SaveAsBitmap(destinationFilePath, outputDirectory, imageInfo.Resolution.Width,
             imageInfo.Resolution.Height, PixelFormat.Format24bppRgb);
@@ -106,9 +106,9 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Misc.InsertIdsStrategies
                 imageInfo.ColorizingAlpha);
             if (rotationRequired)
             {
-                // A 270-degree turn is applied for both 90 and 270, so a 90-degree setting also
-                // gets the 270 turn.
-                bmpBitmap.RotateFlip(RotateFlipType.Rotate270FlipNone); //Aqui temos que otar o bitmap
+                // The picture is turned back by the display's clockwise mounting: 270 degrees for
+                // 90, 90 for 270.
+                bmpBitmap.RotateFlip(rotation == SystemConfiguration.Rotations.Clockwise270 ? RotateFlipType.Rotate90FlipNone : RotateFlipType.Rotate270FlipNone); //Aqui temos que otar o bitmap
                 bmpBitmap.Save(bmpFilePath); //Como so vamos usar o bitmap depois de ter origem na memoria, escrevemos por cima do output dele.
                 // Width and height are passed swapped to match the rotated bitmap.
                 FormatChanger.SaveAsBitmap(bmpFilePath, outputDirectory, imageInfo.Resolution.Height,
