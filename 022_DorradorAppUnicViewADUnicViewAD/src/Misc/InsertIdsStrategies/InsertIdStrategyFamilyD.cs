@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using Dorrador.App.UnicView.AD.UnicViewAD.ExceptionHandler;
 using Dorrador.App.UnicView.AD.UnicViewAD.SystemConfigurationClasses;
 using Dorrador.Lib.ImageManipulation;
 
@@ -47,7 +48,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Misc.InsertIdsStrategies
                     }
 
                 // Up to 50 attempts per report. After the last failure the report is skipped
-                // silently.
+                // and the error is logged.
                 const int maxTries = 50;
                 var tries = 0;
 
@@ -89,9 +90,13 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Misc.InsertIdsStrategies
                         }
                         break;
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
                         tries++;
+                        if (tries >= maxTries)
+                        {
+                            Logger.WriteToLogFile(ex, false);
+                        }
                     }
                 }
             }

@@ -59,7 +59,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Misc.InsertIdsStrategies
                 }
 
             // Up to 50 attempts per report. Failures, including a missing native library, only
-            // consume retries and are never reported.
+            // consume retries; the last one is logged.
             const int maxTries = 50;
             var tries = 0;
 
@@ -87,9 +87,13 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Misc.InsertIdsStrategies
 
                     break;
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
                     tries++;
+                    if (tries >= maxTries)
+                    {
+                        Logger.WriteToLogFile(ex, false);
+                    }
                 }
             }
         }

@@ -53,8 +53,8 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Misc.InsertIdsStrategies
                     return; // Without FlashLib fonts and icons are not used.
                 }
 
-            // Up to 50 attempts per report. After the last failure the report is skipped without
-            // notice.
+            // Up to 50 attempts per report. After the last failure the report is skipped and the
+            // error is logged.
             const int maxTries = 50;
             var tries = 0;
 
@@ -88,9 +88,13 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Misc.InsertIdsStrategies
                     Logger.WriteToLogFile(ex, false);
                     Logger.WriteToLogFile(ex.InnerException, false);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
                     tries++;
+                    if (tries >= maxTries)
+                    {
+                        Logger.WriteToLogFile(ex, false);
+                    }
                 }
             }
         }

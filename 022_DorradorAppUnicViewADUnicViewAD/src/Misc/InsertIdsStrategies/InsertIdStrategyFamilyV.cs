@@ -53,7 +53,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Misc.InsertIdsStrategies
                     return; // Without FlashLib fonts and icons are not used.
                 }
 
-            // Up to 50 attempts per report. After the last failure the report is skipped silently.
+            // Up to 50 attempts per report. After the last failure the report is skipped and the error is logged.
             const int maxTries = 50;
             var tries = 0;
 
@@ -90,9 +90,13 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Misc.InsertIdsStrategies
                     Logger.WriteToLogFile(ex, false);
                     Logger.WriteToLogFile(ex.InnerException, false);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
                     tries++;
+                    if (tries >= maxTries)
+                    {
+                        Logger.WriteToLogFile(ex, false);
+                    }
                 }
             }
         }

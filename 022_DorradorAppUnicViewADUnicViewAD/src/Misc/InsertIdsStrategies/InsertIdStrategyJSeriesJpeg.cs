@@ -52,7 +52,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Misc.InsertIdsStrategies
                     }
 
                 // Each report is retried up to 50 times to ride out transient file locks. After
-                // the last failure it is skipped silently.
+                // the last failure it is skipped and the error is logged.
                 const int maxTries = 50;
                 var tries = 0;
 
@@ -91,9 +91,13 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Misc.InsertIdsStrategies
                         Logger.WriteToLogFile(ex, false);
                         Logger.WriteToLogFile(ex.InnerException, false);
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
                         tries++;
+                        if (tries >= maxTries)
+                        {
+                            Logger.WriteToLogFile(ex, false);
+                        }
                     }
                 }
             }
