@@ -508,23 +508,31 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
                         return ids;
                     }
 
-                    // Repeats single backward steps until one selected element reaches the bottom.
+                    // Repeats single backward steps until every selected element sits at the bottom,
+                    // which ends the loop through return.
                     while (true)
                     {
+                        var moved = false;
                         foreach (var uniqueId in uniqueIds)
                         {
                             int objetoSelecionado = CanvasElements.FindIndex(bObj => bObj.UniqueId == uniqueId);
                             int limiteInferior = 0;
                             int proximoIndex = objetoSelecionado - 1;
 
-                            if (proximoIndex < limiteInferior)
+                            if (proximoIndex < limiteInferior || uniqueIds.Contains(CanvasElements[proximoIndex].UniqueId))
                             {
-                                return ids;
+                                continue;
                             }
 
                             var selectedObject = CanvasElements[objetoSelecionado];
                             CanvasElements.RemoveAt(objetoSelecionado);
                             CanvasElements.Insert(proximoIndex, selectedObject);
+                            moved = true;
+                        }
+
+                        if (!moved)
+                        {
+                            return ids;
                         }
                     }
 
