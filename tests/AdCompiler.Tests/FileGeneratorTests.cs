@@ -135,5 +135,13 @@ namespace AdCompiler.Tests
             Assert.Equal(controls, merged.Skip(controlsStart).Take(controls.Length));
             Assert.Equal(ram, merged.Skip(controlsStart + 4096));
         }
+
+        [Fact]
+        public void ScrollingText_FixedSpacingSetsTheTopBitOfTheEncodingByte()
+        {
+            var record = new ScrollingTextDisplay { Area = new Area(0, 0, 99, 19), FixedSpacing = true }.GetBinary();
+
+            Assert.Equal(0x80, record[26] & 0x80);
+        }
     }
 }

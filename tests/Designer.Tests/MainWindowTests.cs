@@ -198,9 +198,11 @@ namespace Designer.Tests
                 source.AddCanvasElement(new CanvasElement(0, 0, new Area(10, 10, 50, 40), OpenProject.Resolution, element));
 
             // The tree's Copy button asks for the offsets; they are typed in and confirmed.
+            decimal offeredPpOffset = 0;
             _window.BeginInvoke((Action)(() =>
             {
                 var dialog = Application.OpenForms.OfType<ScreenCopyOffsetWindow>().Single();
+                offeredPpOffset = Field<NumericUpDown>(dialog, "ppOffset").Value;
                 Field<NumericUpDown>(dialog, "picIdOffset").Value = 5;
                 Field<NumericUpDown>(dialog, "vpOffset").Value = 0x100;
                 Field<NumericUpDown>(dialog, "ppOffset").Value = 0x200;
@@ -208,6 +210,8 @@ namespace Designer.Tests
             }));
             Field<Button>(Tree, "btnCopyScreens").PerformClick();
 
+            // The offered PP offset starts past the project's last PP.
+            Assert.Equal(0x21, offeredPpOffset);
             Assert.Equal(new short[] { 0, 5 }, OpenProject.Screens.Select(x => x.PicId));
             Assert.Equal("PicId 0005 - DefaultBackgroundImage.dbi", TreeTexts(Tree).Last());
             var copies = OpenProject.Screens[1].CanvasElements.Select(x => x.LcmElement).ToArray();

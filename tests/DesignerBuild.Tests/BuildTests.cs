@@ -112,6 +112,30 @@ namespace DesignerBuild.Tests
         }
 
         [Theory]
+        [InlineData(SystemConfiguration.Rotations.Clockwise90, true)]
+        [InlineData(SystemConfiguration.Rotations.Clockwise270, false)]
+        public void FamilyDImageIsTurnedBackByTheDisplaysMounting(SystemConfiguration.Rotations rotation, bool topGoesLeft)
+        {
+            var (project, tree) = NewProject("D");
+            var image = Path.Combine(Path.GetTempPath(), "halves" + Guid.NewGuid().ToString("N").Substring(0, 6) + ".png");
+            using (var bitmap = new Bitmap(320, 240))
+            {
+                using (var g = Graphics.FromImage(bitmap)) { g.Clear(Color.Blue); g.FillRectangle(Brushes.Red, 0, 0, 320, 120); }
+                bitmap.Save(image, ImageFormat.Png);
+            }
+            project.ProjectImageResourcesManager.AddImage(image, null);
+            tree.AddScreen(PicId, project.ProjectImageResourcesManager.GetImageKeyByName(Path.GetFileName(image)));
+            project.ChangeScreenBackgroundImage(PicId, Path.GetFileName(image));
+            project.SystemConfiguration.Rotation = rotation;
+
+            ProjectBuilder.CompileResources(project, false, false);
+
+            var report = project.ResourceAllocationReports.OfType<ImageResourceAllocationReport>().Single();
+            using (var turned = new Bitmap(Path.ChangeExtension(report.GetOutputFilePath(Path.Combine(project.FolderProjectRoot, "Output")), ".bmp")))
+                Assert.Equal(topGoesLeft, turned.GetPixel(10, 160).R > 128);
+        }
+
+        [Theory]
         [InlineData("D")]
         [InlineData("V")]
         public void BuildImportsBackIntoNewProject(string family)

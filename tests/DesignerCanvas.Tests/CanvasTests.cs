@@ -168,5 +168,40 @@ namespace DesignerCanvas.Tests
 
             Assert.Equal(Rectangle.FromLTRB(15, 10, 56, 41), Bounds(element));
         }
+
+        [Fact]
+        public void BringToFrontAndSendToBack_MoveEverySelectedElement()
+        {
+            var a = Place(typeof(NumericDisplay), 10, 10, 50, 40);
+            var b = Place(typeof(NumericDisplay), 100, 100, 150, 150);
+            var c = Place(typeof(NumericDisplay), 200, 200, 250, 250);
+            foreach (var element in _canvas.Screen.CanvasElements)
+                element.IsSelected = element != b;
+            _canvas.UpdateSelectedLcmElementsList();
+
+            _canvas.TaskBringToFront();
+            Assert.Equal(new[] { b, a, c }, _canvas.Screen.CanvasElements);
+            _canvas.TaskUndo();
+            _canvas.TaskSendToBack();
+            Assert.Equal(new[] { a, c, b }, _canvas.Screen.CanvasElements);
+        }
+
+        [Fact]
+        public void CheckingAnElementButton_UnchecksTheButtonsOfTheOtherStrips()
+        {
+            // The strips are joined into the top panel as the window's load joins them.
+            var positions = typeof(CanvasWindow).GetMethod("GetToolStripDefaultPositions", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(_canvas, null);
+            typeof(CanvasWindow).GetMethod("InsertToolStrips", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(_canvas, new[] { positions });
+            ExclusiveToggleILcmElementToolStripButton FirstButton(string strip) =>
+                Field<ToolStrip>(_canvas, strip).Items.OfType<ExclusiveToggleILcmElementToolStripButton>().First();
+            var variableButton = FirstButton("_toolStripCanvasCanvasButtonsDisplayVariables");
+            var controlButton = FirstButton("_toolStripCanvasCanvasButtonsControls");
+
+            variableButton.PerformClick();
+            controlButton.PerformClick();
+
+            Assert.False(variableButton.Checked);
+            Assert.True(controlButton.Checked);
+        }
     }
 }

@@ -129,6 +129,27 @@ namespace DesignerResources.Tests
         }
 
         [Fact]
+        public void Icons_LibraryWhoseImageFileIsMissing_StillOpensInTheViewerAndTheSelector()
+        {
+            var manager = NewProject().ProjectIconResourcesManager;
+            Assert.True(manager.CreateLibrary("Arrows"));
+            manager.GetIconLibrary("Arrows").AddImages(new[] { Tuple.Create(Source("0.bmp", Color.Red), -1) }, null);
+            File.Delete(Path.Combine(_root, "Icons", "Arrows", "0.bmp"));
+
+            // The library is picked in the viewer's tree.
+            using (var viewer = new ProjectIconResourcesViewer(manager, Dorrador.Lib.Forms.ToolForm.DialogControls.Ok))
+            {
+                T Field<T>(string name) => (T)typeof(ProjectIconResourcesViewer).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(viewer);
+                var treeView = Field<TreeView>("treeView");
+                typeof(ProjectIconResourcesViewer).GetMethod("treeView_AfterSelect", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(viewer, new object[] { treeView, new TreeViewEventArgs(treeView.Nodes[0]) });
+                Assert.Single(Field<ListView>("listView").Items.Cast<ListViewItem>());
+            }
+            using (var selector = new ProjectIconIdSelector(manager, new[] { Dorrador.Lib.Forms.ToolForm.DialogControls.Ok }, "Arrows"))
+                Assert.Single(((ListView)typeof(ProjectIconIdSelector).GetField("listView", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(selector)).Items.Cast<ListViewItem>());
+        }
+
+        [Fact]
         public void Fonts_LibraryFromASystemFontGeneratesADzkTheCodecReadsBack()
         {
             var manager = NewProject().ProjectFontResourcesManager;

@@ -53,6 +53,21 @@ namespace HelperClasses.Tests
         }
 
         [Fact]
+        public void StartOfTheNextFrameInTheSameReadWaitsForTheRest()
+        {
+            var buffer = new ParsingBuffer();
+
+            Assert.Single(buffer.AddTryParse(new byte[] { 0x5A, 0xA5, 0x06, 0x83, 0x10, 0x00, 0x01, 0x12, 0x34, 0x5A, 0xA5, 0x06 }));
+            var frame = Assert.Single(buffer.AddTryParse(new byte[] { 0x83, 0x10, 0x02, 0x01, 0x56, 0x78 }));
+            Assert.Equal((ushort)0x1002, AdFrameParser.ReadAddress(frame));
+
+            // A header split after its first byte.
+            Assert.Null(buffer.AddTryParse(new byte[] { 0x5A }));
+            frame = Assert.Single(buffer.AddTryParse(new byte[] { 0xA5, 0x06, 0x83, 0x10, 0x04, 0x01, 0x00, 0x07 }));
+            Assert.Equal(new object[] { (ushort)0x0007 }, AdFrameParser.ReadData(frame));
+        }
+
+        [Fact]
         public void AreasIntersectOnlyWhenTheyShareAPixel()
         {
             var area = new Area(0, 0, 9, 9);

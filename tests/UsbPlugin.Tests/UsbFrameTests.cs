@@ -31,6 +31,14 @@ namespace UsbPlugin.Tests
         }
 
         [Fact]
+        public void MessageThatFillsItsLastPacketGetsNoEmptyPacket()
+        {
+            var packets = UsbFrameParser.GetUsbPackets(UsbFrameType.Message, Enumerable.Repeat((byte)1, 58 + 64).ToList(), 3);
+
+            Assert.Equal(new[] { 64, 64 }, packets.Select(p => p.Count));
+        }
+
+        [Fact]
         public void ModelReplyIsReadOnlyFromControlFrames()
         {
             var reply = UsbModel.WriteUsbFrameData();
