@@ -74,20 +74,20 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Menu
 			if (sender == null) return;
 			var toggleButton = sender as ExclusiveToggleILcmElementToolStripButton;
 			if (toggleButton == null) return;
-			var toolStrip = toggleButton.Owner?.Parent ?? toggleButton.Owner;
-			if (toolStrip == null) return;
+			var toolStripHost = toggleButton.Owner?.Parent ?? toggleButton.Owner;
+			if (toolStripHost == null) return;
 
 			// Every ToolStrip hosted as a control in the owner's parent is searched, the owner
 			// included; an owner not yet placed in a parent is searched alone.
-			foreach (var item in toolStrip.Controls)
+			foreach (var item in toolStripHost.Controls)
 			{
-				var toolStrip1 = item as ToolStrip;
-				if (toolStrip1 != null)
-					foreach (var button in toolStrip1.Items)
+				var toolStrip = item as ToolStrip;
+				if (toolStrip != null)
+					foreach (var button in toolStrip.Items)
 					{
-						var toggleButton1 = button as ExclusiveToggleILcmElementToolStripButton;
-						if (toggleButton1 != null)
-							toggleButton1.Checked = button == this;
+						var exclusiveButton = button as ExclusiveToggleILcmElementToolStripButton;
+						if (exclusiveButton != null)
+							exclusiveButton.Checked = button == this;
 					}
 			}
 
