@@ -85,8 +85,8 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectIconResources
             List<Dorrador.Lib.Ico.IconDuplicatesCollection> result = new List<Dorrador.Lib.Ico.IconDuplicatesCollection>();
             for (int p = 0; p < numberedImages.Count; p++)
             {
-                NumberedBitmap kop = numberedImages[p];
-                if (result.FirstOrDefault(x => x.Contains(kop.Index)) != null)
+                NumberedBitmap image = numberedImages[p];
+                if (result.FirstOrDefault(x => x.Contains(image.Index)) != null)
                 {
                     continue;
                 }
@@ -98,12 +98,12 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectIconResources
                         continue;
                     }
 
-                    NumberedBitmap m = numberedImages[d];
+                    NumberedBitmap otherImage = numberedImages[d];
 
-                    int width1 = kop.Image.Width;
-                    int height1 = kop.Image.Height;
-                    int width2 = m.Image.Width;
-                    int height2 = m.Image.Height;
+                    int width1 = image.Image.Width;
+                    int height1 = image.Image.Height;
+                    int width2 = otherImage.Image.Width;
+                    int height2 = otherImage.Image.Height;
 
                     // Images with different dimensions can never match. Skipping them here also
                     // keeps the GetPixel calls inside the bounds of both images.
@@ -122,8 +122,8 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectIconResources
 
                         for (int j = 0; j < height1; j++)
                         {
-                            Color color1 = kop.Image.GetPixel(i, j);
-                            Color color2 = m.Image.GetPixel(i, j);
+                            Color color1 = image.Image.GetPixel(i, j);
+                            Color color2 = otherImage.Image.GetPixel(i, j);
 
                             if (color1 == color2)
                             {
@@ -166,9 +166,9 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectIconResources
             // during generation cannot break the loop.
             List<IconLibrary> iconLibrariesCopy = new List<IconLibrary>();
 
-            foreach (IconLibrary libary in IconLibraries)
+            foreach (IconLibrary library in IconLibraries)
             {
-                iconLibrariesCopy.Add(libary);
+                iconLibrariesCopy.Add(library);
             }
 
             foreach (IconLibrary library in iconLibrariesCopy)

@@ -562,13 +562,13 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectIconResources
                     var directoryInfo =
                         Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "UnicView AD Icon Generation Temporary Files"));
                     var filePathAndItemIndexTuples = new List<Tuple<string, int>>();
-                    foreach (var kvp in icoIcons)
+                    foreach (var iconInfo in icoIcons)
                     {
                         // Naming each temporary file by icon index plus library name keeps the
                         // names distinct within one import.
-                        var fileName = Path.Combine(directoryInfo.FullName, kvp.IconIndex + "_" + libraryName + ".bmp");
-                        kvp.Bitmap.Save(fileName);
-                        filePathAndItemIndexTuples.Add(new Tuple<string, int>(fileName, (int)kvp.IconIndex));
+                        var fileName = Path.Combine(directoryInfo.FullName, iconInfo.IconIndex + "_" + libraryName + ".bmp");
+                        iconInfo.Bitmap.Save(fileName);
+                        filePathAndItemIndexTuples.Add(new Tuple<string, int>(fileName, iconInfo.IconIndex));
                     }
 
                     // add files
@@ -585,12 +585,12 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectIconResources
                     // times to reach slot 5. The image with index 2 starts at slot 1 and moves
                     // once. The image with index 0 stays put.
                     var step = 1;
-                    foreach (var kvp in filePathAndItemIndexTuples)
+                    foreach (var fileAndIndex in filePathAndItemIndexTuples)
                     {
                         // Each pass moves the image one slot forward. The loop runs icon index
                         // minus current slot times, and runs zero times when the image is already
                         // in place.
-                        for (var i = 0; i < kvp.Item2 - (filePathAndItemIndexTuples.Count - step); i++)
+                        for (var i = 0; i < fileAndIndex.Item2 - (filePathAndItemIndexTuples.Count - step); i++)
                         {
                             // If a move is refused, the rest of the import stops here, including
                             // any files still in fileNames.
@@ -669,8 +669,8 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectIconResources
 
         private void listView_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
         {
-            var keyx = KeyboardShortcutParser.GetShortcut(e);
-            switch (keyx)
+            var shortcut = KeyboardShortcutParser.GetShortcut(e);
+            switch (shortcut)
             {
                 case KeyboardShortcutParser.Shortcuts.Delete:
                     if (ActiveNode == null) { break; }
@@ -689,8 +689,8 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectIconResources
 
         private void treeView_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
         {
-            var keyx = KeyboardShortcutParser.GetShortcut(e);
-            switch (keyx)
+            var shortcut = KeyboardShortcutParser.GetShortcut(e);
+            switch (shortcut)
             {
                 case KeyboardShortcutParser.Shortcuts.Delete:
                     RemoveCheckedIconLibraries();
