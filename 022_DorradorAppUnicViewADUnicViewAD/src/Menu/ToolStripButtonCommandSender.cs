@@ -50,12 +50,12 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Menu
 				// A new instance is made on every configuration change, so the type needs a public
 				// parameterless constructor and must also implement ICheckIsImplemented and
 				// IGetLocalizedResources.
-				var objectType = (Lib.AdCompiler.ILcmElement)Activator.CreateInstance(ObjectType);
+				var lcmElement = (Lib.AdCompiler.ILcmElement)Activator.CreateInstance(ObjectType);
 
-				if (((Lib.AdCompiler.ICheckIsImplemented)objectType).IsImplemented(viewLcmModelName, Program.PLACEHOLDER_MODBUS_TYPE, Program.PLACEHOLDER_FIRMWARE_VERSION))
+				if (lcmElement.IsImplemented(viewLcmModelName, Program.PLACEHOLDER_MODBUS_TYPE, Program.PLACEHOLDER_FIRMWARE_VERSION))
 				{
 					Enabled = true;
-					ToolTipText = ((Lib.AdCompiler.IGetLocalizedResources)objectType).GetLocalizedDisplayName();
+					ToolTipText = lcmElement.GetLocalizedDisplayName();
 				}
 				else
 				{

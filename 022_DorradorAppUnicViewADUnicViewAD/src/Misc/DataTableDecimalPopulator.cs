@@ -10,10 +10,10 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Misc {
 
         public DataTable PopulateDataTable()
         {
-            var dt1 = new DataTable();
+            var table = new DataTable();
             for (int i = 0; i < VpRowIncrement; i++)
             {
-                dt1.Columns.Add("colNumber" + i, typeof(string));
+                table.Columns.Add("colNumber" + i, typeof(string));
             }
 
             // Rows start every VpRowIncrement words up to MaximumVp. With 64 and 16 they start at
@@ -31,10 +31,10 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Misc {
                 }
                 if(num - VpRowIncrement <= RamMap.Count)
                 {
-                    dt1.Rows.Add(obj);
+                    table.Rows.Add(obj);
                 }
             }
-            return dt1;
+            return table;
         }
     }
 }

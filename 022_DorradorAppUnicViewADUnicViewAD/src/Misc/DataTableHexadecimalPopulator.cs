@@ -11,10 +11,10 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Misc {
 
         public DataTable PopulateDataTable()
         {
-            var dt1 = new DataTable();
+            var table = new DataTable();
             for (int i = 0; i < VpRowIncrement; i++)
             {
-                dt1.Columns.Add("colNumber" + i, typeof(string));
+                table.Columns.Add("colNumber" + i, typeof(string));
             }
 
             for (int num =0; num <= MaximumVp-VpRowIncrement; num += VpRowIncrement)
@@ -34,10 +34,10 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Misc {
                 }
                 if(num - VpRowIncrement <= RamMap.Count)
                 {
-                    dt1.Rows.Add(obj);
+                    table.Rows.Add(obj);
                 }
             }
-            return dt1;
+            return table;
         }
     }
 }

@@ -88,13 +88,13 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.BuildAndSend.GetFilesToSendStrateg
 
             // The final order is tagged files, then pictures, fonts and icons; paths are built,
             // not checked for existence.
-            var taggedPathsToSend2 = new List<string>();
+            var allPathsToSend = new List<string>();
             // do not include dll and master config file for family D
-            taggedPathsToSend2.AddRange(taggedPathsToSend);
-            taggedPathsToSend2.AddRange(picturePathsToSend);
-            taggedPathsToSend2.AddRange(fontPathsToSend);
-            taggedPathsToSend2.AddRange(iconPathsToSend);
-            return taggedPathsToSend2;
+            allPathsToSend.AddRange(taggedPathsToSend);
+            allPathsToSend.AddRange(picturePathsToSend);
+            allPathsToSend.AddRange(fontPathsToSend);
+            allPathsToSend.AddRange(iconPathsToSend);
+            return allPathsToSend;
         }
     }
 }

@@ -82,13 +82,13 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.BuildAndSend.GetFilesToSendStrateg
             }
 
             // Result order: tagged files, pictures, fonts, icons.
-            var taggedPathsToSend2 = new List<string>();
+            var allPathsToSend = new List<string>();
             // do not include dll for JClassL
-            taggedPathsToSend2.AddRange(taggedPathsToSend);
-            taggedPathsToSend2.AddRange(picturePathsToSend);
-            taggedPathsToSend2.AddRange(fontPathsToSend);
-            taggedPathsToSend2.AddRange(iconPathsToSend);
-            return taggedPathsToSend2;
+            allPathsToSend.AddRange(taggedPathsToSend);
+            allPathsToSend.AddRange(picturePathsToSend);
+            allPathsToSend.AddRange(fontPathsToSend);
+            allPathsToSend.AddRange(iconPathsToSend);
+            return allPathsToSend;
         }
     }
 }

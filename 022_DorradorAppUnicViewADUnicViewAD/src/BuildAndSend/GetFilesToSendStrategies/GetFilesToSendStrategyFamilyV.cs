@@ -100,13 +100,13 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.BuildAndSend.GetFilesToSendStrateg
                 OutputFilesTransferSelection.FileOs23 ? Path.Combine(outputFolderPath, GlobalApplicationVariables.FileNameOs + GlobalApplicationVariables.ExtensionOsFile) : null
             }.Where(x => x != null).ToList();
 
-            var taggedPathsToSend2 = new List<string>();
-            taggedPathsToSend2.AddRange(taggedPathsToSend);
-            taggedPathsToSend2.AddRange(picturePathsToSend);
-            taggedPathsToSend2.AddRange(fontPathsToSend);
-            taggedPathsToSend2.AddRange(iconPathsToSend);
-            taggedPathsToSend2.AddRange(osPathsToSend);
-            return taggedPathsToSend2;
+            var allPathsToSend = new List<string>();
+            allPathsToSend.AddRange(taggedPathsToSend);
+            allPathsToSend.AddRange(picturePathsToSend);
+            allPathsToSend.AddRange(fontPathsToSend);
+            allPathsToSend.AddRange(iconPathsToSend);
+            allPathsToSend.AddRange(osPathsToSend);
+            return allPathsToSend;
         }
     }
 }
