@@ -518,13 +518,13 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
 					selectedCanvasElementList = selectedCanvasElementList
 						.OrderBy(y => y.GetArea(new ZoomFactor(decimal.One)).StartCoordinates.Y)
 						.ThenBy(x => x.GetArea(new ZoomFactor(decimal.One)).StartCoordinates.X).ToList();
-					var firstStart1 = selectedCanvasElementList.First().Area.StartCoordinates.Y;
-					var lastStart1 = selectedCanvasElementList.Last().Area.StartCoordinates.Y;
-					spacing = (double)(lastStart1 - firstStart1) / (selectedCanvasElementList.Count - 1);
+					var firstStartY = selectedCanvasElementList.First().Area.StartCoordinates.Y;
+					var lastStartY = selectedCanvasElementList.Last().Area.StartCoordinates.Y;
+					spacing = (double)(lastStartY - firstStartY) / (selectedCanvasElementList.Count - 1);
 					for(var index = 0; index < selectedCanvasElementList.Count; index++)
 					{
 						var canvasElement  = selectedCanvasElementList[index];
-						var startY         = firstStart1 + index * spacing;
+						var startY         = firstStartY + index * spacing;
 						var destinationTranslation = startY - canvasElement.Area.StartCoordinates.Y;
 
 						commands.Add(new MoveCommand(canvasElement.LcmElement,
@@ -983,9 +983,9 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
 				// handler is restored right after the assignment, and it must be, or later user
 				// choices would stop creating commands.
 				toolStripComboBoxResolution.SelectedIndexChanged -= toolStripComboBoxResolution_SelectedIndexChanged;
-				toolStripComboBoxResolution.SelectedIndexChanged += toolStripComboBoxResolution_SelectedIndexChanged2;
+				toolStripComboBoxResolution.SelectedIndexChanged += toolStripComboBoxResolution_SelectedIndexChangedWithoutCommand;
 				toolStripComboBoxResolution.SelectedItem = targetItem;
-				toolStripComboBoxResolution.SelectedIndexChanged -= toolStripComboBoxResolution_SelectedIndexChanged2;
+				toolStripComboBoxResolution.SelectedIndexChanged -= toolStripComboBoxResolution_SelectedIndexChangedWithoutCommand;
 				toolStripComboBoxResolution.SelectedIndexChanged += toolStripComboBoxResolution_SelectedIndexChanged;
 			}
 			
@@ -1505,8 +1505,8 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
 
 		private Point GetLocation(ClientSettingsSection clientSettingsSection)
 		{
-			var linqSettings = clientSettingsSection.Settings;
-			foreach(SettingElement setting in linqSettings)
+			var settings = clientSettingsSection.Settings;
+			foreach(SettingElement setting in settings)
 			{
 				if(setting.Name == "Location")
 				{
@@ -1968,9 +1968,9 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
 			 *
 			 * F.e if your zoom factor is 50%, to get an original value of ([4,6]) you have to ask for point ([8,12])
 			 */
-			var doubles = ResolutionResizer.MultiplyPair(e.Location.X, e.Location.Y, zoomFactor.GetInverse());
+			var unzoomed = ResolutionResizer.MultiplyPair(e.Location.X, e.Location.Y, zoomFactor.GetInverse());
 
-			return new Point((int)doubles[0], (int)doubles[1]);
+			return new Point(unzoomed[0], unzoomed[1]);
 		}
 
 		private void Canvas_MouseDown(object sender, MouseEventArgs e)
@@ -2243,10 +2243,10 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
 					                                                             rawSelectionBox.Width,
 					                                                             rawSelectionBox.Height,
 					                                                             Canvas.ZoomFactor);
-					_selectionBox = new Rectangle((int)resizedSelectionBox[0],
-					                              (int) resizedSelectionBox[1],
-					                              (int) resizedSelectionBox[2],
-					                              (int) resizedSelectionBox[3]);
+					_selectionBox = new Rectangle(resizedSelectionBox[0],
+					                              resizedSelectionBox[1],
+					                              resizedSelectionBox[2],
+					                              resizedSelectionBox[3]);
 				}
 
 				if(_draggingNode == RectangleHandles.NodePositions.None)
@@ -2566,9 +2566,9 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
 					// Collects the runtime types of the current selection, then selects every
 					// element on the screen whose type is among them.
 					var types = new List<Type>();
-					foreach(var cavnasElement in Screen.SelectedCanvasElements)
+					foreach(var canvasElement in Screen.SelectedCanvasElements)
 					{
-						types.Add(cavnasElement.LcmElement.GetType());
+						types.Add(canvasElement.LcmElement.GetType());
 					}
 
 					Screen.SelectSomeCanvasElements(Screen.CanvasElements.Where(x => types.Contains(x.LcmElement.GetType())).ToList());
@@ -2666,8 +2666,8 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
 		// There's no way to distinct if drop down changed has been performed by user manually OR
 		// defined by the program. This is probably the simplest way to acomplish it.
 		// It's just plain copy paste without commiting the command.
-		private void toolStripComboBoxResolution_SelectedIndexChanged2(object sender,
-		                                                              EventArgs e)
+		private void toolStripComboBoxResolution_SelectedIndexChangedWithoutCommand(object sender,
+		                                                                            EventArgs e)
 		{
 			if(toolStripComboBoxResolution.SelectedIndex < 0)
 			{
@@ -2684,11 +2684,11 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
 		private Size ResolutionItemToSize(object item)
 		{
 			// Items are expected in "WxH" form, for example "800x480"; any other form throws.
-			var xy = item.ToString()
-			             .Split('x')
-			             .Select(x => Convert.ToInt32(x, CultureInfo.InvariantCulture))
-			             .ToArray();
-			return new Size(xy[0], xy[1]);
+			var widthAndHeight = item.ToString()
+			                         .Split('x')
+			                         .Select(x => Convert.ToInt32(x, CultureInfo.InvariantCulture))
+			                         .ToArray();
+			return new Size(widthAndHeight[0], widthAndHeight[1]);
 		}
 		
 		private string ResolutionSizeToString(Size resolution)
