@@ -427,17 +427,17 @@ namespace Dorrador.Lib.IPlugUnicViewAd.PluginUnicViewAdSerialTerminal
         /// </summary>
         public void UpdatePortList()
         {
-            var tmp = "";
+            var previousPortName = "";
             if (cBoxPort.SelectedItem != null)
             {
-                tmp = cBoxPort.SelectedItem.ToString();
+                previousPortName = cBoxPort.SelectedItem.ToString();
             }
             cBoxPort.Items.Clear();
             cBoxPort.Items.AddRange(SerialPortBasicLayer.GetPortNames().Cast<object>().ToArray());
 
-            if (!string.IsNullOrWhiteSpace(tmp))
+            if (!string.IsNullOrWhiteSpace(previousPortName))
             {
-                cBoxPort.SelectedIndex = cBoxPort.FindStringExact(tmp);
+                cBoxPort.SelectedIndex = cBoxPort.FindStringExact(previousPortName);
             }
 
             if (PortNamesChanged != null)

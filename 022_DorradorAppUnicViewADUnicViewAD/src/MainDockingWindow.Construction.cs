@@ -293,7 +293,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
         {
             if (_project == null)
                 return;
-            if (!(_driveComboBoxInstance1.SelectedItem is string drive))
+            if (!(_driveSelectionComboBox.SelectedItem is string drive))
             {
                 MessageBox.Show(this, "Please select a removable drive.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;

@@ -533,7 +533,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
             toolStripProject.ImageScalingSize = iconSize;
             #endregion
 
-            _driveComboBoxInstance1 = btnDriveSelection;
+            _driveSelectionComboBox = btnDriveSelection;
 
             _buttonsForDSeries = new List<object>()
             {

@@ -40,8 +40,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
         private LcmElementTableWindow _lcmElementTableWindow;
         private ResourceAllocationTableWindow _resourceAllocationTableWindow;
         private ModbusCommandTable _modbusCommandTable;
-        private DriveComboBox _driveComboBoxInstance1;
-        private DriveComboBox _driveComboBoxInstance2;
+        private DriveComboBox _driveSelectionComboBox;
         /// <summary>
         /// Toolbar buttons and menu items that apply only to one device series, kept in these lists
         /// so they can be shown or hidden together when the series changes.

@@ -198,7 +198,7 @@ namespace Dorrador.Lib.AdCompiler.DisplayVariables
             x[16] = TextAlignment.ToInt32().GetByte(0);
             x[17] = IntegerDigits.GetByte(0);
             x[18] = DecimalDigits.GetByte(0);
-            byte valueType;
+            byte unitLength;
             // The code written to byte 19 is not the enum's own number. For example, EightBytes is
             // 2 in ValueTypes but is written as 4, and TwoBytesUnsigned is 3 but is written as 5.
             // Keep this mapping when adding or renumbering members.
@@ -241,15 +241,15 @@ namespace Dorrador.Lib.AdCompiler.DisplayVariables
             // A null Unity is replaced with an empty string on the object itself, so the count
             // byte becomes 0 and no text bytes follow.
             if (Unity == null) Unity = "";
-            valueType = Unity.Length.GetByte(0);
+            unitLength = Unity.Length.GetByte(0);
             // Unity is capped at 11 characters to match its StringLength(11) and the record size:
             // bytes 21..31 hold at most 11 characters in the 32-byte record. A longer text is cut
             // to its first 11 characters.
-            if (valueType > 11) valueType = 11;
-            x[20] = valueType;
+            if (unitLength > 11) unitLength = 11;
+            x[20] = unitLength;
             // Each character is written as the low byte of its code, so any character above 0xFF
             // loses its high byte. Bytes after the text stay zero.
-            for (var by = 0; by < valueType; by++) x[21 + by] = Unity[by].ToInt32().GetByte(0);
+            for (var i = 0; i < unitLength; i++) x[21 + i] = Unity[i].ToInt32().GetByte(0);
 
             return x;
         }
