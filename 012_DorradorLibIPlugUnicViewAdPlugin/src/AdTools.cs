@@ -153,19 +153,18 @@ namespace Dorrador.Lib.IPlugUnicViewAd.PluginUnicViewAdSerialTerminal
             if (frames == null) return;
             foreach (var frame in frames)
             {
-                AdFrame frame1 = frame;
                 // DataAvailable may be raised off the UI thread, so adds are marshalled and the
                 // buffer is only touched on the UI thread.
                 if (InvokeRequired)
                 {
                     BeginInvoke(new MethodInvoker(() =>
                     {
-                        _incomingDataBuffer.Add(frame1);
+                        _incomingDataBuffer.Add(frame);
                     }));
                 }
                 else
                 {
-                    _incomingDataBuffer.Add(frame1);
+                    _incomingDataBuffer.Add(frame);
                 }
             }
         }

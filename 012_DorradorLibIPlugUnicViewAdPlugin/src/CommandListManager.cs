@@ -314,11 +314,11 @@ namespace Dorrador.Lib.IPlugUnicViewAd.PluginUnicViewAdSerialTerminal
                 // is set.
                 _serialPortBasicLayer.SendData(_dataGridView.Rows[e.RowIndex].Cells[DataIndex].Value.ToString(), DataFormat.ASCII, _serialPortBasicLayer.UseCrc);
             }
-            catch (Exception e1)
+            catch (Exception ex)
             {
                 // No exception is rethrown, so a failed send of any type leaves the grid unchanged
                 // and shows nothing.
-                if (e1.GetType() == typeof(NullReferenceException))
+                if (ex.GetType() == typeof(NullReferenceException))
                 {
                     // Do nothing.
                 }

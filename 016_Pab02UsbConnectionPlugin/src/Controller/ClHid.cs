@@ -17,13 +17,13 @@ namespace Pab02UsbConnectionPlugin.Controller
         {
             try
             {
-                var s0 = path.Split('#');
-                var s1 = s0[1].Split('&');
+                var pathParts = path.Split('#');
+                var idParts = pathParts[1].Split('&');
 
-                var vid = s1[0].Replace("vid_", "");
-                var pid = s1[1].Replace("pid_", "");
-                var serial = s0[2];
-                var guid = s0[3];
+                var vid = idParts[0].Replace("vid_", "");
+                var pid = idParts[1].Replace("pid_", "");
+                var serial = pathParts[2];
+                var guid = pathParts[3];
 
                 return new ClHid { Vid = vid, Pid = pid, Path = path, Serial = serial, Guid = guid };
             }

@@ -270,13 +270,13 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectImageResources
 				var realRowIndex = rowIndex + i;
 				var row = dataGridView1.Rows[realRowIndex];
 
-				var imageKey1 = draggedItems[i].ImageKey;
-				row.Cells[1].Value = _imageList.Images[imageKey1];
+				var imageKey = draggedItems[i].ImageKey;
+				row.Cells[1].Value = _imageList.Images[imageKey];
 
 				// The group is matched by the row header text, which the constructor set to the
 				// screen's PicId.
-				var projectImageResourceSelectorImageKeyGroup1 = ProjectImageResourceSelectorImageKeyGroups.First(x => x.PicId == row.HeaderCell.Value.ToInt32());
-				projectImageResourceSelectorImageKeyGroup1.ImageKey = imageKey1;
+				var imageKeyGroup = ProjectImageResourceSelectorImageKeyGroups.First(x => x.PicId == row.HeaderCell.Value.ToInt32());
+				imageKeyGroup.ImageKey = imageKey;
 			}
 		}
 
