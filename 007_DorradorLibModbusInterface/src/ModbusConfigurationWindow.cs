@@ -17,7 +17,7 @@ namespace Dorrador.Lib.ModbusInterface
         /// </summary>
         private ModbusCommand _currentModbusCommand;
 
-        private bool _supressEdition;
+        private bool _suppressEditHandlers;
 
         #endregion Private Fields
 
@@ -319,7 +319,7 @@ namespace Dorrador.Lib.ModbusInterface
             sr.Close();
 
             // If the value was already 0 no ValueChanged fires, so the command is selected and
-            // shown explicitly. This call runs without _supressEdition, so the handlers write the
+            // shown explicitly. This call runs without _suppressEditHandlers, so the handlers write the
             // same values back.
             numFunctionId.Value = 0;
             _currentModbusCommand = ModbusSettings.ModbusCommands[0];
@@ -333,9 +333,9 @@ namespace Dorrador.Lib.ModbusInterface
 
             // Keeps the change handlers from writing each control back into the command while the
             // controls are filled.
-            _supressEdition = true;
+            _suppressEditHandlers = true;
             ReadModbusCommand(_currentModbusCommand);
-            _supressEdition = false;
+            _suppressEditHandlers = false;
             }
 
         /// <summary>
@@ -408,7 +408,7 @@ namespace Dorrador.Lib.ModbusInterface
 
         private void cBoxFuncEnabled_SelectedIndexChanged(object sender, EventArgs e)
             {
-            if (_supressEdition)
+            if (_suppressEditHandlers)
                 return;
 
             var enabled = Localization.GetDisplayNameInEnum(typeof(EnableStates), cBoxFuncEnabled.SelectedItem.ToString());
@@ -417,7 +417,7 @@ namespace Dorrador.Lib.ModbusInterface
 
         private void numSlaveID_ValueChanged(object sender, EventArgs e)
             {
-            if (_supressEdition)
+            if (_suppressEditHandlers)
                 return;
 
             _currentModbusCommand.SlaveId = Convert.ToInt32(numSlaveID.Value);
@@ -425,7 +425,7 @@ namespace Dorrador.Lib.ModbusInterface
 
         private void cBoxFunc_SelectedIndexChanged(object sender, EventArgs e)
             {
-            if (_supressEdition)
+            if (_suppressEditHandlers)
                 return;
 
             var command = Localization.GetDisplayNameInEnum(typeof(Commands), cBoxFunc.SelectedItem.ToString());
@@ -434,7 +434,7 @@ namespace Dorrador.Lib.ModbusInterface
 
         private void numLength_ValueChanged(object sender, EventArgs e)
             {
-            if (_supressEdition)
+            if (_suppressEditHandlers)
                 return;
 
             _currentModbusCommand.Length = Convert.ToInt32(numLength.Value);
@@ -442,7 +442,7 @@ namespace Dorrador.Lib.ModbusInterface
 
         private void numTimeout_ValueChanged(object sender, EventArgs e)
             {
-            if (_supressEdition)
+            if (_suppressEditHandlers)
                 return;
 
             _currentModbusCommand.Timeout = Convert.ToInt32(numTimeout.Value);
@@ -450,7 +450,7 @@ namespace Dorrador.Lib.ModbusInterface
 
         private void cBoxOpMode_SelectedIndexChanged(object sender, EventArgs e)
             {
-            if (_supressEdition)
+            if (_suppressEditHandlers)
                 return;
 
             var opMode = Localization.GetDisplayNameInEnum(typeof(OperationModes), cBoxOpMode.SelectedItem.ToString());
@@ -461,7 +461,7 @@ namespace Dorrador.Lib.ModbusInterface
 
         private void numOpModeParam_ValueChanged(object sender, EventArgs e)
             {
-            if (_supressEdition)
+            if (_suppressEditHandlers)
                 return;
 
             _currentModbusCommand.OperationModeParameter = Convert.ToInt32(numOpModeParam.Value);
@@ -469,7 +469,7 @@ namespace Dorrador.Lib.ModbusInterface
 
         private void numDgusAddress_ValueChanged(object sender, EventArgs e)
             {
-            if (_supressEdition)
+            if (_suppressEditHandlers)
                 return;
 
             _currentModbusCommand.LcmAddress = Convert.ToInt32(numDgusAddress.Value);
@@ -477,7 +477,7 @@ namespace Dorrador.Lib.ModbusInterface
 
         private void numModbusAddress_ValueChanged(object sender, EventArgs e)
             {
-            if (_supressEdition)
+            if (_suppressEditHandlers)
                 return;
 
             _currentModbusCommand.ModbusAddress = Convert.ToInt32(numModbusAddress.Value);

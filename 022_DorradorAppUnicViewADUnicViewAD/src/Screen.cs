@@ -22,7 +22,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
         #region Private
 
         private CanvasElement _temporaryCanvasElement;
-        private CanvasElement _referencCanvasElement;
+        private CanvasElement _referenceCanvasElement;
 
         #endregion
 
@@ -63,7 +63,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
                 canvasElement.OrderIndex = zIndex;
                 zIndex++;
 
-                if (_referencCanvasElement == canvasElement) //Paint canvas element as the module reference
+                if (_referenceCanvasElement == canvasElement) //Paint canvas element as the module reference
                 {
                     canvasElement.PaintReferenceHandles(e);
                 }
@@ -134,7 +134,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
 
         public void SetReferenceCanvasElement(CanvasElement canvasElement)
         {
-            _referencCanvasElement = canvasElement;
+            _referenceCanvasElement = canvasElement;
         }
 
         public void CreateTemporaryCanvasElement(CanvasElement canvasElement)
@@ -429,10 +429,10 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
                     {
                         int objetoSelecionado = CanvasElements.FindIndex(bObj => bObj.UniqueId == uniqueId);
 
-                        int limireSuperior = CanvasElements.Count - 1;
+                        int limiteSuperior = CanvasElements.Count - 1;
                         int proximoIndex = objetoSelecionado + 1;
 
-                        if (proximoIndex > limireSuperior)
+                        if (proximoIndex > limiteSuperior)
                         {
                             return ids;
                         }
@@ -482,10 +482,10 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
                         {
                             int objetoSelecionado = CanvasElements.FindIndex(bObj => bObj.UniqueId == uniqueId);
 
-                            int limireSuperior = CanvasElements.Count - 1;
+                            int limiteSuperior = CanvasElements.Count - 1;
                             int proximoIndex = objetoSelecionado + 1;
 
-                            if (proximoIndex > limireSuperior || uniqueIds.Contains(CanvasElements[proximoIndex].UniqueId))
+                            if (proximoIndex > limiteSuperior || uniqueIds.Contains(CanvasElements[proximoIndex].UniqueId))
                             {
                                 continue;
                             }

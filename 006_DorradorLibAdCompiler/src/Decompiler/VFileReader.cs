@@ -344,9 +344,9 @@ namespace Dorrador.Lib.AdCompiler.Decompiler
                 return new byte[] { };
             }
             memoryStream.Seek(0, SeekOrigin.Begin);
-            var stremLength = memoryStream.Length;
-            var streamBytes = new byte[stremLength];
-            memoryStream.Read(streamBytes, 0, (int)stremLength);
+            var streamLength = memoryStream.Length;
+            var streamBytes = new byte[streamLength];
+            memoryStream.Read(streamBytes, 0, (int)streamLength);
             memoryStream.Close();
             return streamBytes;
         }

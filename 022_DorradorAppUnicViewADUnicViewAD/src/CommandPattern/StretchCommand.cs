@@ -43,7 +43,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.CommandPattern
             return "Expand Object by (" + _leftExpansion + ", " + _topExpansion + ", " + _rightExpansion + ", " + _bottomExpansion + ")";
         }
 
-	    public StretchCommand(ILcmElement lcmElement, int leftExpansion, int topExpansion, int rightExpansion, int bottomExpasion, short picId, Size resolution)
+	    public StretchCommand(ILcmElement lcmElement, int leftExpansion, int topExpansion, int rightExpansion, int bottomExpansion, short picId, Size resolution)
         {
             _lcmElement = lcmElement;
             _resolution = resolution;
@@ -52,7 +52,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.CommandPattern
             _leftExpansion = leftExpansion;
             _topExpansion = topExpansion;
             _rightExpansion = rightExpansion;
-            _bottomExpansion = bottomExpasion;
+            _bottomExpansion = bottomExpansion;
             PicId = picId;
 	    }
     }

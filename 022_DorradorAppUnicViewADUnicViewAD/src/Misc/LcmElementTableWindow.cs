@@ -274,8 +274,8 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Misc
                 // Only visible columns are exported, so the PP column is dropped when display
                 // variables are hidden.
                 var columns = dataGridView.Columns.Cast<DataGridViewColumn>().Where(col => col.Visible).ToArray();
-                var columNames = columns.Select(column => column.HeaderText.Replace("\n", " ")).ToList();
-                outputFile.WriteLine(string.Join(listSeparator, columNames));
+                var columnNames = columns.Select(column => column.HeaderText.Replace("\n", " ")).ToList();
+                outputFile.WriteLine(string.Join(listSeparator, columnNames));
                 foreach (var row in dataGridView.Rows.Cast<DataGridViewRow>())
                 {
                     var cells = columns.Select(column => row.Cells[column.Name].Value).ToList();
