@@ -744,8 +744,8 @@ namespace Dorrador.Lib.AdCompiler.Compiler
                 //DLLM 8 Bytes
                 output.Write(0.ToByte());
                 output.Write(0.ToByte());
-                output.Write(((int)dvChecksum).GetByte(1));
-                output.Write(((int)dvChecksum).GetByte(0));
+                output.Write(dvChecksum.GetByte(1));
+                output.Write(dvChecksum.GetByte(0));
 
 
                 output.BaseStream.Seek(0x14, SeekOrigin.Begin);
@@ -761,8 +761,8 @@ namespace Dorrador.Lib.AdCompiler.Compiler
                 //DLLM 8 Bytes
                 output.Write(0.ToByte());
                 output.Write(0.ToByte());
-                output.Write(((int)ctChecksum).GetByte(1));
-                output.Write(((int)ctChecksum).GetByte(0));
+                output.Write(ctChecksum.GetByte(1));
+                output.Write(ctChecksum.GetByte(0));
 
                 output.BaseStream.Seek(0x24, SeekOrigin.Begin);
                 output.Write(((int)ctRam).GetByte(3));
@@ -777,8 +777,8 @@ namespace Dorrador.Lib.AdCompiler.Compiler
                 //DLLM 8 Bytes
                 output.Write(0.ToByte());
                 output.Write(0.ToByte());
-                output.Write(((int)ramChecksum).GetByte(1));
-                output.Write(((int)ramChecksum).GetByte(0));
+                output.Write(ramChecksum.GetByte(1));
+                output.Write(ramChecksum.GetByte(0));
 
                 //Magic Number
                 output.BaseStream.Seek(0x30, SeekOrigin.Begin);

@@ -358,7 +358,7 @@ namespace Dorrador.Lib.AdCompiler.Controls
             // the type byte and the two digit counts.
             byte[] ptrValueTypeDigits =
                     { 0xFE, ValuePointer.GetByte(1), ValuePointer.GetByte(0),
-                      (byte)ValueType, (byte)IntegerDigits.GetByte(0), DecimalDigits.GetByte(0) };
+                      (byte)ValueType, IntegerDigits.GetByte(0), DecimalDigits.GetByte(0) };
 
             byte[] cursorAndFont =
                     { CursorTopRightPoint.X.GetByte(1), CursorTopRightPoint.X.GetByte(0),
@@ -398,7 +398,7 @@ namespace Dorrador.Lib.AdCompiler.Controls
         {
             byte[] ptrValueTypeDigits =
                     { 0xFE, ValuePointer.GetByte(1), ValuePointer.GetByte(0),
-                      (byte)ValueType, (byte)IntegerDigits.GetByte(0), DecimalDigits.GetByte(0) };
+                      (byte)ValueType, IntegerDigits.GetByte(0), DecimalDigits.GetByte(0) };
 
             byte[] cursorAndFont =
                     { CursorTopRightPoint.X.GetByte(1), CursorTopRightPoint.X.GetByte(0),

@@ -215,7 +215,7 @@ namespace Ico
                 binWriter.Write (currentIcon.ImageWidth);
                 binWriter.Write (currentIcon.ImageHeight);
                 // The address is stored in 16-bit words: halved here, doubled by OpenFile.
-                binWriter.Write (EndiannessConverter.ReverseBytes ((uint)currentIcon.ImageAddress / 2));
+                binWriter.Write (EndiannessConverter.ReverseBytes (currentIcon.ImageAddress / 2));
                 binWriter.Write (EndiannessConverter.ReverseBytes (currentIcon.AlphaColor));
                 //Posicionar na seção de dados
                 binWriter.BaseStream.Seek (currentIcon.ImageAddress, SeekOrigin.Begin);

@@ -151,7 +151,7 @@ namespace Dorrador.Lib.SerialPort.AdLayer
                            VpData = tempVpDatas,
                            ReadLength = tempRegData,
                            RegAddress = (byte)tempReg,
-                           VpAddress = (ushort)tempReg,
+                           VpAddress = tempReg,
                            Crc = tempCrc,
                            TimeStamp = DateTime.Now,
                            RawData = dataBytes.Skip(pos).ToArray()

@@ -57,7 +57,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.AutoBackup
 
         private void numBackupsToKeep_ValueChanged(object sender, EventArgs e)
         {
-            BackupPointsToKeep = ((decimal)numBackupsToKeep.Value).ToInt32();
+            BackupPointsToKeep = numBackupsToKeep.Value.ToInt32();
         }
 
         private void dateTimePicker_ValueChanged(object sender, EventArgs e)

@@ -47,17 +47,17 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Misc
 					charBitmap.Dispose();
 					charBitmap = CharBitmapsCollection.CharBitmaps[character].Clone(characterRectangle, PixelFormat.Format24bppRgb);
 				
-					graphics.DrawImage(charBitmap, new Rectangle(penPosition, new Size((int)(minimumCharacterWidth * (decimal)zoomFactor.X), (int)(CharBitmapsCollection.MinimumRectangle.Height * zoomFactor.Y))), 0,0,minimumCharacterWidth, CharBitmapsCollection.MinimumRectangle.Height,GraphicsUnit.Pixel, attrib);
+					graphics.DrawImage(charBitmap, new Rectangle(penPosition, new Size((int)(minimumCharacterWidth * zoomFactor.X), (int)(CharBitmapsCollection.MinimumRectangle.Height * zoomFactor.Y))), 0,0,minimumCharacterWidth, CharBitmapsCollection.MinimumRectangle.Height,GraphicsUnit.Pixel, attrib);
 					charBitmap.Dispose();
 					// Line feed only moves down and carriage return only goes back to the start
 					// column, so neither advances X.
-					if (character == '\n') penPosition.Y += (int)(bitmapHeight * (decimal)zoomFactor.Y);
+					if (character == '\n') penPosition.Y += (int)(bitmapHeight * zoomFactor.Y);
 					else if (character == '\r') penPosition.X = coordinates.X;
-					else penPosition.X += (int) (minimumCharacterWidth * (decimal) zoomFactor.X);
+					else penPosition.X += (int) (minimumCharacterWidth * zoomFactor.X);
 				}
 				catch (Exception)
 				{
-					graphics.DrawImage(CharBitmapsCollection.CharBitmaps[0], new Rectangle(penPosition, new Size((int)(CharBitmapsCollection.MinimumRectangle.Width * (decimal)zoomFactor.X), (int)(CharBitmapsCollection.MinimumRectangle.Height * zoomFactor.Y))), 0,0,CharBitmapsCollection.MinimumRectangle.Width, CharBitmapsCollection.MinimumRectangle.Height,GraphicsUnit.Pixel, attrib);
+					graphics.DrawImage(CharBitmapsCollection.CharBitmaps[0], new Rectangle(penPosition, new Size((int)(CharBitmapsCollection.MinimumRectangle.Width * zoomFactor.X), (int)(CharBitmapsCollection.MinimumRectangle.Height * zoomFactor.Y))), 0,0,CharBitmapsCollection.MinimumRectangle.Width, CharBitmapsCollection.MinimumRectangle.Height,GraphicsUnit.Pixel, attrib);
 					penPosition.X += CharBitmapsCollection.MinimumRectangle.Width;
 				}
 			}

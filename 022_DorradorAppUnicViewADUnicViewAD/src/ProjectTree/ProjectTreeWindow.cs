@@ -174,7 +174,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectTree
 				var newScreen = new ListViewItem
 				{
 					Name = ListViewItemKeyPrefix + picId.ToString(),
-					Text = ListViewItemTextPrefix + ((short)picId).ToString("D4") + " - " + imageName,
+					Text = ListViewItemTextPrefix + picId.ToString("D4") + " - " + imageName,
 					ImageKey = "imageKey0",
 					Checked = true,
 				};
@@ -338,7 +338,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectTree
 			}
 			if (ScreensCopied != null)
 			{
-				ScreensCopied(this, new ProjectTreeScreensCopiedEventArgs(screensCopied.Select(p => (short)p).ToList()));
+				ScreensCopied(this, new ProjectTreeScreensCopiedEventArgs(screensCopied));
 			}
 		}
 
