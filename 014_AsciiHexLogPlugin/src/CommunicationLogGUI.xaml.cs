@@ -214,8 +214,7 @@ namespace AsciiHexLogPlugin
         {
             string whiteSpace = appendWhiteSpace ? " " : "";
             // Two uppercase digits, so 0x0A gives "0A " when the space is requested.
-            string output = string.Format("{0:X2}{1}", hexCharacter, whiteSpace);
-            return output;
+            return string.Format("{0:X2}{1}", hexCharacter, whiteSpace);
         }
 
         private static string FormatEventType<T>(IBrokerPayloadWrapper<T> brokerPayloadWrapper)

@@ -189,9 +189,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.InternetUpdates
             // it removes files from concurrent downloads.
             string tempFolderFullPath = Path.Combine(Path.GetTempPath(), "UnicView AD Download Temporary Files");
 
-            DirectoryInfo tempDirectoryInfo = Directory.CreateDirectory(tempFolderFullPath);
-
-            return tempDirectoryInfo;
+            return Directory.CreateDirectory(tempFolderFullPath);
         }
 
         public static void DiposeTemporaryDirectory(DirectoryInfo temporaryDirectoryInfo)

@@ -277,8 +277,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectImport
         {
             var prop = obj.GetType().GetProperty(propertyName);
             // The unboxing cast requires the property to be exactly int; any other type throws.
-            var val = (int)prop.GetValue(obj, null);
-            return val;
+            return (int)prop.GetValue(obj, null);
         }
 
         private void SetProperty(object obj, string propertyName, object value)

@@ -154,8 +154,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectManagement
 
         public static string GetBackupDirectory()
         {
-            string backupSaveTempDirectory = Path.Combine(GlobalApplicationVariables.AppData, GlobalApplicationVariables.FolderBackup);
-            return backupSaveTempDirectory;
+            return Path.Combine(GlobalApplicationVariables.AppData, GlobalApplicationVariables.FolderBackup);
         }
 
         /// <summary>
