@@ -348,8 +348,8 @@ namespace Dorrador.Lib.ModbusInterface
             ushort startOfMemory;
             if (modbusFirmwareTypes == ModbusFirmwareTypes.Class1)
                 {
-                startingVPAddress = 0x5000;
-                startOfMemory = 0x5008;
+                startingVPAddress = GeneralSettingsAddress;
+                startOfMemory = CommandsAddress;
                 }
             else
                 throw new ArgumentOutOfRangeException("modbusFirmwareTypes");
@@ -367,20 +367,20 @@ namespace Dorrador.Lib.ModbusInterface
             // Each function owns 8 consecutive addresses from 0x5008, so its block starts at
             // 0x5008 + id * 8. For id 3 that is 0x5020 to 0x5027; for the highest id, 1022, it is
             // 0x6FF8 to 0x6FFF.
-            label5008H.Text = "0x" + (startOfMemory + (Convert.ToInt32(numFunctionId.Value) * 8)).ToString("X4") + "H";
-            label5008L.Text = "0x" + (startOfMemory + (Convert.ToInt32(numFunctionId.Value) * 8)).ToString("X4") + "L";
+            label5008H.Text = "0x" + (startOfMemory + (Convert.ToInt32(numFunctionId.Value) * WordsPerCommand)).ToString("X4") + "H";
+            label5008L.Text = "0x" + (startOfMemory + (Convert.ToInt32(numFunctionId.Value) * WordsPerCommand)).ToString("X4") + "L";
             startOfMemory++;
-            label5009H.Text = "0x" + (startOfMemory + (Convert.ToInt32(numFunctionId.Value) * 8)).ToString("X4") + "H";
-            label5009L.Text = "0x" + (startOfMemory + (Convert.ToInt32(numFunctionId.Value) * 8)).ToString("X4") + "L";
+            label5009H.Text = "0x" + (startOfMemory + (Convert.ToInt32(numFunctionId.Value) * WordsPerCommand)).ToString("X4") + "H";
+            label5009L.Text = "0x" + (startOfMemory + (Convert.ToInt32(numFunctionId.Value) * WordsPerCommand)).ToString("X4") + "L";
             startOfMemory++;
             // The post-increments step through 0x500A to 0x500E. The last label adds no increment,
             // so it ends on 0x500F, the eighth word of the block.
-            label500A.Text = "0x" + (startOfMemory++ + (Convert.ToInt32(numFunctionId.Value) * 8)).ToString("X4");
-            label500B.Text = "0x" + (startOfMemory++ + (Convert.ToInt32(numFunctionId.Value) * 8)).ToString("X4");
-            label500C.Text = "0x" + (startOfMemory++ + (Convert.ToInt32(numFunctionId.Value) * 8)).ToString("X4");
-            label500D.Text = "0x" + (startOfMemory++ + (Convert.ToInt32(numFunctionId.Value) * 8)).ToString("X4");
-            label500E.Text = "0x" + (startOfMemory++ + (Convert.ToInt32(numFunctionId.Value) * 8)).ToString("X4");
-            label500F.Text = "0x" + (startOfMemory + (Convert.ToInt32(numFunctionId.Value) * 8)).ToString("X4");
+            label500A.Text = "0x" + (startOfMemory++ + (Convert.ToInt32(numFunctionId.Value) * WordsPerCommand)).ToString("X4");
+            label500B.Text = "0x" + (startOfMemory++ + (Convert.ToInt32(numFunctionId.Value) * WordsPerCommand)).ToString("X4");
+            label500C.Text = "0x" + (startOfMemory++ + (Convert.ToInt32(numFunctionId.Value) * WordsPerCommand)).ToString("X4");
+            label500D.Text = "0x" + (startOfMemory++ + (Convert.ToInt32(numFunctionId.Value) * WordsPerCommand)).ToString("X4");
+            label500E.Text = "0x" + (startOfMemory++ + (Convert.ToInt32(numFunctionId.Value) * WordsPerCommand)).ToString("X4");
+            label500F.Text = "0x" + (startOfMemory + (Convert.ToInt32(numFunctionId.Value) * WordsPerCommand)).ToString("X4");
             }
 
         private void EnableDisableControls(ModbusFirmwareTypes modbusFirmwareTypes)

@@ -10,7 +10,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
 
         public static Rectangle CreateNode(int xCenter, int yCenter)
         {
-            return new Rectangle(xCenter - 7 / 2, yCenter - 7 / 2, NodeSize, NodeSize);
+            return new Rectangle(xCenter - NodeSize / 2, yCenter - NodeSize / 2, NodeSize, NodeSize);
         }
 
         public static Rectangle GetNodeRectangle(Rectangle rectangle, RectangleHandles.NodePositions nodePosition)

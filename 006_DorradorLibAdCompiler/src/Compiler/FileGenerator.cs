@@ -427,7 +427,7 @@ namespace Dorrador.Lib.AdCompiler.Compiler
                         // bytes. With fillWithZeros it is padded to 0x200000 bytes (2 MiB)
                         // instead. If the input is empty, maxPicId is -1 and no padding follows.
                         var allocatedSpace = (maxPicId + 1) * pageSize - 1;
-                        var remainingSpace = fillWithZeros ? (0x200000 - fileSize) : (allocatedSpace - fileSize + 1);
+                        var remainingSpace = fillWithZeros ? (Constants.DisplayVariablesFileSize - fileSize) : (allocatedSpace - fileSize + 1);
 
                         if (remainingSpace > 0)
                         {
