@@ -176,7 +176,7 @@ namespace Dorrador.Lib.AdCompiler.DisplayVariables
         {
             // The record is always 32 bytes (0x20). Multi-byte fields are written high byte first.
             // For example, FontColor 0x1234 gives byte 12 = 0x12 and byte 13 = 0x34.
-            var x = new byte[0x20 - 0x0];
+            var x = new byte[32];
 
             x[0] = 0x5A;
             x[1] = 0x10;
