@@ -48,8 +48,8 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.CommandPattern
                 CanvasElements[index] = new CanvasElement(0, 0, new Area(0, 0, 1, 1), canvasElements[index].Resolution, new Control());
                 canvasElements[index].CloneProperties(CanvasElements[index]);
                 CanvasElements[index].Area = Area.CopyByValue(canvasElements[index].Area);
-                // t is read from the placeholder created with a fresh Control. Its element type
-                // may not match the source's.
+                // t is read after CloneProperties has handed the clone the source's element, so it
+                // is the source's element type.
                 var t = CanvasElements[index].LcmElement.GetType();
                 CanvasElements[index].LcmElement = Activator.CreateInstance(t) as Lib.AdCompiler.ILcmElement;
                 canvasElements[index].LcmElement.CloneProperties(CanvasElements[index].LcmElement);
