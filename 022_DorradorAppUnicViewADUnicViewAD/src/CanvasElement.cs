@@ -158,12 +158,13 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD
                                         if (iconLibrary.GetIndexByKey(key) == index)
                                         {
                                             image?.Dispose();
-                                            image = new Bitmap(1, 1);
-                                            Bitmap placeholder = image;
                                             string imageName = iconLibrary.GetImageNameByKey(key);
                                             string path = Path.Combine(iconLibrary.FolderProjectRoot, GlobalApplicationVariables.FolderIcons, iconLibrary.LibraryName, imageName);
-                                            image = image.GetUnlockedImage(path);
-                                            if (!ReferenceEquals(image, placeholder)) { placeholder.Dispose(); }
+                                            // GetUnlockedImage always returns a new bitmap; the 1x1 seed is only its receiver.
+                                            using (var seed = new Bitmap(1, 1))
+                                            {
+                                                image = seed.GetUnlockedImage(path);
+                                            }
 
                                             PropertyInfo propertyInfoTransparency = displayVariable.GetType().GetProperty("Transparency");
                                             if (propertyInfoTransparency != null)
