@@ -104,10 +104,6 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.AutoBackup
                     backupAlgorithm.Invoke();
                 }
 
-                var backupPeriodInMilliseconds = BackupPeriodInSeconds * 1000;
-                // Re-armed after the backup ran; if backupAlgorithm throws, the catch re-arms it.
-                _timer.Change(backupPeriodInMilliseconds, -1);
-
                 // Remove the least new backup files matching our pattern if there are more backups than allowed to be stored
                 RemoveOldBackups(backupDirectory, backupFilenameRegex);
             }
@@ -115,10 +111,12 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.AutoBackup
             {
                 Logger.WriteToDebugLogFile(e.Message, true);
                 Logger.WriteToLogFile(e, false);
-                _timer.Change(BackupPeriodInSeconds * 1000, -1);
             }
             finally
             {
+                var backupPeriodInMilliseconds = BackupPeriodInSeconds * 1000;
+                // Re-armed once the backup ran, whether or not it succeeded.
+                _timer.Change(backupPeriodInMilliseconds, -1);
                 PerformingBackup = false;
             }
         }
