@@ -339,14 +339,14 @@ namespace Dorrador.Lib.ModbusInterface
             }
 
         /// <summary>
-        /// Only Class1 has an address layout here; any other firmware type throws, and this runs on
-        /// every change of function.
+        /// Class1 and Class2 share the address layout that Compiler writes; any other firmware type
+        /// throws, and this runs on every change of function.
         /// </summary>
         private void SetAddressLabels(ModbusFirmwareTypes modbusFirmwareTypes)
             {
             ushort startingVPAddress;
             ushort startOfMemory;
-            if (modbusFirmwareTypes == ModbusFirmwareTypes.Class1)
+            if (modbusFirmwareTypes == ModbusFirmwareTypes.Class1 || modbusFirmwareTypes == ModbusFirmwareTypes.Class2)
                 {
                 startingVPAddress = GeneralSettingsAddress;
                 startOfMemory = CommandsAddress;

@@ -68,6 +68,14 @@ namespace HelperClasses.Tests
         }
 
         [Fact]
+        public void TrendCurveFrameIsEncodedWithItsChannelByte()
+        {
+            var frame = new AdFrame { FrameHeader = 0x5AA5, FrameLength = 4, Command = 0x84, TrendCurveAddress = 0x03, TrendCurveData = new short[] { 0x0102 } };
+
+            Assert.Equal(new byte[] { 0x5A, 0xA5, 0x04, 0x84, 0x03, 0x01, 0x02 }, frame.GetRawData());
+        }
+
+        [Fact]
         public void AreasIntersectOnlyWhenTheyShareAPixel()
         {
             var area = new Area(0, 0, 9, 9);

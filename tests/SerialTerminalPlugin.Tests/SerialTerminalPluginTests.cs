@@ -12,6 +12,7 @@ using Dorrador.App.UnicView.AD.UnicViewAD.ProjectManagement;
 using Dorrador.Lib.Forms;
 using Dorrador.Lib.IPlugUnicViewAd;
 using Dorrador.Lib.IPlugUnicViewAd.PluginUnicViewAdSerialTerminal;
+using Dorrador.Lib.SerialPort.BasicLayer;
 using Xunit;
 
 namespace SerialTerminalPlugin.Tests
@@ -42,6 +43,18 @@ namespace SerialTerminalPlugin.Tests
                 Assert.True(WaitFor(() => adToolsReceived.Text.Contains("[5A A5 06 83 10 00 01 12 34]")), adToolsReceived.Text);
                 Assert.False(plugin.CloseCurrentPort());
                 Assert.Empty(dialogs.Seen);
+            }
+        }
+
+        [Fact]
+        public void PortClosedWithResultIsReportedClosed_AndASendThroughItFails()
+        {
+            using (var device = new DisplayDevice("result"))
+            {
+                var layer = new SerialPortBasicLayer();
+                Assert.Equal(ResultCodes.PortAlreadyOpen, layer.PortOpenWithResult(device.Port, 115200));
+                Assert.Equal(ResultCodes.PortAlreadyClosed, layer.ClosePortWithResult());
+                Assert.Throws<InvalidOperationException>(() => layer.SendDataWithResult("5A"));
             }
         }
 

@@ -487,7 +487,7 @@ namespace Dorrador.Lib.AdCompiler.Decompiler
 		private static List<RegisterData> ReadConfigFile(byte[] streamBytes)
 		{
 			// Only one hex digit is allowed for the register number and up to two for the value,
-			// so R0C=10 gives register 12 with value 16.
+			// so RC=10 gives register 12 with value 16.
 			var configPattern = new Regex(@"R(?<RegNumber>[0123456789ABCDEF])=(?<RegValue>[0123456789ABCDEF]{1,2})", RegexOptions.IgnoreCase);
 			List<RegisterData> outData = new List<RegisterData>();
 

@@ -170,7 +170,8 @@ namespace Dorrador.Lib.SerialPort.AdLayer
             returnStrings += adFrame.GetFrameLengthString();
             returnStrings += adFrame.GetCommandString();
             // The address width depends on the command: commands below 0x82 take a one-byte
-            // register address, and 0x82 and 0x83 take a two-byte VP address.
+            // register address, 0x82 and 0x83 take a two-byte VP address, and 0x84 a one-byte
+            // channel address.
             if (adFrame.Command < 130)
             {
                 returnStrings += adFrame.GetRegAddressString();
@@ -179,9 +180,9 @@ namespace Dorrador.Lib.SerialPort.AdLayer
             {
                 returnStrings += adFrame.GetVpAddressString();
             }
-            else if (adFrame.Command == 0)
+            else if (adFrame.Command == 0x84)
             {
-                returnStrings += adFrame.GetReadLengthString();
+                returnStrings += adFrame.GetTrendCurveAddressString();
             }
             switch (adFrame.Command)
             {

@@ -83,9 +83,7 @@ namespace Dorrador.Lib.SerialPort.BasicLayer
                     // Reopening too soon after Close can fail while the driver still holds the
                     // port.
                     Thread.Sleep(100); // Wait a little until port completely closed
-                    // After a successful close this returns PortAlreadyOpen, not
-                    // PortAlreadyClosed.
-                    return ResultCodes.PortAlreadyOpen;
+                    return ResultCodes.PortAlreadyClosed;
                 }
             }
             catch (System.IO.IOException)
@@ -203,6 +201,8 @@ namespace Dorrador.Lib.SerialPort.BasicLayer
                                                  ResultCodes.PortDoesntExist.ToString()));
                     }
                 }
+                // A closed port throws InvalidOperationException, which goes on to the caller.
+                throw;
             }
         }
 
@@ -278,7 +278,7 @@ namespace Dorrador.Lib.SerialPort.BasicLayer
     public enum ResultCodes
     {
         /// <summary>
-        /// Also returned after a successful open and after a successful close.
+        /// Also returned after a successful open; PortAlreadyClosed after a successful close.
         /// </summary>
         PortAlreadyOpen,
         PortAlreadyClosed,

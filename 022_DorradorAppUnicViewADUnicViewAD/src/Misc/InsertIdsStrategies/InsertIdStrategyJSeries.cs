@@ -15,7 +15,7 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.Misc.InsertIdsStrategies
     /// </summary>
     public class InsertIdStrategyJSeries : IInsertIdStrategy
     {
-        public void InsertIds(List<ResourceAllocationReport> resourceAllocationReports, string outputDirectory, string rgb565Folder, SystemConfiguration.Rotations rotation, int lastFreeLibId)
+        public void InsertIds(List<ResourceAllocationReport> resourceAllocationReports, string outputDirectory, string rgb565Folder, SystemConfiguration.Rotations rotation, int lastFreeLibId, bool highQuality)
         {
             #region delete all files that are stored inside outputFolderPath
             // Every file in the rgb565 folder is removed first; a file that cannot be deleted is
