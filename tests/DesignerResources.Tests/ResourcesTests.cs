@@ -150,6 +150,34 @@ namespace DesignerResources.Tests
         }
 
         [Fact]
+        public void Icons_MoveStoppedAtTheFirstIndex_ShowsAndSavesTheStepsMade()
+        {
+            var manager = NewProject().ProjectIconResourcesManager;
+            Assert.True(manager.CreateLibrary("Arrows"));
+            manager.GetIconLibrary("Arrows").AddImages(new[] { Tuple.Create(Source("0.bmp", Color.Red), -1), Tuple.Create(Source("1.bmp", Color.Lime), -1) }, null);
+
+            using (var viewer = new ProjectIconResourcesViewer(manager, Dorrador.Lib.Forms.ToolForm.DialogControls.Ok))
+            {
+                T Field<T>(string name) => (T)typeof(ProjectIconResourcesViewer).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(viewer);
+                void Call(string name, params object[] args) => typeof(ProjectIconResourcesViewer).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(viewer, args);
+                var treeView = Field<TreeView>("treeView");
+                Call("treeView_AfterSelect", treeView, new TreeViewEventArgs(treeView.Nodes[0]));
+                var saves = 0;
+                viewer.ProjectSaveNeeded += (sender, args) => saves++;
+
+                // Icon 1 moved down by two: one step is made, the second finds nothing below index 0.
+                viewer.Show();
+                var listView = Field<ListView>("listView");
+                listView.Items.Cast<ListViewItem>().Single(item => item.Text.StartsWith("0001")).Selected = true;
+                Field<NumericUpDown>("numIncrementSize").Value = 2;
+                Call("btnDecrement_Click", null, EventArgs.Empty);
+
+                Assert.StartsWith("0000 - 1.bmp", listView.Items[0].Text);
+                Assert.Equal(1, saves);
+            }
+        }
+
+        [Fact]
         public void Fonts_LibraryFromASystemFontGeneratesADzkTheCodecReadsBack()
         {
             var manager = NewProject().ProjectFontResourcesManager;

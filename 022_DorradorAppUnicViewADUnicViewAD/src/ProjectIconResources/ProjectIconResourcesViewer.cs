@@ -286,19 +286,19 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectIconResources
             // above it still occupies.
             indexes.Reverse(); // We must start incrementing from highest index
 
+            var moveRefused = false;
             foreach (var currentIndex in indexes)
             {
                 // Indexes move one slot per call. Index 3 with incrementBy 2 calls MoveIndex(3,1)
-                // and then MoveIndex(4,1), ending at 5. A refused move stops the whole operation,
-                // so earlier moves stay as they are and no save is requested.
-                for (var i = 0; i < incrementBy; i++)
+                // and then MoveIndex(4,1), ending at 5. A refused move stops the whole operation;
+                // the moves made before it stay, and are shown and saved below.
+                for (var i = 0; i < incrementBy && !moveRefused; i++)
                 {
                     // Verifies more space to incremenet
                     if (!library.KeyIndexes.MoveIndex(currentIndex + i, 1))
                     {
                         // can't incremement current spot
-                        // do nothing
-                        return;
+                        moveRefused = true;
                     }
                 }
             }
@@ -346,18 +346,18 @@ namespace Dorrador.App.UnicView.AD.UnicViewAD.ProjectIconResources
             // incrementing.
             var indexes = selectedItems.Cast<string>().Select(item => Convert.ToInt32(item.Split('-')[0].Trim())).ToList();
 
+            var moveRefused = false;
             foreach (var currentIndex in indexes)
             {
                 // Index 5 with decrementBy 2 calls MoveIndex(5,-1) and then MoveIndex(4,-1),
                 // ending at 3.
-                for (var i = 0; i < decrementBy; i++)
+                for (var i = 0; i < decrementBy && !moveRefused; i++)
                 {
                     // Verifies more space to decremenet
                     if (!library.KeyIndexes.MoveIndex(currentIndex - i, -1))
                     {
                         // can't incremement current spot
-                        // do nothing
-                        return;
+                        moveRefused = true;
                     }
                 }
             }
